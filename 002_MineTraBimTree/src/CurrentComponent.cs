@@ -64,7 +64,7 @@ internal class CurrentComponent
     {
         // The built-in image is set first so that a missing parameter, a missing file or a load
         // error still leaves the button with an image.
-        mainButton.LargeImage = Resources.BID;
+        mainButton.LargeImage = Properties.Resources.BID;
 
         try
         {
@@ -98,7 +98,7 @@ internal class CurrentComponent
             try
             {
                 Image image = mainButton.LargeImage;
-                ImageUtils.AddUpdateImage(ref image, Resources.RecommendedUpdate32);
+                ImageUtils.AddUpdateImage(ref image, Properties.Resources.RecommendedUpdate32);
                 // The result is wrapped in a new Bitmap before it is assigned back to the button.
                 mainButton.LargeImage = new Bitmap(image);
                 update = false;

@@ -5,7 +5,7 @@ namespace MineTra.IFCExtentions {
     /// <summary>
     /// Class with extension mod for export
     /// </summary>
-    public class ExportExtention {
+    public static class ExportExtention {
         /// <summary>
         /// Modified function for IFC export
         /// </summary>
@@ -14,7 +14,7 @@ namespace MineTra.IFCExtentions {
         /// <param name="exportFolder">Export folder</param>
         /// <param name="exportName">Export file name</param>
         /// <returns>Export status(true\false)</returns>
-        public static bool ExportIfc(Autodesk.Revit.DB.Document document, IFCExportOptions options, string exportFolder = "", string exportName = "") {
+        public static bool ExportIfc(this Autodesk.Revit.DB.Document document, IFCExportOptions options, string exportFolder = "", string exportName = "") {
             try {
                 // All four inputs must be present; a blank folder or name or a null document or
                 // options returns false without calling Export.
@@ -39,7 +39,7 @@ namespace MineTra.IFCExtentions {
         /// <param name="document">Autodesk.Revit.DB.Document</param>
         /// <param name="options">Autodesk.Revit.DB.IFCExportOptions</param>
         /// <returns>Export status(true\false)</returns>
-        public static bool ExportIfcToSamFolderAsDocument(Autodesk.Revit.DB.Document document, IFCExportOptions options) {
+        public static bool ExportIfcToSamFolderAsDocument(this Autodesk.Revit.DB.Document document, IFCExportOptions options) {
             try {
                 // A document that was never saved has an empty PathName and no folder to export
                 // beside, so it returns false.

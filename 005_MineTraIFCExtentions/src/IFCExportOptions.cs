@@ -52,4 +52,38 @@ namespace MineTra.IFCExtentions
         [MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands.OrientationForm.Localized("labelSpaceBoundaryLevelLeve2", "Level 2")]
         Level2 = 2
     }
+
+    /// <summary>
+    /// The IFC export options as the settings give them; converts to Revit's options for
+    /// Document.Export.
+    /// </summary>
+    public class IFCExportOptions
+    {
+        public bool ExportBaseQuantities { get; set; }
+        public string FamilyMappingFile { get; set; }
+        public IfcVersionWrap FileVersion { get; set; } = IfcVersionWrap.Default;
+        public int SpaceBoundaryLevel { get; set; }
+        public bool WallAndColumnSplitting { get; set; }
+        public ElementId FilterViewId { get; set; } = ElementId.InvalidElementId;
+
+        /// <summary>
+        /// The version keeps its number, which is the same in IFCVersion.
+        /// </summary>
+        public static implicit operator Autodesk.Revit.DB.IFCExportOptions(IFCExportOptions options)
+        {
+            if (options == null)
+                return null;
+            var revitOptions = new Autodesk.Revit.DB.IFCExportOptions
+            {
+                ExportBaseQuantities = options.ExportBaseQuantities,
+                FileVersion = (IFCVersion)(int)options.FileVersion,
+                SpaceBoundaryLevel = options.SpaceBoundaryLevel,
+                WallAndColumnSplitting = options.WallAndColumnSplitting,
+                FilterViewId = options.FilterViewId ?? ElementId.InvalidElementId
+            };
+            if (options.FamilyMappingFile != null)
+                revitOptions.FamilyMappingFile = options.FamilyMappingFile;
+            return revitOptions;
+        }
+    }
 }

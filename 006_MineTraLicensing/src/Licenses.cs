@@ -2,6 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using MineTra.LoggingUtility;
+using ExceptionHandlingForms = MineTra.LoggingUtility.ExceptionHandlingForms;
 using MineTra.Revit.Extentions.Utilities;
 using Slps.Engine.Execution.Internal;
 using Sp.Agent;

@@ -17,6 +17,8 @@ using System.Windows.Forms;
 using Ac.Mui;
 using MineTra.Revit.Extentions;
 using MessageBox = System.Windows.MessageBox;
+using AppDomainUtils = MineTra.Utilities.AppDomainUtils;
+using Localization = Ac.Mui.Localization;
 
 namespace MineTra.IFCExtentions.Classes
 {

@@ -6,6 +6,7 @@ using System.Windows.Markup;
 using Ac.Mui;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 using MineTra.Wpf.Extensions.Enums;
+using OrientationForm = MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands.OrientationForm;
 
 namespace MineTra.IFCExtentions.Converters {
     /// <summary>

@@ -1,0 +1,9 @@
+namespace MineTra.BimCore
+{
+    /// <summary>
+    /// Constructed only to load this assembly.
+    /// </summary>
+    public class BimCorePreload
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace MineTra.Common.ValueProviders.Interfaces
+{
+    /// <summary>
+    /// Provides a value computed from an input.
+    /// </summary>
+    public interface IValueProvider<TIn, TOut>
+    {
+        TOut Provide(TIn input);
+    }
+}

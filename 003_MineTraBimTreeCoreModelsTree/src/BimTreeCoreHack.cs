@@ -1,0 +1,9 @@
+namespace MineTra.BimTreeCore
+{
+    /// <summary>
+    /// Constructed only to load this assembly.
+    /// </summary>
+    public class BimTreeCoreHack
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MineTra.BimTreeCore.Persistance
+{
+    /// <summary>
+    /// Creates the repositories that keep the tree's settings.
+    /// </summary>
+    public interface IBimTreeSettingRepositoryFactory
+    {
+    }
+}

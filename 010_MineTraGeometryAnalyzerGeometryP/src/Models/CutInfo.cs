@@ -1,0 +1,9 @@
+namespace MineTra.GeometryAnalyzer.Models
+{
+    /// <summary>
+    /// One cut found on an element.
+    /// </summary>
+    public class CutInfo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MineTra.Wpf.Common
+{
+    /// <summary>
+    /// Constructed only to load the common WPF resources.
+    /// </summary>
+    public class Preload
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace MineTra.Wpf.Extensions
+{
+    /// <summary>
+    /// Constructed only to load the WPF extensions (commands, markup helpers).
+    /// </summary>
+    public class WpfStylesPreload
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace MineTra.Wpf.Styles
+{
+    /// <summary>
+    /// The colour themes a window can use.
+    /// </summary>
+    public enum ThemeType
+    {
+        Light,
+        Dark
+    }
+}

@@ -1,0 +1,31 @@
+// Part of the plain in-memory stand-in of the Revit API (called members only).
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary>Identifies an element of a document; built-in categories and parameters have negative ids.</summary>
+    [Serializable]
+    public partial class ElementId : IEquatable<ElementId>, IComparable<ElementId>
+    {
+        public static ElementId InvalidElementId { get; } = new ElementId(-1L);
+
+        public ElementId(int id) { Value = id; }
+        public ElementId(long id) { Value = id; }
+        public ElementId(BuiltInCategory category) { Value = (long)category; }
+        public ElementId(BuiltInParameter parameter) { Value = (long)parameter; }
+
+        public long Value { get; }
+        public int IntegerValue => (int)Value;
+
+        public bool Equals(ElementId other) => !ReferenceEquals(other, null) && other.Value == Value;
+        public override bool Equals(object obj) => Equals(obj as ElementId);
+        public override int GetHashCode() => Value.GetHashCode();
+        public int CompareTo(ElementId other) => other == null ? 1 : Value.CompareTo(other.Value);
+        public override string ToString() => Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+
+        public static bool operator ==(ElementId a, ElementId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
+        public static bool operator !=(ElementId a, ElementId b) => !(a == b);
+        public static bool operator <(ElementId a, ElementId b) => a.Value < b.Value;
+        public static bool operator >(ElementId a, ElementId b) => a.Value > b.Value;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the XAML behaviors library (namespace Microsoft.Xaml.Behaviors.Media): called
+// members only.
+namespace Microsoft.Xaml.Behaviors.Media
+{
+    /// <summary>
+    /// Trigger action that plays a sound; constructed only to load this assembly.
+    /// </summary>
+    public class PlaySoundAction
+    {
+        public string Source { get; set; }
+        public double Volume { get; set; } = 0.5;
+    }
+}
