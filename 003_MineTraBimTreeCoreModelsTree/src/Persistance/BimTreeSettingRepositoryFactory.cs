@@ -1,9 +1,10 @@
+using Autodesk.Revit.DB;
 using Prism.Events;
 
 namespace MineTra.BimTreeCore.Persistance
 {
     /// <summary>
-    /// Creates the tree's setting repositories; they announce changes through the event aggregator.
+    /// Creates the tree's setting repositories, one settings file per document.
     /// </summary>
     public class BimTreeSettingRepositoryFactory : IBimTreeSettingRepositoryFactory
     {
@@ -13,5 +14,10 @@ namespace MineTra.BimTreeCore.Persistance
         }
 
         public IEventAggregator EventAggregator { get; }
+
+        public BimTreeSettingRepository Create(Document document)
+        {
+            return new BimTreeSettingRepository("BimTreeSettings_" + document.Title + ".xml");
+        }
     }
 }

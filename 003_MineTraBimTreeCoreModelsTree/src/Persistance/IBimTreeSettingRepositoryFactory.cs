@@ -1,3 +1,5 @@
+using Autodesk.Revit.DB;
+
 namespace MineTra.BimTreeCore.Persistance
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace MineTra.BimTreeCore.Persistance
     /// </summary>
     public interface IBimTreeSettingRepositoryFactory
     {
+        BimTreeSettingRepository Create(Document document);
     }
 }

@@ -1,6 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI.Selection;
 using MineTra.BimCore.Data;
 using MineTra.BimTreeCore.Services.ElementsFilters;
 using MineTra.Common.ValueProviders.Interfaces;
@@ -10,36 +11,50 @@ using MineTra.ElementUtils;
 namespace MineTra.BimTreeCore.Services.InitialElementsAndCategoryProviders
 {
     /// <summary>
-    /// The selected elements, or, when nothing usable is selected, the elements the user picks;
-    /// with their categories and all categories of the document's elements. Null when the pick is
-    /// cancelled.
+    /// The selected elements, or, when nothing usable is selected, all elements of the categories
+    /// the user ticks; with their categories and all categories of the document's elements. Null
+    /// when the prompt is cancelled.
     /// </summary>
     public class FromSelectionOrPromptToSelectWithGrouping : IValueProvider<DocumentContainer, ElementsAndCategories>
     {
         public ElementsAndCategories Provide(DocumentContainer documentContainer)
         {
             var uiDoc = documentContainer.ActiveUiDocument;
-            var doc = uiDoc.Document;
+            var allElements = new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().ToElements().Where(ModelElementsFilter.IsModelElement).ToList();
+            var availableCategories = SelectionUtils.GetDistinctCategories(allElements);
             var elements = SelectionUtils.GetSelectedElements(uiDoc).Where(ModelElementsFilter.IsModelElement).ToList();
             if (elements.Count == 0)
             {
-                try
-                {
-                    elements = uiDoc.Selection.PickObjects(ObjectType.Element, Ac.Mui.Localization.GetString("messageSelectElements", "Select elements"))
-                        .Select(x => doc.GetElement(x.ElementId)).Where(ModelElementsFilter.IsModelElement).ToList();
-                }
-                catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+                var categoryIds = PromptCategories(availableCategories)?.Select(x => x.Id).ToList();
+                if (categoryIds == null)
                 {
                     return null;
                 }
+                elements = allElements.Where(x => categoryIds.Contains(x.Category.Id)).ToList();
             }
-            var allElements = new FilteredElementCollector(doc).WhereElementIsNotElementType().ToElements().Where(ModelElementsFilter.IsModelElement);
             return new ElementsAndCategories
             {
                 Elements = elements,
                 Categories = SelectionUtils.GetDistinctCategories(elements),
-                AvailableCategories = SelectionUtils.GetDistinctCategories(allElements)
+                AvailableCategories = availableCategories
             };
+        }
+
+        /// <summary>
+        /// A dialog with the categories to tick; null when cancelled.
+        /// </summary>
+        private static List<Category> PromptCategories(List<Category> categories)
+        {
+            using (var form = new Form { Name = "PromptCategories", Text = Ac.Mui.Localization.GetString("messageSelectCategories", "Select categories"), Width = 320, Height = 400, StartPosition = FormStartPosition.CenterScreen })
+            {
+                var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+                list.Items.AddRange(categories.Select(x => (object)x.Name).ToArray());
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                form.Controls.Add(list);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                return form.ShowDialog() == DialogResult.OK ? list.CheckedIndices.Cast<int>().Select(i => categories[i]).ToList() : null;
+            }
         }
     }
 }

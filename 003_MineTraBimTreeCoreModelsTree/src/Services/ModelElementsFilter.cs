@@ -3,13 +3,14 @@ using Autodesk.Revit.DB;
 namespace MineTra.BimTreeCore.Services.ElementsFilters
 {
     /// <summary>
-    /// Keeps the elements the tree can show: elements with a category that are not element types.
+    /// Keeps the elements the tree can show: elements of a model category that are neither element
+    /// types nor families.
     /// </summary>
     public static class ModelElementsFilter
     {
         public static bool IsModelElement(Element element)
         {
-            return element != null && element.Category != null && !(element is ElementType);
+            return element != null && element.Category?.CategoryType == CategoryType.Model && !(element is ElementType || element is Family);
         }
     }
 }

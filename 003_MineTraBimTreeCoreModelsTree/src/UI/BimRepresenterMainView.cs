@@ -8,8 +8,8 @@ using MineTra.BimTreeCore.Models.Tree;
 namespace MineTra.BimTreeCore.UI.Model
 {
     /// <summary>
-    /// The modeless tree window: a checkable tree of the model's nodes and a button that selects
-    /// the checked elements in Revit. The class itself does not derive from a WPF type, so a class
+    /// The modeless tree window: the grouping choice, a checkable tree of the model's nodes and a
+    /// button that selects the checked elements in Revit. The class itself does not derive from a WPF type, so a class
     /// that merely holds it in a field loads where WPF is absent; it converts to its Window.
     /// </summary>
     public class BimRepresenterMainView
@@ -23,18 +23,22 @@ namespace MineTra.BimTreeCore.UI.Model
             checkBox.SetBinding(ContentControl.ContentProperty, new Binding(nameof(TreeNodeVM.Name)));
             var treeView = new TreeView
             {
-                ItemsSource = model.RootNodes,
                 ItemTemplate = new HierarchicalDataTemplate(typeof(TreeNodeVM))
                 {
                     ItemsSource = new Binding(nameof(TreeNodeVM.TreeNodes)),
                     VisualTree = checkBox
                 }
             };
+            treeView.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(BimRepresenterModel.RootNodes)));
+            var grouping = new ComboBox { ItemsSource = model.GroupingOptions, Margin = new Thickness(4) };
+            grouping.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(BimRepresenterModel.Grouping)) { Mode = BindingMode.TwoWay });
             var selectButton = new Button { Content = "Select", Margin = new Thickness(4) };
             selectButton.Click += (sender, args) => model.SelectCheckedElements();
 
             var panel = new DockPanel();
+            DockPanel.SetDock(grouping, Dock.Top);
             DockPanel.SetDock(selectButton, Dock.Bottom);
+            panel.Children.Add(grouping);
             panel.Children.Add(selectButton);
             panel.Children.Add(treeView);
             _window = new Window { Title = "BIM Tree", Width = 400, Height = 600, DataContext = model, Content = panel };

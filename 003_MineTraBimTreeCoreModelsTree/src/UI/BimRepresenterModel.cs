@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using Autodesk.Revit.DB;
 using MineTra.BimTreeCore.Models.Tree;
@@ -11,25 +13,36 @@ using Prism.Events;
 namespace MineTra.BimTreeCore.UI.Model
 {
     /// <summary>
-    /// The tree window's model: the initial elements of the current categories grouped by category,
-    /// family and type; checked nodes select their elements in Revit.
+    /// The tree window's model: the initial elements of the current categories grouped by the
+    /// document's saved grouping (category, family, type by default); checked nodes select their
+    /// elements in Revit.
     /// </summary>
-    public class BimRepresenterModel
+    public class BimRepresenterModel : INotifyPropertyChanged
     {
-        private List<TreeNodeVM> _rootNodes;
+        private static readonly Dictionary<string, Func<ElementInfoCS, string>> GroupingKeys = new Dictionary<string, Func<ElementInfoCS, string>>
+        {
+            ["Category"] = x => x.CategoryName,
+            ["Family"] = x => x.FamilyName,
+            ["Type"] = x => x.TypeName,
+            ["Level"] = x => x.LevelName
+        };
+
+        private readonly BimTreeSettingRepository _settingRepository;
+        private readonly BimTreeSettings _settings;
+        private TreeNodeVM _root;
 
         public BimRepresenterModel(DocumentContainer documentContainer, IActionExecutor executor, IEventAggregator eventAggregator, IBimTreeSettingRepositoryFactory settingRepositoryFactory)
         {
             DocumentContainer = documentContainer;
             Executor = executor;
             EventAggregator = eventAggregator;
-            SettingRepositoryFactory = settingRepositoryFactory;
+            _settingRepository = settingRepositoryFactory.Create(documentContainer.CurrentProjectDocument);
+            _settings = _settingRepository.Load();
         }
 
         public DocumentContainer DocumentContainer { get; }
         public IActionExecutor Executor { get; }
         public IEventAggregator EventAggregator { get; }
-        public IBimTreeSettingRepositoryFactory SettingRepositoryFactory { get; }
 
         public List<Category> AvailableCategories { get; set; }
         public List<Category> CurrentCategories { get; set; }
@@ -40,31 +53,57 @@ namespace MineTra.BimTreeCore.UI.Model
         /// </summary>
         public object ParentView { get; set; }
 
-        public List<TreeNodeVM> RootNodes => _rootNodes ??= BuildTree();
+        public string[] GroupingOptions { get; } = { "Category, Family, Type", "Category, Type", "Category, Level, Family, Type", "Level, Category, Family, Type" };
 
         /// <summary>
-        /// One root per current category, then family, then type; the type nodes hold the elements.
+        /// The grouping levels, comma-separated; a new value is saved for the document and rebuilds
+        /// the tree.
         /// </summary>
-        public List<TreeNodeVM> BuildTree()
+        public string Grouping
         {
-            var categoryIds = new HashSet<ElementId>((CurrentCategories ?? new List<Category>()).Select(x => x.Id));
-            var infos = ElementInfoCS.GetElementInfos((InitialElements ?? new List<Element>())
-                .Where(x => x.Category != null && categoryIds.Contains(x.Category.Id)));
-            var roots = new List<TreeNodeVM>();
-            foreach (var byCategory in infos.GroupBy(x => x.CategoryName))
+            get => _settings.Grouping;
+            set
             {
-                var categoryNode = new TreeNodeVM(byCategory.Key);
-                foreach (var byFamily in byCategory.GroupBy(x => x.FamilyName))
-                {
-                    var familyNode = categoryNode.AddChild(new TreeNodeVM(byFamily.Key));
-                    foreach (var byType in byFamily.GroupBy(x => x.TypeName))
-                    {
-                        familyNode.AddChild(new TreeNodeVM(byType.Key)).Elements.AddRange(byType.Select(x => x.Element));
-                    }
-                }
-                roots.Add(categoryNode);
+                _settings.Grouping = value;
+                _settingRepository.Save(_settings);
+                _root = null;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(RootNodes)));
             }
-            return roots;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public IList<TreeNodeVM> RootNodes => Root.TreeNodes;
+
+        private TreeNodeVM Root => _root ??= BuildTree();
+
+        /// <summary>
+        /// A root over one node per value of the first grouping level, nested by the next levels;
+        /// the last level's nodes hold the elements.
+        /// </summary>
+        public TreeNodeVM BuildTree()
+        {
+            var categoryIds = new HashSet<ElementId>(CurrentCategories.Select(x => x.Id));
+            var infos = ElementInfoCS.GetElementInfos(InitialElements.Where(x => x.Category != null && categoryIds.Contains(x.Category.Id)));
+            var root = new TreeNodeVM("");
+            AddNodes(root, infos, Grouping.Split(',').Select(x => GroupingKeys[x.Trim()]).ToList(), 0);
+            return root;
+        }
+
+        private static void AddNodes(TreeNodeVM parent, IEnumerable<ElementInfoCS> infos, List<Func<ElementInfoCS, string>> keys, int level)
+        {
+            foreach (var group in infos.GroupBy(keys[level]))
+            {
+                var node = parent.AddChild(new TreeNodeVM(group.Key));
+                if (level + 1 < keys.Count)
+                {
+                    AddNodes(node, group, keys, level + 1);
+                }
+                else
+                {
+                    node.Elements.AddRange(group.Select(x => x.Element));
+                }
+            }
         }
 
         /// <summary>
@@ -72,7 +111,7 @@ namespace MineTra.BimTreeCore.UI.Model
         /// </summary>
         public List<Element> GetCheckedElements()
         {
-            return RootNodes.SelectMany(x => x.GetCheckedTreeNodes(true)).SelectMany(x => x.GetTreeNodes()).SelectMany(x => x.Elements).ToList();
+            return Root.GetCheckedTreeNodes(true).SelectMany(x => x.GetTreeNodes()).SelectMany(x => x.Elements).ToList();
         }
 
         /// <summary>

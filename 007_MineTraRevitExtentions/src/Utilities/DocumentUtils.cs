@@ -1,20 +1,21 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace MineTra.Revit.Extentions.Utilities
 {
     /// <summary>
-    /// Document look-ups. Placeholder until the IFC export job lands.
+    /// Document look-ups.
     /// </summary>
     public static class DocumentUtils
     {
         /// <summary>
-        /// The documents linked into host.
+        /// The loaded documents of the models linked into host, each once.
         /// </summary>
         public static IList<Document> GetLinkedDocuments(Document host)
         {
-            throw new NotSupportedException();
+            return new FilteredElementCollector(host).OfClass(typeof(RevitLinkInstance)).Cast<RevitLinkInstance>()
+                .Select(x => x.GetLinkDocument()).Where(x => x != null).Distinct().ToList();
         }
     }
 }

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands
+{
+    /// <summary>
+    /// A small modal list from which the user picks one name.
+    /// </summary>
+    internal static class PickDialog
+    {
+        /// <summary>
+        /// The picked name (preset is selected first), or null when cancelled.
+        /// </summary>
+        public static string Pick(string title, IEnumerable<string> names, string preset = null)
+        {
+            using (var form = new Form { Name = "PickDialog", Text = title, Width = 320, Height = 360, StartPosition = FormStartPosition.CenterScreen, MinimizeBox = false, MaximizeBox = false })
+            {
+                var list = new ListBox { Name = "listBoxNames", Dock = DockStyle.Fill };
+                list.Items.AddRange(names.Cast<object>().ToArray());
+                list.SelectedItem = preset;
+                list.DoubleClick += (s, e) => form.DialogResult = DialogResult.OK;
+                var ok = new Button { Name = "buttonOK", Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                form.Controls.Add(list);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                return form.ShowDialog() == DialogResult.OK ? list.SelectedItem as string : null;
+            }
+        }
+    }
+}
