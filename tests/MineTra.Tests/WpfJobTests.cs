@@ -23,9 +23,8 @@ namespace MineTra.Tests
     /// <summary>The non-WPF parts of the WPF BIM tree and of the IFC export (issue 8).</summary>
     public class WpfJobTests
     {
-        const string Model = @"<Model activeView=""Level 1"">
+        const string Model = @"<Model>
   <Level id=""10"" name=""Level 1"" elevation=""0"" />
-  <View id=""30"" name=""Level 1"" type=""FloorPlan"" level=""Level 1"" />
   <Family name=""Desk"" category=""OST_Furniture""><Type id=""101"" name=""A"" /><Type id=""102"" name=""B"" /></Family>
   <Family name=""Chair"" category=""OST_Furniture""><Type id=""103"" name=""C"" /></Family>
   <Family name=""Basic Wall"" category=""OST_Walls"" system=""true""><Type name=""Generic"" /></Family>
@@ -141,7 +140,7 @@ namespace MineTra.Tests
                 Assert.True(document.ExportIfcToSamFolderAsDocument(options));
                 var listing = File.ReadAllLines(Path.ChangeExtension(document.PathName, ".ifc"));
                 Assert.Contains("IFC2x3", listing[2]);
-                Assert.Equal("Elements: 5", listing.Last());
+                Assert.Contains("300\tFurniture\tDesk\tA\tLevel 1", listing);
             }
             Assert.False(host.ExportIfc(options, "", "name"));
         }

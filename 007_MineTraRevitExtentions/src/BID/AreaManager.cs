@@ -1,23 +1,45 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 namespace MineTra.Revit.Extentions.BID
 {
     /// <summary>
-    /// Redraws the boundary lines of areas. Placeholder until the modify-window job lands.
+    /// Redraws the boundary lines of areas from their boundaries.
     /// </summary>
     public class AreaManager
     {
+        private readonly Document _doc;
+
         public AreaManager(Document doc)
         {
-            throw new NotSupportedException();
+            _doc = doc;
         }
 
+        /// <summary>
+        /// Draws an area boundary line along each boundary segment of the areas, in the area plan
+        /// of their level; Failed when none was drawn. Needs an open transaction.
+        /// </summary>
         public Result DrawAreaBoundaryCurves(List<Element> elements)
         {
-            throw new NotSupportedException();
+            int count = 0;
+            foreach (var area in elements.OfType<Area>())
+            {
+                var view = new FilteredElementCollector(_doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>()
+                    .FirstOrDefault(v => v.ViewType == ViewType.AreaPlan && v.GenLevel?.Id == area.LevelId);
+                if (view == null)
+                {
+                    continue;
+                }
+                var plane = SketchPlane.Create(_doc, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, view.GenLevel.Elevation)));
+                foreach (var segment in area.GetBoundarySegments(new SpatialElementBoundaryOptions()).SelectMany(loop => loop))
+                {
+                    _doc.Create.NewAreaBoundaryLine(plane, segment.GetCurve(), view);
+                    count++;
+                }
+            }
+            return count > 0 ? Result.Succeeded : Result.Failed;
         }
     }
 }

@@ -1,21 +1,23 @@
-using System;
 using Autodesk.Revit.DB;
 
 namespace MineTra.Revit.Extentions.Utilities
 {
     /// <summary>
-    /// Regeneration before schedules are created or committed. Placeholder until the schedule job lands.
+    /// Regeneration before schedules are created or committed; only inside an open transaction.
     /// </summary>
     public static class DocumentRefreshUtils
     {
         public static void RegenerateWithRefreshActiveView(Document doc)
         {
-            throw new NotSupportedException();
+            RegenerateDocument(doc);
         }
 
         public static void RegenerateDocument(Document doc)
         {
-            throw new NotSupportedException();
+            if (doc.IsModifiable)
+            {
+                doc.Regenerate();
+            }
         }
     }
 }

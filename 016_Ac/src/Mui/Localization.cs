@@ -17,7 +17,8 @@ namespace Ac.Mui
     public static class Localization
     {
         private const string ResourceSuffix = ".MuiResource.resources";
-        private static readonly Dictionary<Assembly, ResourceManager[]> Managers = new Dictionary<Assembly, ResourceManager[]>();
+        private static readonly Dictionary<Assembly, string[]> BaseNames = new Dictionary<Assembly, string[]>();
+        private static readonly Dictionary<Tuple<Assembly, string, string>, Dictionary<string, string>> Texts = new Dictionary<Tuple<Assembly, string, string>, Dictionary<string, string>>();
         private static string language = "en";
 
         /// <summary>
@@ -121,56 +122,88 @@ namespace Ac.Mui
             }
         }
 
+        /// <summary>
+        /// The text of the code in the assembly's MuiResource resources for the culture, falling
+        /// back to its parent cultures and the neutral resources; null when none has it.
+        /// </summary>
         private static string Find(Assembly assembly, string code, CultureInfo culture)
         {
             if (string.IsNullOrEmpty(code))
                 return null;
-            foreach (var manager in GetManagers(assembly))
+            foreach (string baseName in GetBaseNames(assembly))
             {
-                try
+                for (var c = culture; ; c = c.Parent)
                 {
-                    string text = manager.GetString(code, culture);
-                    if (text != null)
+                    if (GetTexts(assembly, baseName, c).TryGetValue(code, out string text))
                         return text;
-                }
-                catch (MissingManifestResourceException)
-                {
-                }
-                catch (InvalidOperationException)
-                {
-                    // The entry is not a string.
+                    if (c.Equals(CultureInfo.InvariantCulture) || c.Parent.Equals(c))
+                        break;
                 }
             }
             return null;
         }
 
-        private static ResourceManager[] GetManagers(Assembly assembly)
+        private static string[] GetBaseNames(Assembly assembly)
         {
-            lock (Managers)
+            lock (BaseNames)
             {
-                if (!Managers.TryGetValue(assembly, out var managers))
+                if (!BaseNames.TryGetValue(assembly, out var names))
                 {
-                    managers = CreateManagers(assembly);
-                    Managers[assembly] = managers;
+                    try
+                    {
+                        names = assembly.IsDynamic ? new string[0] : assembly.GetManifestResourceNames()
+                            .Where(name => name.EndsWith(ResourceSuffix, StringComparison.OrdinalIgnoreCase))
+                            .Select(name => name.Substring(0, name.Length - ".resources".Length))
+                            .ToArray();
+                    }
+                    catch (Exception)
+                    {
+                        names = new string[0];
+                    }
+                    BaseNames[assembly] = names;
                 }
-                return managers;
+                return names;
             }
         }
 
-        private static ResourceManager[] CreateManagers(Assembly assembly)
+        /// <summary>
+        /// The string entries of one resources file: the neutral one embedded in the assembly, or
+        /// a culture's one in the satellite assembly. The files are read directly, because a
+        /// ResourceManager reads the assembly's attributes, which fails under Mono when one of
+        /// them is a WPF type.
+        /// </summary>
+        private static Dictionary<string, string> GetTexts(Assembly assembly, string baseName, CultureInfo culture)
         {
-            try
+            var key = Tuple.Create(assembly, baseName, culture.Name);
+            lock (Texts)
             {
-                if (assembly.IsDynamic)
-                    return new ResourceManager[0];
-                return assembly.GetManifestResourceNames()
-                    .Where(name => name.EndsWith(ResourceSuffix, StringComparison.OrdinalIgnoreCase))
-                    .Select(name => new ResourceManager(name.Substring(0, name.Length - ".resources".Length), assembly))
-                    .ToArray();
-            }
-            catch (NotSupportedException)
-            {
-                return new ResourceManager[0];
+                if (Texts.TryGetValue(key, out var texts))
+                    return texts;
+                texts = new Dictionary<string, string>();
+                try
+                {
+                    var stream = culture.Equals(CultureInfo.InvariantCulture)
+                        ? assembly.GetManifestResourceStream(baseName + ".resources")
+                        : assembly.GetSatelliteAssembly(culture).GetManifestResourceStream(baseName + "." + culture.Name + ".resources");
+                    if (stream != null)
+                    {
+                        using (var reader = new ResourceReader(stream))
+                        {
+                            var entry = reader.GetEnumerator();
+                            while (entry.MoveNext())
+                            {
+                                if (entry.Value is string text)
+                                    texts[(string)entry.Key] = text;
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // No satellite assembly for the culture, or unreadable resources.
+                }
+                Texts[key] = texts;
+                return texts;
             }
         }
     }

@@ -1,26 +1,21 @@
-using System;
 using MineTra.Revit.Extentions.Common.Controls;
 using MineTra.Revit.Extentions.Common.Interfaces;
 
 namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
 {
     /// <summary>
-    /// Grid-menu controller of the analysis window; keeps the parameter choice and grouping in
-    /// the files it names. Placeholder until the analyse-totals job lands.
+    /// Controller of the analysis window; the browser keeps its parameter choice and grouping in
+    /// the files this controller names.
     /// </summary>
     public class AnalyseParametersController : IModifyElementsController2
     {
         public string groupingFileName;
         public string selectedParametersFileName;
 
-        public AnalyseParametersController()
-        {
-            throw new NotSupportedException();
-        }
-
         public virtual void InitController(ref ElementBrowserModify2 elementBrowser)
         {
-            throw new NotSupportedException();
+            elementBrowser.groupingFileName = groupingFileName;
+            elementBrowser.selectedParametersFileName = selectedParametersFileName;
         }
     }
 }

@@ -1,30 +1,57 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
 {
     /// <summary>
-    /// Quantities of all model instances per category, family and type, and whether the library
-    /// offers each family. Placeholder until the analyse-quantities job lands.
+    /// Quantities of all model instances per category, family and type, with their nesting level
+    /// and whether the library offers each family, in the analysis window.
     /// </summary>
     public class AnalyzeQuantities
     {
+        private readonly UIApplication _uiApp;
+        private readonly string _title;
+
         public AnalyzeQuantities(UIApplication uiApp, string transactionName)
         {
-            throw new NotSupportedException();
+            _uiApp = uiApp;
+            _title = transactionName;
         }
 
         /// <summary>
-        /// Reads which family files the library folder offers.
+        /// The names of the family files (*.rfa) in the library folder and its subfolders.
+        /// </summary>
+        public HashSet<string> LibraryFamilies { get; private set; } = new HashSet<string>();
+
+        /// <summary>
+        /// Reads which family files the library folder offers (none when it is missing).
         /// </summary>
         public void CheckLegendElements(string libraryLocation)
         {
-            throw new NotSupportedException();
+            LibraryFamilies = new HashSet<string>(Directory.Exists(libraryLocation)
+                ? Directory.EnumerateFiles(libraryLocation, "*.rfa", SearchOption.AllDirectories).Select(Path.GetFileNameWithoutExtension)
+                : Enumerable.Empty<string>(), StringComparer.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// Opens the analysis window over the model's instances; Cancelled when there are none.
+        /// </summary>
         public Result InformationDetailing()
         {
-            throw new NotSupportedException();
+            var instances = new FilteredElementCollector(_uiApp.ActiveUIDocument.Document).WhereElementIsNotElementType()
+                .Where(x => x.Category?.CategoryType == CategoryType.Model && x.GetTypeId() != ElementId.InvalidElementId).ToList();
+            if (instances.Count == 0)
+            {
+                return Result.Cancelled;
+            }
+            var names = new List<string> { "Category", "Family", "Type" };
+            var browser = new ElementBrowserAQ1 { LibraryFamilies = LibraryFamilies, DefaultParameterNames = names, DefaultGroupingNames = names };
+            FormAnalyseQuantities1.Open(_uiApp, instances, browser, null, null, _title);
+            return Result.Succeeded;
         }
     }
 }

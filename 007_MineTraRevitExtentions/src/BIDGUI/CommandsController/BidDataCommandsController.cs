@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Ac.Mui;
@@ -9,7 +8,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.CommandsController
 {
     /// <summary>
     /// Base of the grid command controllers: the commands and the context-menu items of one
-    /// UcBidData. The instance part is a placeholder until the BIM dashboard job lands.
+    /// UcBidData. A derived controller adds its commands and items in the two virtual methods.
     /// </summary>
     public class BidDataCommandsController
     {
@@ -29,12 +28,26 @@ namespace MineTra.Revit.Extentions.BIDGUI.CommandsController
 
         public virtual void AddCommandsToCommandManager()
         {
-            throw new NotSupportedException();
         }
 
         public virtual void CreateContextMenuItems()
         {
-            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Serves bidData: registers the commands, adds the items to its grid's context menu; a
+        /// click runs the command whose key is the item's Tag.
+        /// </summary>
+        public void Attach(UcBidData bidData)
+        {
+            BidData = bidData;
+            AddCommandsToCommandManager();
+            CreateContextMenuItems();
+            foreach (var item in _contextMenuItems.Values)
+            {
+                item.Click += (s, e) => _commandManager.Execute((string)item.Tag, s, e);
+                bidData.GridContextMenu.Items.Add(item);
+            }
         }
 
         /// <summary>

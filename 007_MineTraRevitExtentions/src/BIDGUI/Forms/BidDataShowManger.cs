@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using MineTra.ElementExtentions;
+using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.BIDGUI.CommandsController;
 
 namespace MineTra.Revit.Extentions.BIDGUI.Forms
@@ -8,17 +12,23 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
     /// <summary>
     /// Collects the model's (or the selection's) elements and shows them in a modeless
     /// FormBidData; its queue runs the window's model edits through a Revit external event.
-    /// Placeholder until the BIM dashboard job lands.
     /// </summary>
     public class BidDataShowManger
     {
+        private static readonly Queue<Action> Tasks = new Queue<Action>();
+        private static ExternalEvent _externalEvent;
+        private readonly UIApplication _uiApp;
+        private FormBidData _form;
+
         public Dictionary<string, List<string>> FormDefaultGrouping { get; set; }
         public FormDialogType FormDialogType { get; set; }
         public BidDataCommandsController_Elements PredefinedCommandsController { get; set; }
 
         public BidDataShowManger(UIApplication uiApp)
         {
-            throw new NotSupportedException();
+            _uiApp = uiApp;
+            // Created here, in Revit's API context, as Revit requires.
+            _externalEvent = _externalEvent ?? ExternalEvent.Create(new TaskHandler());
         }
 
         /// <summary>
@@ -26,7 +36,8 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         /// </summary>
         public static void EnqueueTask(Action task, string taskName)
         {
-            throw new NotSupportedException();
+            Tasks.Enqueue(task);
+            _externalEvent.Raise();
         }
 
         /// <summary>
@@ -34,12 +45,45 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         /// </summary>
         public bool InitBidDataForm(string libraryLocation, bool onlySelected)
         {
-            throw new NotSupportedException();
+            var uiDoc = _uiApp.ActiveUIDocument;
+            var elements = onlySelected
+                ? SelectionUtils.GetSelectedElements(uiDoc)
+                : new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().Where(x => x.Category?.CategoryType == CategoryType.Model && !(x is Family)).ToList();
+            if (elements.Count == 0)
+            {
+                return false;
+            }
+            _form = new FormBidData();
+            var bidData = _form.BidData;
+            bidData.DocumentHolder = new DocumentContainer(_uiApp, false, true);
+            bidData.LibraryLocation = libraryLocation;
+            bidData.GroupFields = FormDefaultGrouping.Values.SelectMany(x => x).ToList();
+            bidData.BidDataHolder.SelectedParameters = ParameterInfo.CollectParameters(elements);
+            bidData.LoadElements(elements);
+            PredefinedCommandsController.Attach(bidData);
+            return true;
         }
 
         public Result ShowBidData()
         {
-            throw new NotSupportedException();
+            _form.Show();
+            return Result.Succeeded;
+        }
+
+        private class TaskHandler : IExternalEventHandler
+        {
+            public void Execute(UIApplication app)
+            {
+                while (Tasks.Count > 0)
+                {
+                    Tasks.Dequeue()();
+                }
+            }
+
+            public string GetName()
+            {
+                return nameof(BidDataShowManger);
+            }
         }
     }
 }

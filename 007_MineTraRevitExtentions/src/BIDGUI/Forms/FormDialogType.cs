@@ -5,7 +5,6 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
     /// </summary>
     public enum FormDialogType
     {
-        Dashboard,
-        Browser
+        Dashboard
     }
 }

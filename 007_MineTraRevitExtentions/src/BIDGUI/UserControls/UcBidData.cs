@@ -122,9 +122,13 @@ namespace MineTra.Revit.Extentions.BIDGUI.UserControls
             return infos;
         }
 
-        public static string GetFieldValue(ElementInfoCS info, string fieldName)
+        /// <summary>
+        /// The element's value of a grouping field, read like the grid cell of the selected
+        /// parameter of that name, else by name.
+        /// </summary>
+        public string GetFieldValue(ElementInfoCS info, string fieldName)
         {
-            return info.GetParameterValue(new ParameterInfo { Name = fieldName });
+            return info.GetParameterValue(BidDataHolder.SelectedParameters.Find(x => x.Name == fieldName) ?? new ParameterInfo { Name = fieldName });
         }
 
         private void ShowNode(TreeNode node)

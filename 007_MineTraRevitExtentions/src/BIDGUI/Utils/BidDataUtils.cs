@@ -1,32 +1,38 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using MineTra.ElementExtentions;
+using MineTra.Revit.Extentions.BIDGUI.UserControls;
 
 namespace MineTra.Revit.Extentions.BIDGUI.Utils
 {
     /// <summary>
-    /// Element look-ups on the rows of a UcBidData grid. Placeholder until the BIM dashboard job
-    /// lands.
+    /// Element look-ups on the rows of a UcBidData grid.
     /// </summary>
     public static class BidDataUtils
     {
         /// <summary>
-        /// The element infos of the selected rows.
+        /// The element infos of the rows of the selected cells, in row order.
         /// </summary>
         public static List<ElementInfoCS> GetGridViewRowsElementInfos(DataGridView grid)
         {
-            throw new NotSupportedException();
+            return GetRowsElementInfos(grid, UcBidData.ElementColumnName);
         }
 
         /// <summary>
-        /// The elements of the selected rows; columnName names the column holding them (blank:
-        /// the hidden element column).
+        /// The elements of the rows of the selected cells; columnName names the column holding
+        /// their ElementInfoCS (blank: the hidden element column).
         /// </summary>
         public static List<Element> GetGridViewRowsElements(DataGridView grid, string columnName)
         {
-            throw new NotSupportedException();
+            return GetRowsElementInfos(grid, columnName == "" ? UcBidData.ElementColumnName : columnName).Select(x => x.Element).ToList();
+        }
+
+        private static List<ElementInfoCS> GetRowsElementInfos(DataGridView grid, string columnName)
+        {
+            return grid.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index)
+                .Select(x => (ElementInfoCS)x.Cells[columnName].Value).ToList();
         }
     }
 }

@@ -1,11 +1,10 @@
-using System;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace MineTra.Revit.Extentions.Migrate2013.Schedules
 {
     /// <summary>
-    /// Finds schedules by the ScheduleInfo stored on them. Placeholder until the analyse-totals job
-    /// lands.
+    /// Finds schedules by the ScheduleInfo stored on them.
     /// </summary>
     public static class ScheduleInfoDataPersistance
     {
@@ -14,7 +13,13 @@ namespace MineTra.Revit.Extentions.Migrate2013.Schedules
         /// </summary>
         public static ViewSchedule GetScheduleByExtendedDataScheduleInfo(Document doc, string guid)
         {
-            throw new NotSupportedException();
+            if (string.IsNullOrWhiteSpace(guid))
+            {
+                return null;
+            }
+            var schema = ScheduleInfo.GetSchema();
+            return new FilteredElementCollector(doc).OfClass(typeof(ViewSchedule)).Cast<ViewSchedule>()
+                .FirstOrDefault(x => x.GetEntity(schema).IsValid() && x.GetEntity(schema).Get<string>(ScheduleInfo.FieldName) == guid);
         }
     }
 }

@@ -17,6 +17,7 @@ namespace Autodesk.Revit.DB
         OST_Roofs = -2000035,
         OST_Ceilings = -2000038,
         OST_Lines = -2000051,
+        OST_AreaSchemeLines = -2000079,
         OST_Furniture = -2000080,
         OST_Columns = -2000100,
         OST_Stairs = -2000120,
@@ -37,6 +38,7 @@ namespace Autodesk.Revit.DB
         OST_StructuralFraming = -2001320,
         OST_StructuralColumns = -2001330,
         OST_SpecialityEquipment = -2001350,
+        OST_RvtLinks = -2001352,
         OST_Areas = -2003200,
         OST_PipeFitting = -2008049,
         OST_PipeAccessory = -2008055,
@@ -54,7 +56,8 @@ namespace Autodesk.Revit.DB
             { BuiltInCategory.OST_Walls, "Walls" }, { BuiltInCategory.OST_Windows, "Windows" },
             { BuiltInCategory.OST_Doors, "Doors" }, { BuiltInCategory.OST_Floors, "Floors" },
             { BuiltInCategory.OST_Roofs, "Roofs" }, { BuiltInCategory.OST_Ceilings, "Ceilings" },
-            { BuiltInCategory.OST_Lines, "Lines" }, { BuiltInCategory.OST_Furniture, "Furniture" },
+            { BuiltInCategory.OST_Lines, "Lines" }, { BuiltInCategory.OST_AreaSchemeLines, "Area Boundary" },
+            { BuiltInCategory.OST_RvtLinks, "RVT Links" }, { BuiltInCategory.OST_Furniture, "Furniture" },
             { BuiltInCategory.OST_Columns, "Columns" }, { BuiltInCategory.OST_Stairs, "Stairs" },
             { BuiltInCategory.OST_Railings, "Railings" }, { BuiltInCategory.OST_GenericModel, "Generic Models" },
             { BuiltInCategory.OST_Rooms, "Rooms" }, { BuiltInCategory.OST_Grids, "Grids" },
@@ -87,6 +90,7 @@ namespace Autodesk.Revit.DB
         public BuiltInCategory BuiltInCategory { get; }
         public CategoryType CategoryType =>
             BuiltInCategory == BuiltInCategory.OST_Views || BuiltInCategory == BuiltInCategory.OST_Schedules || BuiltInCategory == BuiltInCategory.OST_Grids || BuiltInCategory == BuiltInCategory.OST_Levels
+                || BuiltInCategory == BuiltInCategory.OST_AreaSchemeLines || BuiltInCategory == BuiltInCategory.OST_RvtLinks
                 ? CategoryType.Annotation : CategoryType.Model;
         public bool AllowsBoundParameters => CategoryType == CategoryType.Model;
 

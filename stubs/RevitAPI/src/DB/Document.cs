@@ -49,7 +49,9 @@ namespace Autodesk.Revit.DB
         public bool IsModifiable => OpenTransaction != null;
         public bool IsReadOnly => false;
         public bool IsFamilyDocument => false;
-        public bool IsLinked => false;
+        /// <summary>True when an element of another open document links this model.</summary>
+        public bool IsLinked => Application.Documents.Items.Any(d => d != this
+            && d.Elements.OfType<RevitLinkInstance>().Any(l => string.Equals(Path.GetFullPath(l.LinkPath), PathName, StringComparison.OrdinalIgnoreCase)));
         public bool IsValidObject => Application.Documents.Contains(this);
         public View ActiveView => GetElement(ActiveViewId) as View;
         public Creation.Document Create => new Creation.Document(this);
@@ -153,6 +155,14 @@ namespace Autodesk.Revit.DB
             Elements.Add(e);
             byId[e.Id.Value] = e;
             lastId = Math.Max(lastId, e.Id.Value);
+        }
+
+        /// <summary>Adds an element made inside the open transaction (rolled back with it).</summary>
+        internal void AddNew(Element e)
+        {
+            RecordChange(e, ChangeKind.Added, () => Remove(e), null);
+            e.AddBuiltInParameters();
+            Add(e);
         }
 
         internal void Remove(Element e)

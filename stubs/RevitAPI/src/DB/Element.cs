@@ -206,7 +206,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>Kinds of views.</summary>
-    public enum ViewType { Undefined = 0, FloorPlan = 1, CeilingPlan = 2, Elevation = 3, ThreeD = 4, Schedule = 5, DrawingSheet = 6, Section = 117 }
+    public enum ViewType { Undefined = 0, FloorPlan = 1, CeilingPlan = 2, Elevation = 3, ThreeD = 4, Schedule = 5, DrawingSheet = 6, AreaPlan = 116, Section = 117 }
 
     /// <summary>A view; a plan view has the level it shows.</summary>
     public partial class View : Element
@@ -215,6 +215,42 @@ namespace Autodesk.Revit.DB
         public ViewType ViewType { get; internal set; }
         public Level GenLevel => Document.GetElement(LevelId) as Level;
         public bool IsTemplate => false;
+    }
+
+    /// <summary>A plan view (floor, ceiling or area plan) of a level.</summary>
+    public partial class ViewPlan : View
+    {
+        internal ViewPlan(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
+    }
+
+    /// <summary>The plane sketched curves lie in.</summary>
+    public partial class SketchPlane : Element
+    {
+        Plane plane;
+        SketchPlane(Document document, ElementId id) : base(document, id, null) { }
+
+        public Plane GetPlane() => plane;
+
+        public static SketchPlane Create(Document document, Plane plane)
+        {
+            var sketchPlane = new SketchPlane(document, document.NewId()) { plane = plane };
+            document.AddNew(sketchPlane);
+            return sketchPlane;
+        }
+    }
+
+    /// <summary>An element drawn along a curve.</summary>
+    public partial class CurveElement : Element
+    {
+        internal CurveElement(Document document, ElementId id) : base(document, id, null) { }
+        public Curve GeometryCurve => (Location as LocationCurve)?.Curve;
+        public SketchPlane SketchPlane { get; internal set; }
+    }
+
+    /// <summary>A model line, such as an area boundary line.</summary>
+    public partial class ModelCurve : CurveElement
+    {
+        internal ModelCurve(Document document, ElementId id) : base(document, id) { }
     }
 
     /// <summary>A schedule view.</summary>

@@ -5,7 +5,8 @@
 // <Model title="Sample" units="METRIC" activeView="Level 1">        title defaults to the file name; units METRIC|IMPERIAL
 //   <Level id="10" name="Level 1" elevation="0" />
 //   <Grid id="20" name="A" x1="0" y1="0" x2="0" y2="30" />
-//   <View id="30" name="Level 1" type="FloorPlan" level="Level 1" />    type: a ViewType name (Schedule gives a ViewSchedule)
+//   <View id="30" name="Level 1" type="FloorPlan" level="Level 1" />    type: a ViewType name (Schedule: ViewSchedule;
+//                                                                       FloorPlan, CeilingPlan, AreaPlan: ViewPlan)
 //   <Family name="Desk" category="OST_Furniture">                    a loadable family (Family + FamilySymbol types)
 //     <Param name="Mark" storage="String" builtin="ALL_MODEL_MARK" />   family-level Param: instance parameter with its default
 //     <Type id="101" name="1200x600">                                  a type and its type parameters
@@ -19,8 +20,10 @@
 //   <Instance id="300" type="Desk:1200x600" level="Level 1" x="5" y="5" z="0" rotation="90" host="200" super="299">
 //     <Param name="Mark" value="D1" />                                overrides the family default (storage from it)
 //   </Instance>
+//   <Instance type="Beam:IPE200" level="Level 1" x1="0" y1="0" x2="30" y2="0" />     x1..z2: a curve location (framing: Beam)
 //   <Area id="400" name="Office" level="Level 1"> <Loop> <Point x="0" y="0" /> <Point x="10" y="0" /> <Point x="10" y="8" /> </Loop> </Area>
 //   <Element id="500" name="Note" category="OST_GenericModel" level="Level 1" />   any other element
+//   <Link id="600" name="Site" path="site.xml" />                    a linked model (RevitLinkInstance), path relative to this file
 // </Model>
 //
 // Param attributes: name, storage (String|Double|Integer|ElementId, default String), value, builtin (a BuiltInParameter name),
@@ -80,7 +83,9 @@ namespace Autodesk.Revit.DB
             foreach (var x in root.Elements("View"))
             {
                 var type = (ViewType)Enum.Parse(typeof(ViewType), (string)x.Attribute("type") ?? "ThreeD");
-                var v = type == ViewType.Schedule ? new ViewSchedule(doc, Id(doc, x), (string)x.Attribute("uid")) : new View(doc, Id(doc, x), (string)x.Attribute("uid"));
+                var v = type == ViewType.Schedule ? new ViewSchedule(doc, Id(doc, x), (string)x.Attribute("uid"))
+                    : type == ViewType.FloorPlan || type == ViewType.CeilingPlan || type == ViewType.AreaPlan ? new ViewPlan(doc, Id(doc, x), (string)x.Attribute("uid"))
+                    : new View(doc, Id(doc, x), (string)x.Attribute("uid"));
                 v.ViewType = type;
                 Init(doc, v, x, BuiltInCategory.OST_Views);
             }
@@ -95,14 +100,13 @@ namespace Autodesk.Revit.DB
                         e = new Wall(doc, Id(doc, x), (string)x.Attribute("uid")) { Location = new LocationCurve(Line.CreateBound(P(x, "1"), P(x, "2"))) };
                         break;
                     case "Instance":
-                        var fi = new FamilyInstance(doc, Id(doc, x), (string)x.Attribute("uid"))
+                        e = new FamilyInstance(doc, Id(doc, x), (string)x.Attribute("uid"))
                         {
-                            Location = new LocationPoint(new XYZ(D(x, "x"), D(x, "y"), D(x, "z")), D(x, "rotation") * Math.PI / 180),
+                            Location = x.Attribute("x1") != null ? new LocationCurve(Line.CreateBound(P(x, "1"), P(x, "2")))
+                                : (Location)new LocationPoint(new XYZ(D(x, "x"), D(x, "y"), D(x, "z")), D(x, "rotation") * Math.PI / 180),
                             HostId = Ref(x, "host"),
                             SuperComponentId = Ref(x, "super"),
-                            StructuralType = StructuralType.NonStructural,
                         };
-                        e = fi;
                         break;
                     case "Area":
                         var a = new Area(doc, Id(doc, x), (string)x.Attribute("uid"));
@@ -111,6 +115,13 @@ namespace Autodesk.Revit.DB
                         break;
                     case "Element":
                         e = new Element(doc, Id(doc, x), (string)x.Attribute("uid"));
+                        break;
+                    case "Link":
+                        e = new RevitLinkInstance(doc, Id(doc, x), (string)x.Attribute("uid"))
+                        {
+                            LinkPath = Path.Combine(Path.GetDirectoryName(path), (string)x.Attribute("path")),
+                            Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_RvtLinks),
+                        };
                         break;
                     default:
                         continue;
@@ -124,6 +135,7 @@ namespace Autodesk.Revit.DB
                         ?? throw new InvalidDataException("Unknown type \"" + typeName + "\" of element " + e.Id);
                     e.InitTypeId(type.Id);
                     e.Category = type.Category;
+                    if (e is FamilyInstance fi && type.Category.BuiltInCategory == BuiltInCategory.OST_StructuralFraming) fi.StructuralType = StructuralType.Beam;
                     var family = (type as FamilySymbol)?.Family;
                     if (family != null)
                         foreach (var t in family.InstanceParameters) e.AddParameter(t.Definition, t.StorageType, t.IsReadOnly, t.DefaultValue);

@@ -55,10 +55,23 @@ namespace Autodesk.Revit.Creation
             var family = symbol.Family;
             foreach (var p in family.InstanceParameters)
                 instance.AddParameter((InternalDefinition)p.Definition, p.StorageType, p.IsReadOnly, p.DefaultValue);
-            instance.AddBuiltInParameters();
-            document.RecordChange(instance, DB.ChangeKind.Added, () => document.Remove(instance), null);
-            document.Add(instance);
+            document.AddNew(instance);
             return instance;
+        }
+
+        /// <summary>Draws an area boundary line of the curve in an area plan.</summary>
+        public ModelCurve NewAreaBoundaryLine(SketchPlane sketchPlane, Curve geometryCurve, ViewPlan areaView)
+        {
+            if (areaView?.ViewType != ViewType.AreaPlan) throw new ArgumentException("The view is not an area plan.");
+            var line = new ModelCurve(document, document.NewId())
+            {
+                Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_AreaSchemeLines),
+                LevelId = areaView.LevelId,
+                SketchPlane = sketchPlane,
+            };
+            line.Location = new LocationCurve(geometryCurve);
+            document.AddNew(line);
+            return line;
         }
     }
 }
