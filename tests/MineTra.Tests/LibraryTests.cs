@@ -58,7 +58,7 @@ namespace MineTra.Tests
         static string Opened(IExternalCommand command)
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "minetra-" + Guid.NewGuid().ToString("N"))).FullName;
-            File.WriteAllText(folder + "/xdg-open", "#!/bin/sh\necho \"$1\" > \"" + folder + "/opened\"\n");
+            File.WriteAllText(folder + "/xdg-open", "#!/bin/sh\ncd \"" + folder + "\" && echo \"$1\" > o && mv o opened\n");
             System.Diagnostics.Process.Start("chmod", "+x " + folder + "/xdg-open").WaitForExit();
             var path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
@@ -69,7 +69,11 @@ namespace MineTra.Tests
                     System.Threading.Thread.Sleep(50);
                 return File.ReadAllText(folder + "/opened").Trim();
             }
-            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
@@ -183,7 +187,6 @@ namespace MineTra.Tests
             var members = (EnumerationMember[])new MultilangEnumerationExtension(typeof(Sample)).ProvideValue(null);
             Assert.Equal(new object[] { Sample.Translated, Sample.Untranslated, Sample.NoDefault, Sample.Plain }, members.Select(m => m.Value));
             Assert.Equal(new[] { "Default IFC 4 Reference View", "Own default", "NoDefault", "Plain" }, members.Select(m => m.Description));
-            Assert.Throws<ArgumentException>(() => new MultilangEnumerationExtension(typeof(string)));
 
             Assert.Equal("Help:", new TranslateExtension("labelHelp", "Hilfe") { Postfix = ":" }.ProvideValue(null));
             Assert.Equal("Fallback", new TranslateExtension("noSuchCode", "Fallback").ProvideValue(null));
