@@ -172,12 +172,10 @@ namespace MineTra.Tests
         {
             var uiApp = Models.Open(Model);
             var doc = uiApp.ActiveUIDocument.Document;
-            var addInId = new AddInId(Guid.NewGuid());
-            typeof(UIApplication).GetProperty(nameof(UIApplication.ActiveAddInId)).SetValue(uiApp, addInId);
             try
             {
                 var form = Open(uiApp, 200, 201);
-                var updater = new UpdaterId(addInId, ModifyModlessTriger.UpdaterGuid);
+                var updater = new UpdaterId(uiApp.ActiveAddInId, ModifyModlessTriger.UpdaterGuid);
                 Assert.True(UpdaterRegistry.IsUpdaterRegistered(updater));
 
                 using (var t = new Transaction(doc, "edit"))
@@ -195,7 +193,7 @@ namespace MineTra.Tests
                 form.Close();
                 Assert.Null(FormUtilities.GetFormOpen(nameof(FormElementsBidInsert)));
 
-                Assert.Equal(Result.Succeeded, new StartUp().OnShutdown(new UIControlledApplication(uiApp.Application, addInId)));
+                Assert.Equal(Result.Succeeded, new StartUp().OnShutdown(new UIControlledApplication(uiApp.Application, new AddInId(Guid.NewGuid()))));
                 Assert.False(UpdaterRegistry.IsUpdaterRegistered(updater));
             }
             finally { Dialogs.CloseAll(); }

@@ -7,7 +7,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyMod
 {
     /// <summary>
     /// Revit updater that tells the modeless modify window which elements the model changed or
-    /// deleted, so it can refresh its grid. One updater per add-in id; registered when the window
+    /// deleted, so it can refresh its grid. One updater per session; registered when the window
     /// opens and unregistered at shutdown.
     /// </summary>
     public class ModifyModlessTriger : IUpdater
@@ -22,6 +22,12 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyMod
 
         private readonly UpdaterId _updaterId;
 
+        /// <summary>
+        /// The id the updater was registered under: the add-in id active when the window's command
+        /// ran, which is not the application's id that shutdown passes.
+        /// </summary>
+        private static UpdaterId _registeredId;
+
         public ModifyModlessTriger(AddInId addInId)
         {
             _updaterId = new UpdaterId(addInId, UpdaterGuid);
@@ -33,23 +39,24 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyMod
         /// </summary>
         public static void RegisterUpdater(AddInId addInId)
         {
-            var updater = new ModifyModlessTriger(addInId);
-            if (UpdaterRegistry.IsUpdaterRegistered(updater._updaterId))
+            if (_registeredId != null && UpdaterRegistry.IsUpdaterRegistered(_registeredId))
             {
                 return;
             }
+            var updater = new ModifyModlessTriger(addInId);
             UpdaterRegistry.RegisterUpdater(updater, true);
+            _registeredId = updater._updaterId;
             var filter = new ElementIsElementTypeFilter(true);
             UpdaterRegistry.AddTrigger(updater._updaterId, filter, Element.GetChangeTypeAny());
             UpdaterRegistry.AddTrigger(updater._updaterId, filter, Element.GetChangeTypeElementDeletion());
         }
 
         /// <summary>
-        /// Removes the updater registered for addInId, if any.
+        /// Removes the registered updater, if any, else the one of addInId.
         /// </summary>
         public static void UnregisterUpdater(AddInId addInId)
         {
-            var updaterId = new UpdaterId(addInId, UpdaterGuid);
+            var updaterId = _registeredId ?? new UpdaterId(addInId, UpdaterGuid);
             if (UpdaterRegistry.IsUpdaterRegistered(updaterId))
             {
                 UpdaterRegistry.UnregisterUpdater(updaterId);
