@@ -31,6 +31,7 @@ namespace MineTra.Tests
             // The version document offers 1.1.0, newer than the package's version, and its address.
             Assert.Equal("http://www.vendor.example/BIM-Tree-download-page-002/", commandUpdate.UpdateUrl);
 
+            startUp.OnShutdown(controlled); // a window of another test may have left its updater
             ModifyModlessTriger.RegisterUpdater(controlled.ActiveAddInId);
             var id = new UpdaterId(controlled.ActiveAddInId, ModifyModlessTriger.UpdaterGuid);
             Assert.True(UpdaterRegistry.IsUpdaterRegistered(id));

@@ -16,11 +16,8 @@ namespace MineTra.Common.Excecutors.Implementations
 
         public ActionExecutor(UIApplication uiApp)
         {
-            UiApp = uiApp;
             _externalEvent = ExternalEvent.Create(this);
         }
-
-        public UIApplication UiApp { get; }
 
         public void Execute(Action<UIApplication> action)
         {

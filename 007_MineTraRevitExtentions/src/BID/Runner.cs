@@ -1,10 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MineTra.ElementExtentions;
+using MineTra.Common.Excecutors.Implementations;
 using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.Common.Controls;
 using MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers;
@@ -20,8 +20,7 @@ namespace MineTra.Revit.Extentions.BID
     /// </summary>
     public class Runner
     {
-        private static readonly ConcurrentQueue<Action> Tasks = new ConcurrentQueue<Action>();
-        private static ExternalEvent _externalEvent;
+        private static ActionExecutor _executor;
         private readonly UIApplication _uiApp;
 
         public bool enableMultipleCategories;
@@ -35,12 +34,12 @@ namespace MineTra.Revit.Extentions.BID
         public Runner(UIApplication uiApp, string transactionName)
         {
             _uiApp = uiApp;
-            GetExternalEvent();
+            GetExecutor();
         }
 
-        private static ExternalEvent GetExternalEvent()
+        private static ActionExecutor GetExecutor()
         {
-            return _externalEvent ?? (_externalEvent = ExternalEvent.Create(new TaskHandler()));
+            return _executor ?? (_executor = new ActionExecutor(null));
         }
 
         /// <summary>
@@ -48,8 +47,7 @@ namespace MineTra.Revit.Extentions.BID
         /// </summary>
         public static void EnqueueTask(Action task, string taskName)
         {
-            Tasks.Enqueue(task);
-            GetExternalEvent().Raise();
+            GetExecutor().Execute(app => task());
         }
 
         /// <summary>
@@ -102,25 +100,6 @@ namespace MineTra.Revit.Extentions.BID
             }
             form.Show();
             return Result.Succeeded;
-        }
-
-        /// <summary>
-        /// Runs the queued tasks in order.
-        /// </summary>
-        private class TaskHandler : IExternalEventHandler
-        {
-            public void Execute(UIApplication app)
-            {
-                while (Tasks.TryDequeue(out var task))
-                {
-                    task();
-                }
-            }
-
-            public string GetName()
-            {
-                return "MineTra.Revit.Extentions.BID.Runner";
-            }
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using MineTra.Common.Excecutors.Implementations;
 using MineTra.ElementExtentions;
 using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.BIDGUI.CommandsController;
@@ -15,8 +16,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
     /// </summary>
     public class BidDataShowManger
     {
-        private static readonly Queue<Action> Tasks = new Queue<Action>();
-        private static ExternalEvent _externalEvent;
+        private static ActionExecutor _executor;
         private readonly UIApplication _uiApp;
         private FormBidData _form;
 
@@ -28,7 +28,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         {
             _uiApp = uiApp;
             // Created here, in Revit's API context, as Revit requires.
-            _externalEvent = _externalEvent ?? ExternalEvent.Create(new TaskHandler());
+            _executor = _executor ?? new ActionExecutor(uiApp);
         }
 
         /// <summary>
@@ -36,8 +36,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         /// </summary>
         public static void EnqueueTask(Action task, string taskName)
         {
-            Tasks.Enqueue(task);
-            _externalEvent.Raise();
+            _executor.Execute(app => task());
         }
 
         /// <summary>
@@ -68,22 +67,6 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         {
             _form.Show();
             return Result.Succeeded;
-        }
-
-        private class TaskHandler : IExternalEventHandler
-        {
-            public void Execute(UIApplication app)
-            {
-                while (Tasks.Count > 0)
-                {
-                    Tasks.Dequeue()();
-                }
-            }
-
-            public string GetName()
-            {
-                return nameof(BidDataShowManger);
-            }
         }
     }
 }
