@@ -76,10 +76,5 @@ namespace MineTra.BimTreeCore.Models.Tree
             }
             SetIsChecked(state, false, true);
         }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

@@ -12,17 +12,15 @@ namespace MineTra.ElementExtentions
         private Transaction _transaction;
 
         /// <param name="readOnly">No transaction can be started through this container.</param>
-        /// <param name="modeless">The container serves a modeless window.</param>
+        /// <param name="modeless">The container serves a modeless window; nothing here depends on it.</param>
         public DocumentContainer(UIApplication uiApp, bool readOnly = false, bool modeless = false)
         {
             UiApp = uiApp;
             ReadOnly = readOnly;
-            Modeless = modeless;
         }
 
         public UIApplication UiApp { get; }
         public bool ReadOnly { get; }
-        public bool Modeless { get; }
 
         public UIDocument ActiveUiDocument => UiApp?.ActiveUIDocument;
 
@@ -50,18 +48,6 @@ namespace MineTra.ElementExtentions
             if (IsTransactionStarted())
             {
                 _transaction.Commit();
-            }
-            _transaction = null;
-        }
-
-        /// <summary>
-        /// Rolls the open transaction back; does nothing when none is open.
-        /// </summary>
-        public void RollBackTransaction()
-        {
-            if (IsTransactionStarted())
-            {
-                _transaction.RollBack();
             }
             _transaction = null;
         }

@@ -24,7 +24,6 @@ namespace MineTra.ElementExtentions
 
         public Element Element { get; }
         public ElementId Id => Element.Id;
-        public string UniqueId => Element.UniqueId;
         public string CategoryName { get; }
         public string FamilyName { get; }
         public string TypeName { get; }

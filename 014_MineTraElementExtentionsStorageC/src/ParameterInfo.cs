@@ -30,9 +30,7 @@ namespace MineTra.ElementExtentions
             ParameterId = parameter.Id.Value;
             StorageType = parameter.StorageType;
             GroupName = LabelUtils.GetLabelFor(parameter.Definition.ParameterGroup);
-            IsShared = parameter.IsShared;
             Uid = parameter.IsShared ? parameter.GUID.ToString() : null;
-            IsReadOnly = parameter.IsReadOnly;
             IsInstance = isInstance;
         }
 
@@ -46,9 +44,7 @@ namespace MineTra.ElementExtentions
 
         public StorageType StorageType { get; set; }
         public string GroupName { get; set; }
-        public bool IsShared { get; set; }
         public bool IsInstance { get; set; } = true;
-        public bool IsReadOnly { get; set; }
 
         /// <summary>
         /// Not a Revit parameter: a calculated column or a menu placeholder.

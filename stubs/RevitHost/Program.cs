@@ -22,7 +22,7 @@ namespace RevitHost
     {
         sealed class AddIn
         {
-            public string Type, Name, AssemblyPath, FullClassName;
+            public string Type, AssemblyPath, FullClassName;
             public Guid Id;
             public Assembly Assembly;
         }
@@ -143,7 +143,6 @@ namespace RevitHost
             return XElement.Load(path).Elements("AddIn").Select(x => new AddIn
             {
                 Type = (string)x.Attribute("Type"),
-                Name = (string)x.Element("Name") ?? (string)x.Element("Text"),
                 AssemblyPath = ResolveAssembly(folder, (string)x.Element("Assembly")),
                 FullClassName = (string)x.Element("FullClassName"),
                 Id = Guid.Parse((string)x.Element("AddInId") ?? (string)x.Element("ClientId")),

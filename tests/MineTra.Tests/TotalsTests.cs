@@ -33,7 +33,7 @@ namespace MineTra.Tests
         {
             ConfigAppDomain.SetValue("ApplicationData_ProductE1", MineTra.BimTree.Properties.Resources.ApplicationData_ProductE1);
             ConfigAppDomain.SetValue("ApplicationData_SubProductE1", MineTra.BimTree.Properties.Resources.ApplicationData_SubProductE1);
-            return ElementBrowserModify2.GetSettingsFilePath(name);
+            return ApplicationData.GetFilePath(name);
         }
 
         /// <summary>Removes the saved choice and configurations; with names, saves that choice ("Total" on Length) grouped by Type.</summary>

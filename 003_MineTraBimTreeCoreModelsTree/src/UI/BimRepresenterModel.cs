@@ -33,16 +33,12 @@ namespace MineTra.BimTreeCore.UI.Model
 
         public BimRepresenterModel(DocumentContainer documentContainer, IActionExecutor executor, IEventAggregator eventAggregator, IBimTreeSettingRepositoryFactory settingRepositoryFactory)
         {
-            DocumentContainer = documentContainer;
             Executor = executor;
-            EventAggregator = eventAggregator;
             _settingRepository = settingRepositoryFactory.Create(documentContainer.CurrentProjectDocument);
             _settings = _settingRepository.Load();
         }
 
-        public DocumentContainer DocumentContainer { get; }
         public IActionExecutor Executor { get; }
-        public IEventAggregator EventAggregator { get; }
 
         public List<Category> AvailableCategories { get; set; }
         public List<Category> CurrentCategories { get; set; }

@@ -24,10 +24,10 @@ namespace MineTra.Revit.Extentions.BID
         public Result DrawAreaBoundaryCurves(List<Element> elements)
         {
             int count = 0;
+            var areaPlans = new FilteredElementCollector(_doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>().Where(v => v.ViewType == ViewType.AreaPlan).ToList();
             foreach (var area in elements.OfType<Area>())
             {
-                var view = new FilteredElementCollector(_doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>()
-                    .FirstOrDefault(v => v.ViewType == ViewType.AreaPlan && v.GenLevel?.Id == area.LevelId);
+                var view = areaPlans.FirstOrDefault(v => v.GenLevel?.Id == area.LevelId);
                 if (view == null)
                 {
                     continue;

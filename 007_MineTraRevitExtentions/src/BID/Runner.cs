@@ -15,8 +15,9 @@ using MineTra.Revit.Extentions.Utilities;
 namespace MineTra.Revit.Extentions.BID
 {
     /// <summary>
-    /// Opens the modeless modify window (MODIFY2_TEST) for prompted categories or the selection;
-    /// its queue runs the window's model edits through a Revit external event.
+    /// Opens the modeless modify window (MODIFY2_TEST) for prompted categories or the selection.
+    /// Its queue, which the dashboard shares, runs the windows' model edits through a Revit
+    /// external event.
     /// </summary>
     public class Runner
     {
@@ -37,7 +38,10 @@ namespace MineTra.Revit.Extentions.BID
             GetExecutor();
         }
 
-        private static ActionExecutor GetExecutor()
+        /// <summary>
+        /// The queue, created on the first call, which must be in Revit's API context.
+        /// </summary>
+        internal static ActionExecutor GetExecutor()
         {
             return _executor ?? (_executor = new ActionExecutor(null));
         }

@@ -31,13 +31,12 @@ namespace MineTra.Common.Excecutors.AppDomainBasedStatic
         /// </summary>
         public static void ExecuteTaskModalOrModless(Action task, string taskName)
         {
-            var enqueueTask = GetModellesTaskExecutor();
-            if (enqueueTask == null || IsModalFormOpen())
+            if (IsModalFormOpen())
             {
                 task();
                 return;
             }
-            enqueueTask(task, taskName);
+            ExecuteTaskModalOrModlessWithExternalEvent(task, taskName);
         }
 
         /// <summary>

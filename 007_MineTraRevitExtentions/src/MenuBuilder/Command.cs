@@ -4,8 +4,8 @@ using Autodesk.Revit.UI;
 namespace MineTra.Revit.MenuBuilder
 {
     /// <summary>
-    /// A command button to build: the class it starts and its texts and bitmaps. CreatedButton is
-    /// the ribbon button once MenuCreator has added it to a panel.
+    /// A command button to build: the class it starts and its texts and bitmaps. CreatedButton, the
+    /// ribbon button made from it, stays null: nothing adds commands to a panel.
     /// </summary>
     public class Command
     {
@@ -26,6 +26,6 @@ namespace MineTra.Revit.MenuBuilder
         public string LongDescription { get; set; }
         public Bitmap LargeImage { get; set; }
         public Bitmap ToolTipImage { get; set; }
-        public PushButton CreatedButton { get; internal set; }
+        public PushButton CreatedButton { get; }
     }
 }

@@ -5,7 +5,7 @@ using Autodesk.Revit.UI;
 namespace MineTra.Revit.MenuBuilder
 {
     /// <summary>
-    /// Creates a panel's ribbon tab and panel, then its command buttons.
+    /// Creates a panel's ribbon tab and panel.
     /// </summary>
     public static class MenuCreator
     {
@@ -33,38 +33,6 @@ namespace MineTra.Revit.MenuBuilder
                 panel.CreatedPanel = application.GetRibbonPanels(ribbonTabName).FirstOrDefault(p => p.Name == panel.Name)
                     ?? application.CreateRibbonPanel(ribbonTabName, panel.Name);
             }
-
-            foreach (var command in panel.Commands)
-            {
-                command.CreatedButton = panel.CreatedPanel.AddItem(GetButtonData(command)) as PushButton;
-                try
-                {
-                    SetImages(command);
-                }
-                catch
-                {
-                    // The images need WPF; the button stays without them.
-                }
-            }
-        }
-
-        private static PushButtonData GetButtonData(Command command)
-        {
-            return new PushButtonData(command.Name, command.Text, command.AssemblyPath, command.ClassName)
-            {
-                ToolTip = command.ToolTip ?? string.Empty,
-                LongDescription = command.LongDescription
-            };
-        }
-
-        private static void SetImages(Command command)
-        {
-            var button = command.CreatedButton;
-            if (button == null)
-                return;
-            button.Image = command.LargeImage.BitmapToImageSource();
-            button.LargeImage = command.LargeImage.BitmapToImageSource();
-            button.ToolTipImage = command.ToolTipImage.BitmapToImageSource();
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Autodesk.Revit.DB;
 using MineTra.Utilities.AppDomainUtils;
 
@@ -39,6 +41,17 @@ namespace MineTra.Revit.Extentions.Utilities
             }
             string unitFolder = Path.Combine(libraryLocation, unitSystem == DisplayUnit.IMPERIAL ? ImperialFolderName : MetricFolderName);
             return Directory.Exists(unitFolder) ? unitFolder : libraryLocation;
+        }
+
+        /// <summary>
+        /// The paths of the family files (*.rfa) in the library folder and its subfolders; none
+        /// when the folder is missing.
+        /// </summary>
+        public static IEnumerable<string> GetFamilyFiles(string libraryLocation)
+        {
+            return Directory.Exists(libraryLocation)
+                ? Directory.EnumerateFiles(libraryLocation, "*.rfa", SearchOption.AllDirectories)
+                : Enumerable.Empty<string>();
         }
     }
 }

@@ -15,11 +15,6 @@ namespace MineTra.Revit.Extentions.Utilities
             return ShowMessage1(Localization.GetString(messageCode), icon);
         }
 
-        public static DialogResult ShowMessage(string messageCode, string defaultText, MessageBoxIcon icon)
-        {
-            return ShowMessage1(Localization.GetString(messageCode, defaultText), icon);
-        }
-
         /// <summary>
         /// topMost keeps the box above every other window; yesNo asks Yes/No instead of OK and the
         /// caller reads the answer from the returned result.

@@ -8,6 +8,7 @@ using MineTra.ElementExtentions;
 using MineTra.ElementExtentions.StorageClasses;
 using MineTra.Revit.Extentions.BIDGUI.Forms;
 using MineTra.Revit.Extentions.Common.Controls;
+using MineTra.Revit.Extentions.Utilities;
 using Placement = MineTra.Revit.Extentions.Forms.SelectedElementsInfo;
 
 namespace MineTra.Revit.Extentions.VB.InsertElements
@@ -69,12 +70,9 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
             var doc = _uiApp.ActiveUIDocument.Document;
             var symbols = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>().ToList();
             var choices = symbols.Select(x => new KeyValuePair<string, object>(x.FamilyName + " : " + x.Name, x)).OrderBy(x => x.Key).ToList();
-            if (Directory.Exists(_libraryLocation))
-            {
-                choices.AddRange(Directory.GetFiles(_libraryLocation, "*.rfa", SearchOption.AllDirectories)
-                    .Where(x => !symbols.Any(s => s.FamilyName == Path.GetFileNameWithoutExtension(x)))
-                    .Select(x => new KeyValuePair<string, object>(Path.GetFileName(x), x)));
-            }
+            choices.AddRange(LibraryUtilities.GetFamilyFiles(_libraryLocation)
+                .Where(x => !symbols.Any(s => s.FamilyName == Path.GetFileNameWithoutExtension(x)))
+                .Select(x => new KeyValuePair<string, object>(Path.GetFileName(x), x)));
             return choices;
         }
 

@@ -1,21 +1,15 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace MineTra.ProgressBar
 {
     /// <summary>
-    /// One small modeless progress window for the whole process: a caption, a comment line, a bar
-    /// (moving while no position is given) and an optional Cancel button.
+    /// One small modeless progress window for the whole process: a caption, a comment line, a
+    /// moving bar and an optional Cancel button that closes the window.
     /// </summary>
     public static class Progress
     {
         private static ProgressForm form;
-
-        /// <summary>
-        /// True once the user pressed Cancel in the window shown last.
-        /// </summary>
-        public static bool Cancelled { get; private set; }
 
         public static bool IsShown => form != null && !form.IsDisposed && form.Visible;
 
@@ -26,23 +20,12 @@ namespace MineTra.ProgressBar
         {
             if (form == null || form.IsDisposed)
                 form = new ProgressForm();
-            Cancelled = false;
             form.Text = caption ?? "";
             form.Comment.Text = "";
             form.CancelButtonControl.Visible = showCancelButton;
-            SetPosition(0, 0);
             if (!form.Visible)
                 form.Show();
             Update();
-        }
-
-        public static void SetCaption(string caption)
-        {
-            if (IsShown)
-            {
-                form.Text = caption ?? "";
-                Update();
-            }
         }
 
         public static void SetComment(string comment)
@@ -52,29 +35,6 @@ namespace MineTra.ProgressBar
                 form.Comment.Text = comment ?? "";
                 Update();
             }
-        }
-
-        /// <summary>
-        /// Sets the bar to value of maximum; a maximum of 0 or less makes the bar move without a
-        /// position.
-        /// </summary>
-        public static void SetPosition(int value, int maximum)
-        {
-            if (form == null || form.IsDisposed)
-                return;
-            var bar = form.Bar;
-            if (maximum <= 0)
-            {
-                bar.Style = ProgressBarStyle.Marquee;
-            }
-            else
-            {
-                bar.Style = ProgressBarStyle.Continuous;
-                bar.Maximum = maximum;
-                bar.Value = Math.Max(0, Math.Min(maximum, value));
-            }
-            if (form.Visible)
-                Update();
         }
 
         public static void HideCancelButton()
@@ -104,7 +64,6 @@ namespace MineTra.ProgressBar
         private sealed class ProgressForm : Form
         {
             internal readonly Label Comment;
-            internal readonly System.Windows.Forms.ProgressBar Bar;
             internal readonly Button CancelButtonControl;
 
             internal ProgressForm()
@@ -116,10 +75,10 @@ namespace MineTra.ProgressBar
                 ControlBox = false;
                 ClientSize = new Size(380, 96);
                 Comment = new Label { Location = new Point(12, 10), Size = new Size(356, 20), AutoEllipsis = true };
-                Bar = new System.Windows.Forms.ProgressBar { Location = new Point(12, 34), Size = new Size(356, 18), MarqueeAnimationSpeed = 30 };
+                var bar = new System.Windows.Forms.ProgressBar { Location = new Point(12, 34), Size = new Size(356, 18), Style = ProgressBarStyle.Marquee, MarqueeAnimationSpeed = 30 };
                 CancelButtonControl = new Button { Text = "Cancel", Location = new Point(293, 62), Size = new Size(75, 24) };
-                CancelButtonControl.Click += (s, e) => Cancelled = true;
-                Controls.AddRange(new Control[] { Comment, Bar, CancelButtonControl });
+                CancelButtonControl.Click += (s, e) => Hide();
+                Controls.AddRange(new Control[] { Comment, bar, CancelButtonControl });
             }
         }
     }

@@ -6,22 +6,11 @@ namespace MineTra.Utilities.Properties
     /// </summary>
     internal class Resources
     {
-        private static System.Resources.ResourceManager resourceMan;
+        private static readonly System.Resources.ResourceManager ResourceManager =
+            new System.Resources.ResourceManager("MineTra.Utilities.Properties.Resources", typeof(Resources).Assembly);
 
-        internal static System.Resources.ResourceManager ResourceManager
-        {
-            get
-            {
-                if (resourceMan == null)
-                    resourceMan = new System.Resources.ResourceManager("MineTra.Utilities.Properties.Resources", typeof(Resources).Assembly);
-                return resourceMan;
-            }
-        }
+        internal static string ApplicationData_ProductE1 => ResourceManager.GetString("ApplicationData_ProductE1");
 
-        internal static System.Globalization.CultureInfo Culture { get; set; }
-
-        internal static string ApplicationData_ProductE1 => ResourceManager.GetString("ApplicationData_ProductE1", Culture);
-
-        internal static string ApplicationData_SubProductE1 => ResourceManager.GetString("ApplicationData_SubProductE1", Culture);
+        internal static string ApplicationData_SubProductE1 => ResourceManager.GetString("ApplicationData_SubProductE1");
     }
 }

@@ -36,7 +36,6 @@ namespace Ac.Products
                 installed.InstalledComponents.Add(new InstalledComponent
                 {
                     Id = component.Definition.Id,
-                    DisplayName = component.DisplayName,
                     ProgramLocation = folder,
                     LibraryLocation = Path.Combine(folder, LibraryFolderName)
                 });

@@ -21,7 +21,6 @@ namespace Ac.Products
     public class InstalledComponent
     {
         public string Id { get; set; }
-        public string DisplayName { get; set; }
         public string ProgramLocation { get; set; }
         public string LibraryLocation { get; set; }
     }

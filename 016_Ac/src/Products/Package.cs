@@ -55,7 +55,6 @@ namespace Ac.Products
                 DefinitionFile = Path.GetFullPath(fileName)
             };
             package.Definition.Id = (string)root.Attribute("Id");
-            package.Definition.Name = package.Name;
             if (string.IsNullOrWhiteSpace(package.Definition.Id))
                 throw new FormatException("The product definition '" + fileName + "' has no package Id.");
 
@@ -86,7 +85,6 @@ namespace Ac.Products
     public class PackageDefinition
     {
         public string Id { get; set; }
-        public string Name { get; set; }
         public int VersionMajor { get; set; }
     }
 }

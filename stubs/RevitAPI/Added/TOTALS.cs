@@ -9,10 +9,7 @@ namespace Autodesk.Revit.DB
     public partial class Document
     {
         /// <summary>Regenerates the model (nothing to recompute in memory); needs an open transaction.</summary>
-        public void Regenerate()
-        {
-            if (OpenTransaction == null) throw new InvalidOperationException("Modification of the document is forbidden outside a transaction.");
-        }
+        public void Regenerate() => EnsureModifiable();
     }
 
     public partial class Element
@@ -26,19 +23,19 @@ namespace Autodesk.Revit.DB
         public void SetEntity(Entity entity)
         {
             entities.TryGetValue(entity.Schema.GUID, out var old);
-            Document.RecordChange(this, ChangeKind.Modified, () => { if (old == null) entities.Remove(entity.Schema.GUID); else entities[entity.Schema.GUID] = old; }, null);
+            Document.RecordChange(this, ChangeKind.Modified, () => { if (old == null) entities.Remove(entity.Schema.GUID); else entities[entity.Schema.GUID] = old; });
             entities[entity.Schema.GUID] = new Entity(entity);
         }
     }
 
     /// <summary>Kinds of schedule fields.</summary>
-    public enum ScheduleFieldType { Instance = 0, ElementType = 1 }
+    public enum ScheduleFieldType { Instance = 0 }
 
     /// <summary>How a schedule field shows its values.</summary>
     public enum ScheduleFieldDisplayType { Standard = 0, Totals = 1 }
 
     /// <summary>Comparisons of schedule filters.</summary>
-    public enum ScheduleFilterType { Equal = 2, NotEqual = 3 }
+    public enum ScheduleFilterType { Equal = 2 }
 
     public partial class ViewSchedule
     {
@@ -49,9 +46,8 @@ namespace Autodesk.Revit.DB
         {
             var schedule = new ViewSchedule(document, document.NewId(), null);
             schedule.Definition = new ScheduleDefinition(schedule, categoryId);
-            document.RecordChange(schedule, ChangeKind.Added, () => document.Remove(schedule), null);
             schedule.InitName((Category.GetCategory(document, categoryId)?.Name ?? "Multi-Category") + " Schedule");
-            document.Add(schedule);
+            document.AddNew(schedule);
             return schedule;
         }
     }
@@ -100,21 +96,18 @@ namespace Autodesk.Revit.DB
     {
         readonly object value;
 
-        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, string value) : this(fieldId, filterType, (object)value) { }
-        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, double value) : this(fieldId, filterType, (object)value) { }
-        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, int value) : this(fieldId, filterType, (object)value) { }
-        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, ElementId value) : this(fieldId, filterType, (object)value) { }
+        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, string value) : this(fieldId, value) { }
+        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, double value) : this(fieldId, value) { }
+        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, int value) : this(fieldId, value) { }
+        public ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, ElementId value) : this(fieldId, value) { }
 
-        ScheduleFilter(ScheduleFieldId fieldId, ScheduleFilterType filterType, object value)
+        ScheduleFilter(ScheduleFieldId fieldId, object value)
         {
             FieldId = fieldId;
-            FilterType = filterType;
             this.value = value;
         }
 
         public ScheduleFieldId FieldId { get; }
-        public ScheduleFilterType FilterType { get; }
-        public string GetStringValue() => value as string ?? throw new InvalidOperationException("The filter has no string value.");
         public ElementId GetElementIdValue() => value as ElementId ?? throw new InvalidOperationException("The filter has no element id value.");
     }
 
@@ -133,7 +126,7 @@ namespace Autodesk.Revit.DB
             CategoryId = categoryId;
         }
 
-        internal void Change(Action undo) => schedule.Document.RecordChange(schedule, ChangeKind.Modified, undo, null);
+        internal void Change(Action undo) => schedule.Document.RecordChange(schedule, ChangeKind.Modified, undo);
 
         public ElementId CategoryId { get; }
 
@@ -183,20 +176,22 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
+    /// <summary>A data schema of extensible storage: its GUID and simple fields.</summary>
     public partial class Schema
     {
         static readonly Dictionary<Guid, Schema> schemas = new Dictionary<Guid, Schema>();
         internal readonly Dictionary<string, Type> fields = new Dictionary<string, Type>();
 
+        Schema() { }
+
         public Guid GUID { get; private set; }
-        public string SchemaName { get; private set; }
 
         /// <summary>The schema built with the guid in this session, or null.</summary>
         public static Schema Lookup(Guid guid) => schemas.TryGetValue(guid, out var s) ? s : null;
 
-        internal static Schema Register(Guid guid, string name, Dictionary<string, Type> fields)
+        internal static Schema Register(Guid guid, Dictionary<string, Type> fields)
         {
-            var schema = new Schema { GUID = guid, SchemaName = name };
+            var schema = new Schema { GUID = guid };
             foreach (var f in fields) schema.fields.Add(f.Key, f.Value);
             return schemas[guid] = schema;
         }
@@ -207,7 +202,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         readonly Guid guid;
         readonly Dictionary<string, Type> fields = new Dictionary<string, Type>();
-        string name;
 
         public SchemaBuilder(Guid guid)
         {
@@ -215,7 +209,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             this.guid = guid;
         }
 
-        public SchemaBuilder SetSchemaName(string schemaName) { name = schemaName; return this; }
+        public SchemaBuilder SetSchemaName(string schemaName) => this;
 
         public FieldBuilder AddSimpleField(string fieldName, Type fieldType)
         {
@@ -223,7 +217,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return new FieldBuilder();
         }
 
-        public Schema Finish() => Schema.Register(guid, name, fields);
+        public Schema Finish() => Schema.Register(guid, fields);
     }
 
     /// <summary>Describes a field being built (no options are used).</summary>
@@ -244,16 +238,11 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public Schema Schema { get; }
         public bool IsValid() => Schema != null;
 
-        public void Set<FieldType>(string fieldName, FieldType value)
-        {
-            if (Schema == null || !Schema.fields.TryGetValue(fieldName, out var t) || t != typeof(FieldType)) throw new ArgumentException("The schema has no such field.");
-            values[fieldName] = value;
-        }
+        public void Set<FieldType>(string fieldName, FieldType value) => values[Field<FieldType>(fieldName)] = value;
 
-        public FieldType Get<FieldType>(string fieldName)
-        {
-            if (Schema == null || !Schema.fields.TryGetValue(fieldName, out var t) || t != typeof(FieldType)) throw new ArgumentException("The schema has no such field.");
-            return values.TryGetValue(fieldName, out var v) ? (FieldType)v : default(FieldType);
-        }
+        public FieldType Get<FieldType>(string fieldName) => values.TryGetValue(Field<FieldType>(fieldName), out var v) ? (FieldType)v : default(FieldType);
+
+        string Field<FieldType>(string fieldName) =>
+            Schema != null && Schema.fields.TryGetValue(fieldName, out var t) && t == typeof(FieldType) ? fieldName : throw new ArgumentException("The schema has no such field.");
     }
 }

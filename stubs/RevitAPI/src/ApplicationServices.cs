@@ -14,28 +14,24 @@ namespace Autodesk.Revit.ApplicationServices
     public partial class Application
     {
         internal Dictionary<string, string> LibraryPaths = new Dictionary<string, string>();
+        internal readonly List<Document> Documents = new List<Document>();
         internal Document ActiveDocument;
         internal UI.UIApplication UIApplication;
 
         public Application() { }
 
         public string VersionNumber => "2024";
-        public string VersionName => "2024";
-        public string Username => Environment.UserName;
         /// <summary>The signed-in account id: empty, as no one signs in to the stand-in.</summary>
         public string LoginUserId => "";
-        public DocumentSet Documents { get; } = new DocumentSet();
-        public event EventHandler<DB.Events.DocumentClosingEventArgs> DocumentClosing;
-        internal void OnDocumentClosing(Document document) => DocumentClosing?.Invoke(this, new DB.Events.DocumentClosingEventArgs(document));
 
         /// <summary>Opens a model file, or returns the open document of that path.</summary>
         public Document OpenDocumentFile(string modelPathName)
         {
             var full = Path.GetFullPath(modelPathName);
-            var open = Documents.Items.FirstOrDefault(d => string.Equals(d.PathName, full, StringComparison.OrdinalIgnoreCase));
+            var open = Documents.FirstOrDefault(d => string.Equals(d.PathName, full, StringComparison.OrdinalIgnoreCase));
             if (open != null) return open;
             var document = ModelFile.Load(this, full);
-            Documents.Items.Add(document);
+            Documents.Add(document);
             return document;
         }
     }
@@ -46,18 +42,7 @@ namespace Autodesk.Revit.ApplicationServices
         readonly Application application;
         internal ControlledApplication(Application application) { this.application = application; }
 
-        public string VersionNumber => application.VersionNumber;
         public IDictionary<string, string> GetLibraryPaths() => new Dictionary<string, string>(application.LibraryPaths);
         public void SetLibraryPaths(IDictionary<string, string> paths) => application.LibraryPaths = new Dictionary<string, string>(paths);
-    }
-}
-
-namespace Autodesk.Revit.DB.Events
-{
-    /// <summary>Raised before a document closes.</summary>
-    public partial class DocumentClosingEventArgs : EventArgs
-    {
-        internal DocumentClosingEventArgs(Document document) { Document = document; }
-        public Document Document { get; }
     }
 }

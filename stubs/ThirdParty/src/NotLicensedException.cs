@@ -9,11 +9,6 @@ namespace Sp.Agent.Execution
     [Serializable]
     public class NotLicensedException : Exception
     {
-        public NotLicensedException()
-            : base("You don't have a license for this feature.")
-        {
-        }
-
         public NotLicensedException(string message)
             : base(message)
         {

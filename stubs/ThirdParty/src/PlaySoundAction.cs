@@ -7,7 +7,5 @@ namespace Microsoft.Xaml.Behaviors.Media
     /// </summary>
     public class PlaySoundAction
     {
-        public string Source { get; set; }
-        public double Volume { get; set; } = 0.5;
     }
 }

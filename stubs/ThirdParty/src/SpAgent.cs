@@ -22,11 +22,8 @@ namespace Sp.Agent
     /// </summary>
     public class AgentConfiguration
     {
-        public bool StoresInitialized { get; private set; }
-
         public void VerifyStoresInitialized()
         {
-            StoresInitialized = true;
         }
     }
 
@@ -36,14 +33,11 @@ namespace Sp.Agent
     /// </summary>
     public class DistributedLicensing
     {
-        public IEnumerable<string> Acquired { get; private set; } = new string[0];
-
         public void Acquire(Func<IEnumerable<IEnumerable<string>>, IEnumerable<string>> selectFeatures)
         {
             var chosen = (selectFeatures?.Invoke(new IEnumerable<string>[0]) ?? new string[0]).ToArray();
             if (chosen.Length > 0)
                 throw new NotLicensedException("No licence is available for the features " + string.Join(", ", chosen) + ".");
-            Acquired = chosen;
         }
     }
 }

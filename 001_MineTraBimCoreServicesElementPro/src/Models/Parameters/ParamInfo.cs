@@ -23,10 +23,5 @@ namespace MineTra.BimCore.Models.Parameters
         public ParameterSource Source { get; set; }
         public StorageType ParamStorageType { get; set; }
         public bool IsReadOnly { get; set; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

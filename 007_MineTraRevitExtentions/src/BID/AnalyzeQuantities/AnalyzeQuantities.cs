@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using MineTra.Revit.Extentions.Utilities;
 
 namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
 {
@@ -32,9 +33,7 @@ namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
         /// </summary>
         public void CheckLegendElements(string libraryLocation)
         {
-            LibraryFamilies = new HashSet<string>(Directory.Exists(libraryLocation)
-                ? Directory.EnumerateFiles(libraryLocation, "*.rfa", SearchOption.AllDirectories).Select(Path.GetFileNameWithoutExtension)
-                : Enumerable.Empty<string>(), StringComparer.OrdinalIgnoreCase);
+            LibraryFamilies = new HashSet<string>(LibraryUtilities.GetFamilyFiles(libraryLocation).Select(Path.GetFileNameWithoutExtension), StringComparer.OrdinalIgnoreCase);
         }
 
         /// <summary>

@@ -55,8 +55,8 @@ namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
                 var row = new List<object> { group.First() };
                 foreach (var parameter in SelectedParametersInfoList)
                 {
-                    var values = group.Select(x => x.GetParameterValue(parameter)).Distinct().ToList();
-                    row.Add(IsTotal(parameter) ? group.Sum(x => ToNumber(x.GetParameterValue(parameter))) : values.Count == 1 ? values[0] : (object)ValueIfVaries);
+                    var values = group.Select(x => x.GetParameterValue(parameter)).ToList();
+                    row.Add(IsTotal(parameter) ? values.Sum(x => ToNumber(x)) : values.Distinct().Count() == 1 ? values[0] : (object)ValueIfVaries);
                 }
                 row.Add(group.Count());
                 row.Add(group.Max(x => GetNestLevel(x.Element)));

@@ -20,7 +20,7 @@ namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
         /// <summary>
         /// Shows the elements in the browser (controller's menu and files first) in a new modeless window.
         /// </summary>
-        public static FormAnalyseQuantities1 Open(UIApplication uiApp, IEnumerable<Element> elements, ElementBrowserAQ1 browser, IModifyElementsController2 controller, MultiConfigurationController2 configurations, string title)
+        public static void Open(UIApplication uiApp, IEnumerable<Element> elements, ElementBrowserAQ1 browser, IModifyElementsController2 controller, MultiConfigurationController2 configurations, string title)
         {
             ElementBrowserModify2 elementBrowser = browser;
             controller?.InitController(ref elementBrowser);
@@ -28,7 +28,6 @@ namespace MineTra.Revit.Extentions.BID.AnalyzeQuantities
             var form = new FormAnalyseQuantities1 { FormMultiConfigurationController = configurations, Text = title };
             form.SetBrowser(browser);
             form.Show();
-            return form;
         }
     }
 }

@@ -3,20 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using MineTra.Common.Excecutors.Implementations;
+using MineTra.BimTreeCore.Services.ElementsFilters;
 using MineTra.ElementExtentions;
 using MineTra.ElementUtils;
+using MineTra.Revit.Extentions.BID;
 using MineTra.Revit.Extentions.BIDGUI.CommandsController;
 
 namespace MineTra.Revit.Extentions.BIDGUI.Forms
 {
     /// <summary>
     /// Collects the model's (or the selection's) elements and shows them in a modeless
-    /// FormBidData; its queue runs the window's model edits through a Revit external event.
+    /// FormBidData; the window's model edits go to the queue of the modify window's Runner.
     /// </summary>
     public class BidDataShowManger
     {
-        private static ActionExecutor _executor;
         private readonly UIApplication _uiApp;
         private FormBidData _form;
 
@@ -27,8 +27,8 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         public BidDataShowManger(UIApplication uiApp)
         {
             _uiApp = uiApp;
-            // Created here, in Revit's API context, as Revit requires.
-            _executor = _executor ?? new ActionExecutor(uiApp);
+            // The queue is created here, if not yet, in Revit's API context, as Revit requires.
+            Runner.GetExecutor();
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
         /// </summary>
         public static void EnqueueTask(Action task, string taskName)
         {
-            _executor.Execute(app => task());
+            Runner.EnqueueTask(task, taskName);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
             var uiDoc = _uiApp.ActiveUIDocument;
             var elements = onlySelected
                 ? SelectionUtils.GetSelectedElements(uiDoc)
-                : new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().Where(x => x.Category?.CategoryType == CategoryType.Model && !(x is Family)).ToList();
+                : new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().Where(ModelElementsFilter.IsModelElement).ToList();
             if (elements.Count == 0)
             {
                 return false;

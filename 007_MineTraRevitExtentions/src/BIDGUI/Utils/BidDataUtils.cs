@@ -29,10 +29,17 @@ namespace MineTra.Revit.Extentions.BIDGUI.Utils
             return GetRowsElementInfos(grid, columnName == "" ? UcBidData.ElementColumnName : columnName).Select(x => x.Element).ToList();
         }
 
+        /// <summary>
+        /// The rows of the selected cells, in row order.
+        /// </summary>
+        public static List<DataGridViewRow> GetSelectedRows(DataGridView grid)
+        {
+            return grid.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index).ToList();
+        }
+
         private static List<ElementInfoCS> GetRowsElementInfos(DataGridView grid, string columnName)
         {
-            return grid.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index)
-                .Select(x => (ElementInfoCS)x.Cells[columnName].Value).ToList();
+            return GetSelectedRows(grid).Select(x => (ElementInfoCS)x.Cells[columnName].Value).ToList();
         }
     }
 }

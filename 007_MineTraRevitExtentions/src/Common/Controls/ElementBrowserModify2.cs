@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
@@ -9,7 +8,6 @@ using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.BIDGUI.UserControls;
 using MineTra.Revit.Extentions.BIDGUI.Utils;
 using MineTra.Utilities.AppDomainUtils;
-using MineTra.Utilities.SerializationUtils;
 
 namespace MineTra.Revit.Extentions.Common.Controls
 {
@@ -27,10 +25,8 @@ namespace MineTra.Revit.Extentions.Common.Controls
 
         public UIApplication uiApp;
         public UcBidData bidBrowser;
-        public List<ElementInfoCS> _allElements = new List<ElementInfoCS>();
         public List<Category> SelectedCategories = new List<Category>();
         public List<ParameterInfo> allParameters = new List<ParameterInfo>();
-        public List<ParameterInfo> SelectedParametersInfoList = new List<ParameterInfo>();
         public Dictionary<string, ParameterInfo> groupingParameters = new Dictionary<string, ParameterInfo>();
         public string selectedParametersFileName;
         public string groupingFileName;
@@ -42,22 +38,15 @@ namespace MineTra.Revit.Extentions.Common.Controls
             get { return bidBrowser; }
         }
 
+        public List<ElementInfoCS> _allElements => bidBrowser.Elements;
+
+        public List<ParameterInfo> SelectedParametersInfoList => bidBrowser.BidDataHolder.SelectedParameters;
+
         public ElementBrowserModify2()
         {
             Dock = DockStyle.Fill;
             bidBrowser = new UcBidData { Dock = DockStyle.Fill };
             Controls.Add(bidBrowser);
-        }
-
-        /// <summary>
-        /// The path of a settings file in the tool's application-data folder; a "\" in the name
-        /// is a subfolder.
-        /// </summary>
-        public static string GetSettingsFilePath(string fileName)
-        {
-            var path = Path.Combine(ApplicationData.GetApplicationDataAndToolFolder(), fileName.Replace('\\', Path.DirectorySeparatorChar));
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            return path;
         }
 
         /// <summary>
@@ -73,10 +62,7 @@ namespace MineTra.Revit.Extentions.Common.Controls
             var selected = MatchParameters(LoadSelectedParameters()) ?? FindParameters(DefaultParameterNames);
             var grouping = MatchParameters(Load(groupingFileName)) ?? FindParameters(DefaultGroupingNames);
             Apply(selected, grouping);
-            Save(selectedParametersFileName, selected);
-            Save(groupingFileName, grouping);
             bidBrowser.LoadElements(list);
-            _allElements = bidBrowser.Elements;
         }
 
         /// <summary>
@@ -85,7 +71,6 @@ namespace MineTra.Revit.Extentions.Common.Controls
         public void RefreshData()
         {
             bidBrowser.LoadElements(_allElements.Select(x => x.Element).Where(x => x.IsValidObject).ToList());
-            _allElements = bidBrowser.Elements;
         }
 
         /// <summary>
@@ -94,17 +79,19 @@ namespace MineTra.Revit.Extentions.Common.Controls
         public void SetParameters(List<ParameterInfo> selected, List<ParameterInfo> grouping)
         {
             Apply(selected, grouping);
-            Save(selectedParametersFileName, selected);
-            Save(groupingFileName, grouping);
             RefreshData();
         }
 
+        /// <summary>
+        /// Takes the columns and grouping and saves them to the settings files.
+        /// </summary>
         private void Apply(List<ParameterInfo> selected, List<ParameterInfo> grouping)
         {
-            SelectedParametersInfoList = selected;
             bidBrowser.BidDataHolder.SelectedParameters = selected;
             groupingParameters = grouping.ToDictionary(x => x.Name);
             bidBrowser.GroupFields = grouping.Select(x => x.Name).ToList();
+            Save(selectedParametersFileName, selected);
+            Save(groupingFileName, grouping);
         }
 
         /// <summary>
@@ -133,14 +120,14 @@ namespace MineTra.Revit.Extentions.Common.Controls
 
         private static List<ParameterInfo> Load(string fileName)
         {
-            return fileName == null ? null : Serializer.DeserializeXml(typeof(List<ParameterInfo>), GetSettingsFilePath(fileName), true, false) as List<ParameterInfo>;
+            return fileName == null ? null : ApplicationData.DeserializeXml(typeof(List<ParameterInfo>), fileName, true) as List<ParameterInfo>;
         }
 
         private static void Save(string fileName, List<ParameterInfo> parameters)
         {
             if (fileName != null)
             {
-                Serializer.SerializeXml(parameters, GetSettingsFilePath(fileName));
+                ApplicationData.SerializeXml(parameters, fileName);
             }
         }
 
@@ -167,7 +154,7 @@ namespace MineTra.Revit.Extentions.Common.Controls
 
         public List<DataGridViewRow> GetSelectedRows()
         {
-            return bidBrowser.dataGridView.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index).ToList();
+            return BidDataUtils.GetSelectedRows(bidBrowser.dataGridView);
         }
 
         public List<DataGridViewColumn> GetSelectedColumns()

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Ac.Mui;
 using MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers;
+using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 
 namespace MineTra.Revit.Extentions.Common.Controls
 {
@@ -72,11 +73,7 @@ namespace MineTra.Revit.Extentions.Common.Controls
             using (var form = new Form { Name = "FormConfigurationName", Text = Localization.GetString("labelConfigurationName", "Configuration name"), Size = new Size(360, 110), FormBorderStyle = FormBorderStyle.FixedDialog })
             {
                 var name = new TextBox { Name = "textBoxName", Text = FormMultiConfigurationController.GetActiveConfigurationName(), Dock = DockStyle.Top };
-                var ok = new Button { Name = "buttonOK", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                form.Controls.Add(name);
-                form.Controls.Add(ok);
-                form.AcceptButton = ok;
-                if (form.ShowDialog(this) != DialogResult.OK || string.IsNullOrWhiteSpace(name.Text))
+                if (!PickDialog.ShowWithOk(form, name, this) || string.IsNullOrWhiteSpace(name.Text))
                 {
                     return;
                 }

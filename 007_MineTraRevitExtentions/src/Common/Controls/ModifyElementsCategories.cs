@@ -6,6 +6,7 @@ using Ac.Mui;
 using Autodesk.Revit.DB;
 using MineTra.ElementExtentions;
 using MineTra.ElementUtils;
+using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 
 namespace MineTra.Revit.Extentions.Common.Controls
 {
@@ -46,11 +47,7 @@ namespace MineTra.Revit.Extentions.Common.Controls
                         }
                     }
                 };
-                var ok = new Button { Name = "buttonOK", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                form.Controls.Add(list);
-                form.Controls.Add(ok);
-                form.AcceptButton = ok;
-                var result = form.ShowDialog() == DialogResult.OK;
+                var result = PickDialog.ShowWithOk(form, list);
                 SelectedCategories = list.CheckedItems.Cast<Category>().ToList();
                 return result;
             }

@@ -24,16 +24,16 @@ namespace MineTra.CommonControls.About
             ShowInTaskbar = false;
             ClientSize = new Size(440, 300);
 
-            LabelProduct = new Label { Text = productName, Font = new Font(Font.FontFamily, 12f, FontStyle.Bold), Location = new Point(12, 12), Size = new Size(416, 24) };
-            LabelVersion = new Label { Text = "Version " + version, Location = new Point(12, 40), Size = new Size(416, 18) };
-            LabelComponent = new Label
+            var labelProduct = new Label { Text = productName, Font = new Font(Font.FontFamily, 12f, FontStyle.Bold), Location = new Point(12, 12), Size = new Size(416, 24) };
+            var labelVersion = new Label { Text = "Version " + version, Location = new Point(12, 40), Size = new Size(416, 18) };
+            var labelComponent = new Label
             {
                 Text = string.IsNullOrEmpty(componentName) ? "Component " + componentId : componentName + " (" + componentId + ")",
                 Location = new Point(12, 60),
                 Size = new Size(416, 18)
             };
-            LabelLocation = new Label { Text = installedPackage?.ProgramLocation ?? "", Location = new Point(12, 80), Size = new Size(416, 18), AutoEllipsis = true };
-            TextAbout = new TextBox
+            var labelLocation = new Label { Text = installedPackage?.ProgramLocation ?? "", Location = new Point(12, 80), Size = new Size(416, 18), AutoEllipsis = true };
+            var textAbout = new TextBox
             {
                 Text = aboutText ?? "",
                 Multiline = true,
@@ -43,16 +43,10 @@ namespace MineTra.CommonControls.About
                 Size = new Size(416, 150)
             };
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(353, 266), Size = new Size(75, 24) };
-            Controls.AddRange(new Control[] { LabelProduct, LabelVersion, LabelComponent, LabelLocation, TextAbout, ok });
+            Controls.AddRange(new Control[] { labelProduct, labelVersion, labelComponent, labelLocation, textAbout, ok });
             AcceptButton = ok;
             CancelButton = ok;
         }
-
-        public Label LabelProduct { get; }
-        public Label LabelVersion { get; }
-        public Label LabelComponent { get; }
-        public Label LabelLocation { get; }
-        public TextBox TextAbout { get; }
 
         /// <summary>
         /// Shows the dialog modally.

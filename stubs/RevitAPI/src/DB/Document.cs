@@ -30,7 +30,7 @@ namespace Autodesk.Revit.DB
 
         internal sealed class Change
         {
-            public Element Element; public ChangeKind Kind; public Action Undo; public ElementId ParameterId;
+            public Element Element; public ChangeKind Kind; public Action Undo;
         }
 
         internal Document(Application application, string pathName, string title)
@@ -45,49 +45,13 @@ namespace Autodesk.Revit.DB
         public string Title { get; }
         public DisplayUnit DisplayUnitSystem { get; internal set; } = DisplayUnit.METRIC;
         public Settings Settings { get; } = new Settings();
-        public bool IsModified { get; internal set; }
         public bool IsModifiable => OpenTransaction != null;
-        public bool IsReadOnly => false;
-        public bool IsFamilyDocument => false;
-        /// <summary>True when an element of another open document links this model.</summary>
-        public bool IsLinked => Application.Documents.Items.Any(d => d != this
-            && d.Elements.OfType<RevitLinkInstance>().Any(l => string.Equals(Path.GetFullPath(l.LinkPath), PathName, StringComparison.OrdinalIgnoreCase)));
-        public bool IsValidObject => Application.Documents.Contains(this);
         public View ActiveView => GetElement(ActiveViewId) as View;
         public Creation.Document Create => new Creation.Document(this);
 
         public Element GetElement(ElementId id) => id != null && byId.TryGetValue(id.Value, out var e) ? e : null;
-        public Element GetElement(string uniqueId) => Elements.FirstOrDefault(e => e.UniqueId == uniqueId);
-
-        /// <summary>Deletes the elements and what depends on them (instances of a type, types of a family, hosted and nested instances).</summary>
-        public ICollection<ElementId> Delete(ElementId elementId) => Delete(new List<ElementId> { elementId });
-
-        public ICollection<ElementId> Delete(ICollection<ElementId> elementIds)
-        {
-            var doomed = new List<Element>();
-            var queue = new Queue<Element>(elementIds.Select(GetElement).Where(e => e != null));
-            while (queue.Count > 0)
-            {
-                var e = queue.Dequeue();
-                if (doomed.Contains(e)) continue;
-                doomed.Add(e);
-                foreach (var d in Elements.Where(x => x.GetTypeId() == e.Id || (x as FamilySymbol)?.FamilyId == e.Id
-                    || (x as FamilyInstance)?.HostId == e.Id || (x as FamilyInstance)?.SuperComponentId == e.Id))
-                    queue.Enqueue(d);
-            }
-            foreach (var e in doomed)
-            {
-                var index = Elements.IndexOf(e);
-                RecordChange(e, ChangeKind.Deleted, () => { Elements.Insert(index, e); byId[e.Id.Value] = e; }, null);
-                Elements.RemoveAt(index);
-                byId.Remove(e.Id.Value);
-            }
-            return doomed.Select(e => e.Id).ToList();
-        }
 
         /// <summary>Loads a family file (a model-format &lt;Family&gt; document, see ModelFile); false when a family of that name is loaded.</summary>
-        public bool LoadFamily(string filename) => LoadFamily(filename, out _);
-
         public bool LoadFamily(string filename, out Family family)
         {
             family = null;
@@ -95,11 +59,11 @@ namespace Autodesk.Revit.DB
             var root = System.Xml.Linq.XElement.Load(filename);
             var familyName = (string)root.Attribute("name") ?? name;
             if (Elements.OfType<Family>().Any(f => f.Name == familyName)) return false;
-            if (OpenTransaction == null) throw new InvalidOperationException("Modification of the document is forbidden outside a transaction.");
+            EnsureModifiable();
             root.SetAttributeValue("name", familyName);
             foreach (var x in root.DescendantsAndSelf()) x.SetAttributeValue("id", null);
             var added = ModelFile.ReadFamily(this, root);
-            foreach (var e in added) RecordChange(e, ChangeKind.Added, () => Remove(e), null);
+            foreach (var e in added) RecordChange(e, ChangeKind.Added, () => Remove(e));
             family = added.OfType<Family>().FirstOrDefault();
             return family != null;
         }
@@ -136,7 +100,6 @@ namespace Autodesk.Revit.DB
         {
             if (Application.ActiveDocument == this) throw new InvalidOperationException("The active document cannot be closed.");
             if (OpenTransaction != null) throw new InvalidOperationException("The document has an open transaction.");
-            Application.OnDocumentClosing(this);
             return Application.Documents.Remove(this);
         }
 
@@ -160,7 +123,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Adds an element made inside the open transaction (rolled back with it).</summary>
         internal void AddNew(Element e)
         {
-            RecordChange(e, ChangeKind.Added, () => Remove(e), null);
+            RecordChange(e, ChangeKind.Added, () => Remove(e));
             e.AddBuiltInParameters();
             Add(e);
         }
@@ -172,33 +135,25 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Records a change of an element for rollback and updaters; needs an open transaction.</summary>
-        internal void RecordChange(Element element, ChangeKind kind, Action undo, ElementId parameterId)
+        internal void RecordChange(Element element, ChangeKind kind, Action undo)
+        {
+            EnsureModifiable();
+            Log.Add(new Change { Element = element, Kind = kind, Undo = undo });
+        }
+
+        internal void EnsureModifiable()
         {
             if (OpenTransaction == null) throw new InvalidOperationException("Modification of the document is forbidden outside a transaction.");
-            Log.Add(new Change { Element = element, Kind = kind, Undo = undo, ParameterId = parameterId });
-            IsModified = true;
         }
 
-        internal void UndoTo(int mark)
+        internal void Undo()
         {
-            for (var i = Log.Count - 1; i >= mark; i--) Log[i].Undo();
-            Log.RemoveRange(mark, Log.Count - mark);
+            for (var i = Log.Count - 1; i >= 0; i--) Log[i].Undo();
         }
-    }
-
-    /// <summary>The open documents of a session.</summary>
-    public partial class DocumentSet : System.Collections.IEnumerable
-    {
-        internal readonly List<Document> Items = new List<Document>();
-        public int Size => Items.Count;
-        public bool IsEmpty => Items.Count == 0;
-        public bool Contains(Document document) => Items.Contains(document);
-        internal bool Remove(Document document) => Items.Remove(document);
-        public System.Collections.IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
     /// <summary>Status of a transaction (values as in the real API).</summary>
-    public enum TransactionStatus { Uninitialized = 0, Started = 1, RolledBack = 2, Committed = 3, Pending = 4, Error = 5, Proceed = 6 }
+    public enum TransactionStatus { Uninitialized = 0, Started = 1, RolledBack = 2, Committed = 3 }
 
     /// <summary>A named transaction: changes between Start and Commit; RollBack undoes them. Commit runs the triggered updaters.</summary>
     public partial class Transaction : IDisposable
@@ -206,7 +161,6 @@ namespace Autodesk.Revit.DB
         readonly Document document;
         string name;
         TransactionStatus status;
-        bool wasModified;
 
         public Transaction(Document document) : this(document, null) { }
         public Transaction(Document document, string name) { this.document = document; this.name = name; }
@@ -220,9 +174,7 @@ namespace Autodesk.Revit.DB
             if (document.OpenTransaction != null)
                 throw new InvalidOperationException("Starting a new transaction is not permitted. Another transaction has been started and not completed yet.");
             name = transactionName;
-            wasModified = document.IsModified;
             document.OpenTransaction = this;
-            document.Log.Clear();
             return status = TransactionStatus.Started;
         }
 
@@ -237,18 +189,12 @@ namespace Autodesk.Revit.DB
         public TransactionStatus RollBack()
         {
             Ensure();
-            document.UndoTo(0);
-            document.IsModified = wasModified;
+            document.Undo();
             End();
             return status = TransactionStatus.RolledBack;
         }
 
         public TransactionStatus GetStatus() => status;
-        public string GetName() => name;
-        public void SetName(string transactionName) => name = transactionName;
-        public bool HasStarted() => status != TransactionStatus.Uninitialized;
-        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
-        public bool IsValidObject => true;
 
         public void Dispose()
         {
@@ -267,30 +213,11 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    /// <summary>A set of elements.</summary>
-    public partial class ElementSet : System.Collections.IEnumerable
-    {
-        readonly List<Element> items = new List<Element>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Insert(Element element) { if (items.Contains(element)) return false; items.Add(element); return true; }
-        public bool Contains(Element element) => items.Contains(element);
-        public int Erase(Element element) => items.Remove(element) ? 1 : 0;
-        public void Clear() => items.Clear();
-        public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
-    }
+    /// <summary>The elements a command is given (the stand-in gives none).</summary>
+    public partial class ElementSet { }
 
-    /// <summary>A set of categories.</summary>
-    public partial class CategorySet : System.Collections.IEnumerable
-    {
-        readonly List<Category> items = new List<Category>();
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Insert(Category category) { if (items.Contains(category)) return false; items.Add(category); return true; }
-        public bool Contains(Category category) => items.Contains(category);
-        public void Clear() => items.Clear();
-        public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
-    }
+    /// <summary>The categories selected when the host asks whether a command is available.</summary>
+    public partial class CategorySet { }
 
     /// <summary>Identifies an add-in by its GUID.</summary>
     [Serializable]
@@ -298,7 +225,6 @@ namespace Autodesk.Revit.DB
     {
         readonly Guid guid;
         public AddInId(Guid val) { guid = val; }
-        public Guid GetGUID() => guid;
         public override bool Equals(object obj) => obj is AddInId o && o.guid == guid;
         public override int GetHashCode() => guid.GetHashCode();
         public override string ToString() => guid.ToString();

@@ -29,14 +29,14 @@ namespace Autodesk.Revit.DB
         public virtual bool IsElementType => false;
 
         /// <summary>The element's own name, else (instances) the name of its type.</summary>
-        public virtual string Name
+        public string Name
         {
             get => name ?? Document.GetElement(typeId)?.Name ?? "";
             set
             {
                 if (string.IsNullOrWhiteSpace(value)) throw new ArgumentException("The name cannot be empty.");
                 var old = name;
-                Document.RecordChange(this, ChangeKind.Modified, () => name = old, null);
+                Document.RecordChange(this, ChangeKind.Modified, () => name = old);
                 name = value;
             }
         }
@@ -58,7 +58,7 @@ namespace Autodesk.Revit.DB
             if (!(Document.GetElement(newTypeId) is ElementType type) || type.Category?.Id != Category?.Id)
                 throw new ArgumentException("The type is not valid for this element.");
             var old = typeId;
-            Document.RecordChange(this, ChangeKind.Modified, () => typeId = old, new ElementId(BuiltInParameter.ELEM_TYPE_PARAM));
+            Document.RecordChange(this, ChangeKind.Modified, () => typeId = old);
             typeId = newTypeId;
             return Id;
         }
@@ -68,26 +68,26 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(BuiltInParameter parameterId) =>
             parameterId == BuiltInParameter.INVALID ? null : parameters.FirstOrDefault(p => p.Id.Value == (long)parameterId);
         public Parameter LookupParameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name);
-        public IList<Parameter> GetParameters(string name) => parameters.Where(p => p.Definition.Name == name).ToList();
 
-        public static ChangeType GetChangeTypeAny() => new ChangeType(null, null);
-        public static ChangeType GetChangeTypeElementAddition() => new ChangeType(ChangeKind.Added, null);
-        public static ChangeType GetChangeTypeElementDeletion() => new ChangeType(ChangeKind.Deleted, null);
-        public static ChangeType GetChangeTypeParameter(ElementId parameterId) => new ChangeType(ChangeKind.Modified, parameterId);
+        public static ChangeType GetChangeTypeAny() => new ChangeType(null);
+        public static ChangeType GetChangeTypeElementDeletion() => new ChangeType(ChangeKind.Deleted);
 
-        internal Parameter AddParameter(InternalDefinition definition, StorageType storageType, bool isReadOnly, object value)
+        /// <summary>Adds (or replaces) a stored parameter made from the template.</summary>
+        internal void AddParameter(ParameterTemplate t)
         {
-            var id = definition.BuiltInParameter != BuiltInParameter.INVALID ? new ElementId(definition.BuiltInParameter) : Document.GetParameterId(definition.Name);
-            var p = new Parameter(this, definition, id, storageType, isReadOnly, value);
-            parameters.RemoveAll(x => x.Id == id);
-            parameters.Add(p);
-            return p;
+            var id = t.Definition.BuiltInParameter != BuiltInParameter.INVALID ? new ElementId(t.Definition.BuiltInParameter) : Document.GetParameterId(t.Definition.Name);
+            Replace(new Parameter(this, t.Definition, id, t.StorageType, t.IsReadOnly, t.DefaultValue));
         }
 
-        internal void AddComputed(string name, BuiltInParameter builtIn, StorageType storageType, Func<object> value, Func<string> display = null)
+        /// <summary>Adds (or replaces) a read-only parameter whose value the element computes.</summary>
+        internal void AddComputed(string name, BuiltInParameter builtIn, StorageType storageType, Func<object> value, Func<string> display = null,
+            BuiltInParameterGroup group = BuiltInParameterGroup.PG_IDENTITY_DATA, ForgeTypeId spec = null) =>
+            Replace(new Parameter(this, new InternalDefinition(name, builtIn, group, spec ?? SpecTypeId.Parse(null, storageType)), storageType, value, display));
+
+        void Replace(Parameter p)
         {
-            parameters.RemoveAll(x => x.Id.Value == (long)builtIn);
-            parameters.Add(new Parameter(this, new InternalDefinition(name, builtIn, BuiltInParameterGroup.PG_IDENTITY_DATA, SpecTypeId.Parse(null, storageType)), storageType, value, display));
+            parameters.RemoveAll(x => x.Id == p.Id);
+            parameters.Add(p);
         }
 
         /// <summary>The read-only parameters every element of this kind has (category, type, level...).</summary>
@@ -128,7 +128,6 @@ namespace Autodesk.Revit.DB
     public partial class Family : Element
     {
         internal Family(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
-        public Category FamilyCategory => Category;
         public ISet<ElementId> GetFamilySymbolIds() =>
             new HashSet<ElementId>(Document.Elements.OfType<FamilySymbol>().Where(s => s.FamilyId == Id).Select(s => s.Id));
     }
@@ -158,9 +157,6 @@ namespace Autodesk.Revit.DB
         }
         public Element Host => Document.GetElement(HostId);
         public Element SuperComponent => Document.GetElement(SuperComponentId);
-        public ICollection<ElementId> GetSubComponentIds() =>
-            Document.Elements.OfType<FamilyInstance>().Where(i => i.SuperComponentId == Id).Select(i => i.Id).ToList();
-        public Structure.StructuralType StructuralType { get; internal set; }
 
         double Rotation => (Location as LocationPoint)?.Rotation ?? 0;
         public XYZ HandOrientation => XYZ.RotateAboutZ(XYZ.BasisX, Rotation);
@@ -172,7 +168,6 @@ namespace Autodesk.Revit.DB
     {
         internal Level(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
         public double Elevation { get; internal set; }
-        public double ProjectElevation => Elevation;
 
         internal override void AddBuiltInParameters()
         {
@@ -188,25 +183,14 @@ namespace Autodesk.Revit.DB
         public Curve Curve { get; internal set; }
     }
 
-    /// <summary>A system type of walls.</summary>
-    public partial class WallType : ElementType
-    {
-        internal WallType(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
-    }
-
     /// <summary>A wall along its location line.</summary>
     public partial class Wall : Element
     {
         internal Wall(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
-        public WallType WallType
-        {
-            get => Document.GetElement(GetTypeId()) as WallType;
-            set => ChangeTypeId(value.Id);
-        }
     }
 
     /// <summary>Kinds of views.</summary>
-    public enum ViewType { Undefined = 0, FloorPlan = 1, CeilingPlan = 2, Elevation = 3, ThreeD = 4, Schedule = 5, DrawingSheet = 6, AreaPlan = 116, Section = 117 }
+    public enum ViewType { FloorPlan = 1, ThreeD = 4, Schedule = 5, AreaPlan = 116 }
 
     /// <summary>A view; a plan view has the level it shows.</summary>
     public partial class View : Element
@@ -214,7 +198,6 @@ namespace Autodesk.Revit.DB
         internal View(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
         public ViewType ViewType { get; internal set; }
         public Level GenLevel => Document.GetElement(LevelId) as Level;
-        public bool IsTemplate => false;
     }
 
     /// <summary>A plan view (floor, ceiling or area plan) of a level.</summary>
@@ -226,31 +209,20 @@ namespace Autodesk.Revit.DB
     /// <summary>The plane sketched curves lie in.</summary>
     public partial class SketchPlane : Element
     {
-        Plane plane;
         SketchPlane(Document document, ElementId id) : base(document, id, null) { }
-
-        public Plane GetPlane() => plane;
 
         public static SketchPlane Create(Document document, Plane plane)
         {
-            var sketchPlane = new SketchPlane(document, document.NewId()) { plane = plane };
+            var sketchPlane = new SketchPlane(document, document.NewId());
             document.AddNew(sketchPlane);
             return sketchPlane;
         }
     }
 
-    /// <summary>An element drawn along a curve.</summary>
-    public partial class CurveElement : Element
-    {
-        internal CurveElement(Document document, ElementId id) : base(document, id, null) { }
-        public Curve GeometryCurve => (Location as LocationCurve)?.Curve;
-        public SketchPlane SketchPlane { get; internal set; }
-    }
-
     /// <summary>A model line, such as an area boundary line.</summary>
-    public partial class ModelCurve : CurveElement
+    public partial class ModelCurve : Element
     {
-        internal ModelCurve(Document document, ElementId id) : base(document, id) { }
+        internal ModelCurve(Document document, ElementId id) : base(document, id, null) { }
     }
 
     /// <summary>A schedule view.</summary>
@@ -275,9 +247,7 @@ namespace Autodesk.Revit.DB
         internal override void AddBuiltInParameters()
         {
             base.AddBuiltInParameters();
-            parameters.RemoveAll(p => p.Id.Value == (long)BuiltInParameter.ROOM_AREA);
-            parameters.Add(new Parameter(this, new InternalDefinition("Area", BuiltInParameter.ROOM_AREA, BuiltInParameterGroup.PG_DIMENSIONS, SpecTypeId.Area),
-                StorageType.Double, () => Area, null));
+            AddComputed("Area", BuiltInParameter.ROOM_AREA, StorageType.Double, () => Area, null, BuiltInParameterGroup.PG_DIMENSIONS, SpecTypeId.Area);
         }
     }
 
@@ -296,7 +266,6 @@ namespace Autodesk.Revit.DB
         readonly Curve curve;
         internal BoundarySegment(Curve curve) { this.curve = curve; }
         public Curve GetCurve() => curve;
-        public ElementId ElementId => ElementId.InvalidElementId;
     }
 
     /// <summary>Where an element is.</summary>
@@ -304,10 +273,7 @@ namespace Autodesk.Revit.DB
     {
         internal Element Owner { get; set; }
 
-        /// <summary>Moves the element by a vector.</summary>
-        public abstract bool Move(XYZ translation);
-
-        protected void Record(Action undo) => Owner?.Document.RecordChange(Owner, ChangeKind.Modified, undo, null);
+        protected void Record(Action undo) => Owner?.Document.RecordChange(Owner, ChangeKind.Modified, undo);
     }
 
     /// <summary>A point location with a rotation about Z.</summary>
@@ -323,7 +289,6 @@ namespace Autodesk.Revit.DB
             set { var old = point; Record(() => point = old); point = value; }
         }
         public double Rotation => rotation;
-        public override bool Move(XYZ translation) { Point = point + translation; return true; }
 
         /// <summary>Rotates about a vertical axis through the given line's origin.</summary>
         public bool Rotate(Line axis, double angle)
@@ -348,11 +313,6 @@ namespace Autodesk.Revit.DB
         {
             get => curve;
             set { var old = curve; Record(() => curve = old); curve = value; }
-        }
-        public override bool Move(XYZ translation)
-        {
-            Curve = Line.CreateBound(curve.GetEndPoint(0) + translation, curve.GetEndPoint(1) + translation);
-            return true;
         }
     }
 }

@@ -9,13 +9,11 @@ namespace Autodesk.Revit.DB
     {
         public static ElementId InvalidElementId { get; } = new ElementId(-1L);
 
-        public ElementId(int id) { Value = id; }
         public ElementId(long id) { Value = id; }
         public ElementId(BuiltInCategory category) { Value = (long)category; }
         public ElementId(BuiltInParameter parameter) { Value = (long)parameter; }
 
         public long Value { get; }
-        public int IntegerValue => (int)Value;
 
         public bool Equals(ElementId other) => !ReferenceEquals(other, null) && other.Value == Value;
         public override bool Equals(object obj) => Equals(obj as ElementId);
@@ -25,7 +23,5 @@ namespace Autodesk.Revit.DB
 
         public static bool operator ==(ElementId a, ElementId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
         public static bool operator !=(ElementId a, ElementId b) => !(a == b);
-        public static bool operator <(ElementId a, ElementId b) => a.Value < b.Value;
-        public static bool operator >(ElementId a, ElementId b) => a.Value > b.Value;
     }
 }

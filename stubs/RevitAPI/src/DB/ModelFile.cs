@@ -6,28 +6,28 @@
 //   <Level id="10" name="Level 1" elevation="0" />
 //   <Grid id="20" name="A" x1="0" y1="0" x2="0" y2="30" />
 //   <View id="30" name="Level 1" type="FloorPlan" level="Level 1" />    type: a ViewType name (Schedule: ViewSchedule;
-//                                                                       FloorPlan, CeilingPlan, AreaPlan: ViewPlan)
+//                                                                       FloorPlan, AreaPlan: ViewPlan)
 //   <Family name="Desk" category="OST_Furniture">                    a loadable family (Family + FamilySymbol types)
 //     <Param name="Mark" storage="String" builtin="ALL_MODEL_MARK" />   family-level Param: instance parameter with its default
 //     <Type id="101" name="1200x600">                                  a type and its type parameters
 //       <Param name="Width" storage="Double" spec="length" value="3.937" group="PG_DIMENSIONS" />
 //     </Type>
 //   </Family>
-//   <Family name="Basic Wall" category="OST_Walls" system="true">     a system family: types only (WallType for walls)
+//   <Family name="Basic Wall" category="OST_Walls" system="true">     a system family: types only (ElementType)
 //     <Type name="Generic 200" />
 //   </Family>
 //   <Wall id="200" type="Basic Wall:Generic 200" level="Level 1" x1="0" y1="0" x2="30" y2="0"> <Param .../> </Wall>
 //   <Instance id="300" type="Desk:1200x600" level="Level 1" x="5" y="5" z="0" rotation="90" host="200" super="299">
 //     <Param name="Mark" value="D1" />                                overrides the family default (storage from it)
 //   </Instance>
-//   <Instance type="Beam:IPE200" level="Level 1" x1="0" y1="0" x2="30" y2="0" />     x1..z2: a curve location (framing: Beam)
+//   <Instance type="Beam:IPE200" level="Level 1" x1="0" y1="0" x2="30" y2="0" />     x1..z2: a curve location
 //   <Area id="400" name="Office" level="Level 1"> <Loop> <Point x="0" y="0" /> <Point x="10" y="0" /> <Point x="10" y="8" /> </Loop> </Area>
 //   <Element id="500" name="Note" category="OST_GenericModel" level="Level 1" />   any other element
 //   <Link id="600" name="Site" path="site.xml" />                    a linked model (RevitLinkInstance), path relative to this file
 // </Model>
 //
 // Param attributes: name, storage (String|Double|Integer|ElementId, default String), value, builtin (a BuiltInParameter name),
-// spec (length|area|volume|angle|number|yesno|text|integer), group (a BuiltInParameterGroup name), readonly (true|false),
+// spec (length|area|yesno; else the storage's plain number, integer, text or reference), group (a BuiltInParameterGroup name), readonly (true|false),
 // guid (makes it a shared parameter).
 // Ids are optional (new ids follow the largest one given); every element may carry category, name and Params.
 // type is "Family:Type"; level is a level name; host and super are element ids (super: the instance a nested one belongs to).
@@ -39,7 +39,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
-using Autodesk.Revit.DB.Structure;
 
 namespace Autodesk.Revit.DB
 {
@@ -49,14 +48,9 @@ namespace Autodesk.Revit.DB
         public InternalDefinition Definition; public StorageType StorageType; public bool IsReadOnly; public object DefaultValue;
     }
 
-    public partial class Family
-    {
-        internal readonly List<ParameterTemplate> InstanceParameters = new List<ParameterTemplate>();
-    }
-
     public partial class ElementType
     {
-        internal readonly List<ParameterTemplate> SystemInstanceParameters = new List<ParameterTemplate>();
+        internal readonly List<ParameterTemplate> InstanceParameters = new List<ParameterTemplate>();
     }
 
     /// <summary>Reads model files and family files (format above).</summary>
@@ -84,7 +78,7 @@ namespace Autodesk.Revit.DB
             {
                 var type = (ViewType)Enum.Parse(typeof(ViewType), (string)x.Attribute("type") ?? "ThreeD");
                 var v = type == ViewType.Schedule ? new ViewSchedule(doc, Id(doc, x), (string)x.Attribute("uid"))
-                    : type == ViewType.FloorPlan || type == ViewType.CeilingPlan || type == ViewType.AreaPlan ? new ViewPlan(doc, Id(doc, x), (string)x.Attribute("uid"))
+                    : type == ViewType.FloorPlan || type == ViewType.AreaPlan ? new ViewPlan(doc, Id(doc, x), (string)x.Attribute("uid"))
                     : new View(doc, Id(doc, x), (string)x.Attribute("uid"));
                 v.ViewType = type;
                 Init(doc, v, x, BuiltInCategory.OST_Views);
@@ -135,11 +129,7 @@ namespace Autodesk.Revit.DB
                         ?? throw new InvalidDataException("Unknown type \"" + typeName + "\" of element " + e.Id);
                     e.InitTypeId(type.Id);
                     e.Category = type.Category;
-                    if (e is FamilyInstance fi && type.Category.BuiltInCategory == BuiltInCategory.OST_StructuralFraming) fi.StructuralType = StructuralType.Beam;
-                    var family = (type as FamilySymbol)?.Family;
-                    if (family != null)
-                        foreach (var t in family.InstanceParameters) e.AddParameter(t.Definition, t.StorageType, t.IsReadOnly, t.DefaultValue);
-                    foreach (var t in type.SystemInstanceParameters) e.AddParameter(t.Definition, t.StorageType, t.IsReadOnly, t.DefaultValue);
+                    foreach (var t in type.InstanceParameters) e.AddParameter(t);
                 }
                 Init(doc, e, x, x.Name.LocalName == "Area" ? BuiltInCategory.OST_Areas : (BuiltInCategory?)null);
             }
@@ -156,6 +146,7 @@ namespace Autodesk.Revit.DB
             var category = doc.Settings.Categories.get_Item((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)x.Attribute("category")));
             var familyName = (string)x.Attribute("name");
             var system = (bool?)x.Attribute("system") ?? false;
+            var instanceParameters = x.Elements("Param").Select(p => Template(p, null)).ToList();
             Family family = null;
             if (!system)
             {
@@ -164,18 +155,14 @@ namespace Autodesk.Revit.DB
                 family.AddBuiltInParameters();
                 doc.Add(family);
                 added.Add(family);
-                foreach (var p in x.Elements("Param")) family.InstanceParameters.Add(Template(family, p, null));
             }
             foreach (var t in x.Elements("Type"))
             {
-                ElementType type = system
-                    ? (category.BuiltInCategory == BuiltInCategory.OST_Walls ? new WallType(doc, Id(doc, t), (string)t.Attribute("uid")) : new ElementType(doc, Id(doc, t), (string)t.Attribute("uid")))
+                var type = system
+                    ? new ElementType(doc, Id(doc, t), (string)t.Attribute("uid"))
                     : new FamilySymbol(doc, Id(doc, t), (string)t.Attribute("uid")) { FamilyId = family.Id };
-                if (system)
-                {
-                    type.SystemFamilyName = familyName;
-                    type.SystemInstanceParameters.AddRange(x.Elements("Param").Select(p => Template(type, p, null)));
-                }
+                if (system) type.SystemFamilyName = familyName;
+                type.InstanceParameters.AddRange(instanceParameters);
                 type.Category = category;
                 Init(doc, type, t, null);
                 added.Add(type);
@@ -191,17 +178,12 @@ namespace Autodesk.Revit.DB
             var level = (string)x.Attribute("level");
             if (level != null)
                 e.LevelId = doc.Elements.OfType<Level>().FirstOrDefault(l => l.Name == level)?.Id ?? throw new InvalidDataException("Unknown level \"" + level + "\"");
-            foreach (var p in x.Elements("Param"))
-            {
-                var existing = e.LookupParameter((string)p.Attribute("name"));
-                var t = Template(e, p, existing);
-                e.AddParameter(t.Definition, t.StorageType, t.IsReadOnly, t.DefaultValue);
-            }
+            foreach (var p in x.Elements("Param")) e.AddParameter(Template(p, e.LookupParameter((string)p.Attribute("name"))));
             e.AddBuiltInParameters();
             doc.Add(e);
         }
 
-        static ParameterTemplate Template(Element owner, XElement p, Parameter existing)
+        static ParameterTemplate Template(XElement p, Parameter existing)
         {
             var name = (string)p.Attribute("name") ?? throw new InvalidDataException("A Param has no name.");
             var storage = p.Attribute("storage") != null ? (StorageType)Enum.Parse(typeof(StorageType), (string)p.Attribute("storage"), true)

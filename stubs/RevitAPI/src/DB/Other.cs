@@ -1,21 +1,11 @@
 // Part of the plain in-memory stand-in of the Revit API (called members only).
 using System;
-using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.DB.Structure
 {
     /// <summary>Structural usage of a placed family instance.</summary>
-    public enum StructuralType { NonStructural = 0, Beam = 1, Brace = 2, Column = 3, Footing = 4, UnknownFraming = 5 }
-}
-
-namespace Autodesk.Revit.DB.ExtensibleStorage
-{
-    /// <summary>A data schema of extensible storage (the namespace is imported; none of it is called).</summary>
-    public partial class Schema
-    {
-        Schema() { }
-    }
+    public enum StructuralType { NonStructural = 0 }
 }
 
 namespace Autodesk.Revit.Creation
@@ -26,20 +16,11 @@ namespace Autodesk.Revit.Creation
         readonly DB.Document document;
         internal Document(DB.Document document) { this.document = document; }
 
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, DB.Structure.StructuralType structuralType) =>
-            Place(location, symbol, null, null, structuralType);
-
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, DB.Structure.StructuralType structuralType) =>
-            Place(location, symbol, null, level, structuralType);
-
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, DB.Structure.StructuralType structuralType) =>
-            Place(location, symbol, host, null, structuralType);
-
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, Level level, DB.Structure.StructuralType structuralType) =>
-            Place(location, symbol, host, level, structuralType);
+            NewFamilyInstance(location, symbol, null, level, structuralType);
 
         /// <summary>Places an instance of the symbol: the family's instance parameters with their defaults, on the level (or the host's level).</summary>
-        FamilyInstance Place(XYZ location, FamilySymbol symbol, Element host, Level level, DB.Structure.StructuralType structuralType)
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, Level level, DB.Structure.StructuralType structuralType)
         {
             if (symbol == null || symbol.Document != document) throw new ArgumentException("The symbol does not belong to this document.");
             if (!symbol.IsActive) throw new ArgumentException("The symbol is not active.");
@@ -48,13 +29,10 @@ namespace Autodesk.Revit.Creation
                 Category = symbol.Category,
                 HostId = host?.Id ?? ElementId.InvalidElementId,
                 LevelId = level?.Id ?? host?.LevelId ?? ElementId.InvalidElementId,
-                StructuralType = structuralType,
             };
             instance.InitTypeId(symbol.Id);
             instance.Location = new LocationPoint(location, 0);
-            var family = symbol.Family;
-            foreach (var p in family.InstanceParameters)
-                instance.AddParameter((InternalDefinition)p.Definition, p.StorageType, p.IsReadOnly, p.DefaultValue);
+            foreach (var p in symbol.InstanceParameters) instance.AddParameter(p);
             document.AddNew(instance);
             return instance;
         }
@@ -67,7 +45,6 @@ namespace Autodesk.Revit.Creation
             {
                 Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_AreaSchemeLines),
                 LevelId = areaView.LevelId,
-                SketchPlane = sketchPlane,
             };
             line.Location = new LocationCurve(geometryCurve);
             document.AddNew(line);

@@ -15,10 +15,7 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         ALL_MODEL_MARK = -1001203,
         ALL_MODEL_INSTANCE_COMMENTS = -1010106,
-        ALL_MODEL_TYPE_COMMENTS = -1010103,
-        ALL_MODEL_DESCRIPTION = -1010104,
         ALL_MODEL_MANUFACTURER = -1002102,
-        ALL_MODEL_MODEL = -1002101,
         SYMBOL_NAME_PARAM = -1002002,
         SYMBOL_FAMILY_NAME_PARAM = -1002003,
         ELEM_TYPE_PARAM = -1002050,
@@ -28,18 +25,14 @@ namespace Autodesk.Revit.DB
         FAMILY_LEVEL_PARAM = -1001352,
         WALL_BASE_CONSTRAINT = -1001107,
         LEVEL_ELEV = -1007000,
-        DATUM_TEXT = -1002501,
         CURVE_ELEM_LENGTH = -1004005,
-        HOST_AREA_COMPUTED = -1012805,
-        HOST_VOLUME_COMPUTED = -1012806,
         ROOM_AREA = -1006902,
     }
 
     /// <summary>Parameter groups (the group a parameter is shown under).</summary>
     public enum BuiltInParameterGroup
     {
-        INVALID = -1, PG_CONSTRAINTS, PG_CONSTRUCTION, PG_DATA, PG_DIMENSIONS, PG_GEOMETRY, PG_GENERAL,
-        PG_IDENTITY_DATA, PG_MATERIALS, PG_MECHANICAL, PG_ELECTRICAL, PG_PLUMBING, PG_PHASING, PG_TEXT, PG_GRAPHICS,
+        INVALID = -1, PG_CONSTRAINTS, PG_CONSTRUCTION, PG_DIMENSIONS, PG_IDENTITY_DATA,
     }
 
     /// <summary>An identifier of a spec, unit or group, compared by its text.</summary>
@@ -49,7 +42,6 @@ namespace Autodesk.Revit.DB
         public ForgeTypeId() : this("") { }
         public ForgeTypeId(string typeId) { TypeId = typeId ?? ""; }
         public string TypeId { get; }
-        public bool Empty() => TypeId.Length == 0;
         public bool Equals(ForgeTypeId other) => !ReferenceEquals(other, null) && other.TypeId == TypeId;
         public override bool Equals(object obj) => Equals(obj as ForgeTypeId);
         public override int GetHashCode() => TypeId.GetHashCode();
@@ -63,8 +55,6 @@ namespace Autodesk.Revit.DB
     {
         public static ForgeTypeId Length { get; } = new ForgeTypeId("autodesk.spec.aec:length-2.0.0");
         public static ForgeTypeId Area { get; } = new ForgeTypeId("autodesk.spec.aec:area-2.0.0");
-        public static ForgeTypeId Volume { get; } = new ForgeTypeId("autodesk.spec.aec:volume-2.0.0");
-        public static ForgeTypeId Angle { get; } = new ForgeTypeId("autodesk.spec.aec:angle-2.0.0");
         public static ForgeTypeId Number { get; } = new ForgeTypeId("autodesk.spec.aec:number-2.0.0");
 
         public static partial class String
@@ -90,12 +80,7 @@ namespace Autodesk.Revit.DB
             {
                 case "length": return Length;
                 case "area": return Area;
-                case "volume": return Volume;
-                case "angle": return Angle;
                 case "yesno": return Boolean.YesNo;
-                case "number": return Number;
-                case "text": return String.Text;
-                case "integer": return Int.Integer;
             }
             switch (storage)
             {
@@ -148,18 +133,8 @@ namespace Autodesk.Revit.DB
             {
                 case BuiltInParameterGroup.PG_CONSTRAINTS: return "Constraints";
                 case BuiltInParameterGroup.PG_CONSTRUCTION: return "Construction";
-                case BuiltInParameterGroup.PG_DATA: return "Data";
                 case BuiltInParameterGroup.PG_DIMENSIONS: return "Dimensions";
-                case BuiltInParameterGroup.PG_GEOMETRY: return "Geometry";
-                case BuiltInParameterGroup.PG_GENERAL: return "General";
                 case BuiltInParameterGroup.PG_IDENTITY_DATA: return "Identity Data";
-                case BuiltInParameterGroup.PG_MATERIALS: return "Materials and Finishes";
-                case BuiltInParameterGroup.PG_MECHANICAL: return "Mechanical";
-                case BuiltInParameterGroup.PG_ELECTRICAL: return "Electrical";
-                case BuiltInParameterGroup.PG_PLUMBING: return "Plumbing";
-                case BuiltInParameterGroup.PG_PHASING: return "Phasing";
-                case BuiltInParameterGroup.PG_TEXT: return "Text";
-                case BuiltInParameterGroup.PG_GRAPHICS: return "Graphics";
                 default: return "Other";
             }
         }
@@ -199,14 +174,13 @@ namespace Autodesk.Revit.DB
         public bool IsShared => ((InternalDefinition)Definition).SharedGuid != null;
         public Guid GUID => ((InternalDefinition)Definition).SharedGuid ?? throw new InvalidOperationException("The parameter is not a shared parameter.");
         public bool HasValue => Value != null;
-        public bool UserModifiable => !IsReadOnly;
 
         public string AsString() => StorageType == StorageType.String ? (string)Value : null;
         public double AsDouble() => StorageType == StorageType.Double && Value != null ? (double)Value : 0.0;
         public int AsInteger() => StorageType == StorageType.Integer && Value != null ? (int)Value : 0;
         public ElementId AsElementId() => StorageType == StorageType.ElementId ? (ElementId)Value ?? ElementId.InvalidElementId : ElementId.InvalidElementId;
 
-        /// <summary>The value as shown to the user: lengths, areas and volumes in the document's display units.</summary>
+        /// <summary>The value as shown to the user: lengths and areas in the document's display units.</summary>
         public string AsValueString()
         {
             if (display != null) return display();
@@ -232,8 +206,6 @@ namespace Autodesk.Revit.DB
             var metric = Element.Document.DisplayUnitSystem == DisplayUnit.METRIC;
             if (spec == SpecTypeId.Length) return metric ? 304.8 : 1.0;
             if (spec == SpecTypeId.Area) return metric ? 0.09290304 : 1.0;
-            if (spec == SpecTypeId.Volume) return metric ? 0.028316846592 : 1.0;
-            if (spec == SpecTypeId.Angle) return 180.0 / Math.PI;
             return 1.0;
         }
 
@@ -261,7 +233,7 @@ namespace Autodesk.Revit.DB
         {
             if (IsReadOnly) throw new InvalidOperationException("The parameter is read-only.");
             var old = value;
-            Element.Document.RecordChange(Element, ChangeKind.Modified, () => value = old, Id);
+            Element.Document.RecordChange(Element, ChangeKind.Modified, () => value = old);
             value = newValue;
             return true;
         }
@@ -272,9 +244,6 @@ namespace Autodesk.Revit.DB
     {
         readonly List<Parameter> items;
         internal ParameterSet(IEnumerable<Parameter> items) { this.items = new List<Parameter>(items); }
-        public int Size => items.Count;
-        public bool IsEmpty => items.Count == 0;
-        public bool Contains(Parameter item) => items.Contains(item);
         public IEnumerator<Parameter> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -9,8 +9,6 @@ namespace Autodesk.Revit.DB
     public partial class UpdaterId
     {
         public UpdaterId(AddInId addInId, Guid guid) { AddInId = addInId; Guid = guid; }
-        public AddInId GetAddInId() => AddInId;
-        public Guid GetGUID() => Guid;
         internal AddInId AddInId { get; }
         internal Guid Guid { get; }
         public override bool Equals(object obj) => obj is UpdaterId o && o.Guid == Guid && Equals(o.AddInId, AddInId);
@@ -18,27 +16,23 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>When an updater runs relative to others.</summary>
-    public enum ChangePriority { FloorsRoofsStructuralWalls = 0, GridsLevelsReferencePlanes = 1, Structure = 2, DoorsOpeningsWindows = 3, InteriorWalls = 4, MEPAccessoriesFittingsSegmentsWires = 5, MEPFixtures = 6, MEPSystems = 7, Annotations = 8, Views = 9, RoomsSpacesZones = 10 }
+    public enum ChangePriority { Annotations = 8 }
 
-    /// <summary>A kind of change that triggers an updater (any change, addition, deletion, or a parameter change).</summary>
+    /// <summary>A kind of change that triggers an updater (any change, or a deletion).</summary>
     public partial class ChangeType
     {
-        internal ChangeType(ChangeKind? kind, ElementId parameterId) { Kind = kind; ParameterId = parameterId; }
+        internal ChangeType(ChangeKind? kind) { Kind = kind; }
         internal ChangeKind? Kind { get; }
-        internal ElementId ParameterId { get; }
 
-        internal bool Matches(Document.Change change) =>
-            (Kind == null || Kind == change.Kind) && (ParameterId == null || ParameterId == change.ParameterId);
+        internal bool Matches(Document.Change change) => Kind == null || Kind == change.Kind;
     }
 
     /// <summary>Code run when a transaction that changes elements matching its triggers commits.</summary>
     public partial interface IUpdater
     {
         void Execute(UpdaterData data);
-        string GetAdditionalInformation();
         ChangePriority GetChangePriority();
         UpdaterId GetUpdaterId();
-        string GetUpdaterName();
     }
 
     /// <summary>What an updater sees of the committing transaction.</summary>
@@ -51,9 +45,7 @@ namespace Autodesk.Revit.DB
         public Document GetDocument() => document;
         public ICollection<ElementId> GetAddedElementIds() => Ids(ChangeKind.Added);
         public ICollection<ElementId> GetDeletedElementIds() => Ids(ChangeKind.Deleted);
-        public ICollection<ElementId> GetModifiedElementIds() =>
-            Ids(ChangeKind.Modified).Where(id => !GetAddedElementIds().Contains(id) && !GetDeletedElementIds().Contains(id)).ToList();
-        public bool IsChangeTriggered(ElementId id, ChangeType type) => changes.Any(c => c.Element.Id == id && type.Matches(c));
+        public ICollection<ElementId> GetModifiedElementIds() => Ids(ChangeKind.Modified).Except(GetAddedElementIds()).Except(GetDeletedElementIds()).ToList();
 
         ICollection<ElementId> Ids(ChangeKind kind) => changes.Where(c => c.Kind == kind).Select(c => c.Element.Id).Distinct().ToList();
     }
@@ -63,31 +55,22 @@ namespace Autodesk.Revit.DB
     {
         sealed class Registration
         {
-            public IUpdater Updater; public Document Document; public List<Tuple<ElementFilter, ChangeType>> Triggers = new List<Tuple<ElementFilter, ChangeType>>();
+            public IUpdater Updater; public List<Tuple<ElementFilter, ChangeType>> Triggers = new List<Tuple<ElementFilter, ChangeType>>();
         }
 
         static readonly List<Registration> registrations = new List<Registration>();
 
-        public static void RegisterUpdater(IUpdater updater) => RegisterUpdater(updater, null, false);
-        public static void RegisterUpdater(IUpdater updater, bool isOptional) => RegisterUpdater(updater, null, isOptional);
-        public static void RegisterUpdater(IUpdater updater, Document document, bool isOptional)
+        public static void RegisterUpdater(IUpdater updater, bool isOptional)
         {
-            if (IsUpdaterRegistered(updater.GetUpdaterId(), document)) throw new ArgumentException("The updater is already registered.");
-            registrations.Add(new Registration { Updater = updater, Document = document });
+            if (IsUpdaterRegistered(updater.GetUpdaterId())) throw new ArgumentException("The updater is already registered.");
+            registrations.Add(new Registration { Updater = updater });
         }
 
         public static bool IsUpdaterRegistered(UpdaterId id) => registrations.Any(r => r.Updater.GetUpdaterId().Equals(id));
-        public static bool IsUpdaterRegistered(UpdaterId id, Document document) =>
-            registrations.Any(r => r.Updater.GetUpdaterId().Equals(id) && (r.Document == null || document == null || r.Document == document));
 
         public static void UnregisterUpdater(UpdaterId id)
         {
             if (registrations.RemoveAll(r => r.Updater.GetUpdaterId().Equals(id)) == 0) throw new ArgumentException("The updater is not registered.");
-        }
-
-        public static void UnregisterUpdater(UpdaterId id, Document document)
-        {
-            if (registrations.RemoveAll(r => r.Updater.GetUpdaterId().Equals(id) && r.Document == document) == 0) throw new ArgumentException("The updater is not registered for this document.");
         }
 
         public static void AddTrigger(UpdaterId id, ElementFilter filter, ChangeType change)
@@ -96,16 +79,11 @@ namespace Autodesk.Revit.DB
             r.Triggers.Add(Tuple.Create(filter, change));
         }
 
-        public static void RemoveAllTriggers(UpdaterId id)
-        {
-            foreach (var r in registrations.Where(x => x.Updater.GetUpdaterId().Equals(id))) r.Triggers.Clear();
-        }
-
         internal static void Run(Document document)
         {
             var changes = document.Log.ToList();
             if (changes.Count == 0) return;
-            foreach (var r in registrations.Where(x => x.Document == null || x.Document == document).OrderBy(x => x.Updater.GetChangePriority()).ToList())
+            foreach (var r in registrations.OrderBy(x => x.Updater.GetChangePriority()).ToList())
             {
                 var hit = changes.Where(c => r.Triggers.Any(t => t.Item2.Matches(c) && t.Item1.PassesFilter(c.Element))).ToList();
                 if (hit.Count > 0) r.Updater.Execute(new UpdaterData(document, hit));

@@ -11,7 +11,7 @@ namespace Autodesk.Revit.UI
     }
 
     /// <summary>Answer to a raise request.</summary>
-    public enum ExternalEventRequest { Accepted = 0, Pending = 1, Denied = 2, TimedOut = 3 }
+    public enum ExternalEventRequest { Accepted = 0, Pending = 1, Denied = 2 }
 
     /// <summary>
     /// An event a modeless window raises to run its handler in the API context. The host runs it when idle; the stand-in
@@ -19,21 +19,19 @@ namespace Autodesk.Revit.UI
     /// is still running): then it runs from the message loop (SynchronizationContext.Post) once that call returns.
     /// A raise while the handler is pending or running is Pending.
     /// </summary>
-    public partial class ExternalEvent : IDisposable
+    public partial class ExternalEvent
     {
         readonly IExternalEventHandler handler;
-        bool running, disposed;
+        bool running;
 
         ExternalEvent(IExternalEventHandler handler) { this.handler = handler; }
 
         public static ExternalEvent Create(IExternalEventHandler handler) =>
             new ExternalEvent(handler ?? throw new ArgumentNullException(nameof(handler)));
 
-        public bool IsPending => running;
-
         public ExternalEventRequest Raise()
         {
-            if (disposed || UIApplication.Current == null) return ExternalEventRequest.Denied;
+            if (UIApplication.Current == null) return ExternalEventRequest.Denied;
             if (running) return ExternalEventRequest.Pending;
             running = true;
             var context = System.Threading.SynchronizationContext.Current;
@@ -46,10 +44,8 @@ namespace Autodesk.Revit.UI
 
         void Run()
         {
-            try { if (!disposed) handler.Execute(UIApplication.Current); }
+            try { handler.Execute(UIApplication.Current); }
             finally { running = false; }
         }
-
-        public void Dispose() => disposed = true;
     }
 }

@@ -55,130 +55,85 @@ namespace Autodesk.Revit.UI
     }
 
     /// <summary>Kinds of contextual help.</summary>
-    public enum ContextualHelpType { None = 0, Url = 1, ContextId = 2, ChmFile = 3 }
+    public enum ContextualHelpType { Url = 1 }
 
-    /// <summary>The help a button opens with F1.</summary>
+    /// <summary>The help a button opens with F1 (the stand-in opens no help, so it keeps nothing).</summary>
     public partial class ContextualHelp
     {
-        public ContextualHelp(ContextualHelpType helpType, string helpPath) { HelpType = helpType; HelpPath = helpPath; }
-        public ContextualHelpType HelpType { get; }
-        public string HelpPath { get; set; }
+        public ContextualHelp(ContextualHelpType helpType, string helpPath) { }
     }
 
     /// <summary>Kinds of ribbon items.</summary>
-    public enum RibbonItemType { PushButton = 0, PulldownButton = 1, SplitButton = 2, ToggleButton = 3, RadioButtonGroup = 4, ComboBox = 5, TextBox = 6, ComboBoxMember = 7 }
+    public enum RibbonItemType { PushButton = 0 }
 
-    /// <summary>The data a ribbon item is made from.</summary>
-    public abstract partial class RibbonItemData
+    /// <summary>The data of a push button that starts a command class of an assembly: text, tooltip and images.</summary>
+    public partial class PushButtonData
     {
-        internal object ToolTipImageObject;
-        protected RibbonItemData(string name) { Name = name; }
-        public string Name { get; }
-        public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
-        public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
-        internal ContextualHelp Help;
-        public void SetContextualHelp(ContextualHelp help) => Help = help;
-        public ContextualHelp GetContextualHelp() => Help;
-        internal abstract RibbonItem CreateItem();
-    }
+        internal object ImageObject, LargeImageObject, ToolTipImageObject;
 
-    /// <summary>The data of a button: text and images.</summary>
-    public abstract partial class ButtonData : RibbonItemData
-    {
-        object image, largeImage;
-        protected ButtonData(string name, string text) : base(name) { Text = text; }
-        public string Text { get; set; }
-        public ImageSource Image { get => (ImageSource)image; set => image = value; }
-        public ImageSource LargeImage { get => (ImageSource)largeImage; set => largeImage = value; }
-        internal object ImageObject => image;
-        internal object LargeImageObject => largeImage;
-    }
-
-    /// <summary>The data of a push button that starts a command class of an assembly.</summary>
-    public partial class PushButtonData : ButtonData
-    {
-        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
+        public PushButtonData(string name, string text, string assemblyName, string className)
         {
+            Name = name;
+            Text = text;
             AssemblyName = assemblyName;
             ClassName = className;
         }
 
+        public string Name { get; }
+        public string Text { get; set; }
+        public string ToolTip { get; set; }
+        public string LongDescription { get; set; }
+        public ImageSource Image { get => (ImageSource)ImageObject; set => ImageObject = value; }
+        public ImageSource LargeImage { get => (ImageSource)LargeImageObject; set => LargeImageObject = value; }
+        public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
         public string AssemblyName { get; set; }
         public string ClassName { get; set; }
-        public string AvailabilityClassName { get; set; }
-        internal override RibbonItem CreateItem() => new PushButton(this);
+        public void SetContextualHelp(ContextualHelp help) { }
     }
 
     /// <summary>An item on a ribbon panel.</summary>
     public abstract partial class RibbonItem
     {
-        object toolTipImage;
-        internal RibbonItem(RibbonItemData data, RibbonItemType itemType)
-        {
-            Name = data.Name;
-            ToolTip = data.ToolTip;
-            LongDescription = data.LongDescription;
-            toolTipImage = data.ToolTipImageObject;
-            Help = data.Help;
-            ItemType = itemType;
-        }
+        internal RibbonItem(string name, RibbonItemType itemType) { Name = name; ItemType = itemType; }
 
         public string Name { get; }
         public RibbonItemType ItemType { get; }
         public string ItemText { get; set; }
-        public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
-        public ImageSource ToolTipImage { get => (ImageSource)toolTipImage; set => toolTipImage = value; }
-        internal ContextualHelp Help;
-        public void SetContextualHelp(ContextualHelp help) => Help = help;
-        public ContextualHelp GetContextualHelp() => Help;
     }
 
-    /// <summary>A button with images.</summary>
-    public abstract partial class RibbonButton : RibbonItem
+    /// <summary>A button that starts a command class: its text, description and images.</summary>
+    public partial class PushButton : RibbonItem
     {
-        object image, largeImage;
-        internal RibbonButton(ButtonData data, RibbonItemType itemType) : base(data, itemType)
+        object image, largeImage, toolTipImage;
+
+        internal PushButton(PushButtonData data) : base(data.Name, RibbonItemType.PushButton)
         {
             ItemText = data.Text;
+            LongDescription = data.LongDescription;
             image = data.ImageObject;
             largeImage = data.LargeImageObject;
-        }
-
-        public ImageSource Image { get => (ImageSource)image; set => image = value; }
-        public ImageSource LargeImage { get => (ImageSource)largeImage; set => largeImage = value; }
-    }
-
-    /// <summary>A button that starts a command class.</summary>
-    public partial class PushButton : RibbonButton
-    {
-        internal PushButton(PushButtonData data) : base(data, RibbonItemType.PushButton)
-        {
+            toolTipImage = data.ToolTipImageObject;
             AssemblyName = data.AssemblyName;
             ClassName = data.ClassName;
-            AvailabilityClassName = data.AvailabilityClassName;
         }
 
         public string AssemblyName { get; }
         public string ClassName { get; }
-        public string AvailabilityClassName { get; set; }
+        public string LongDescription { get; set; }
+        public ImageSource Image { get => (ImageSource)image; set => image = value; }
+        public ImageSource LargeImage { get => (ImageSource)largeImage; set => largeImage = value; }
+        public ImageSource ToolTipImage { get => (ImageSource)toolTipImage; set => toolTipImage = value; }
     }
 
     /// <summary>A panel of a ribbon tab: items in rows (a row is one item, a stack of two or three, or empty for a separator).</summary>
     public partial class RibbonPanel
     {
         readonly List<IList<RibbonItem>> rows = new List<IList<RibbonItem>>();
-        internal RibbonPanel(string name) { Name = name; Title = name; }
+        internal RibbonPanel(string name) { Name = name; }
 
         public string Name { get; }
-        public string Title { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
 
-        public RibbonItem AddItem(RibbonItemData itemData)
+        public RibbonItem AddItem(PushButtonData itemData)
         {
             var item = Create(itemData);
             rows.Add(new List<RibbonItem> { item });
@@ -187,26 +142,25 @@ namespace Autodesk.Revit.UI
 
         public void AddSeparator() => rows.Add(new List<RibbonItem>());
 
-        public IList<RibbonItem> AddStackedItems(RibbonItemData item1, RibbonItemData item2) => Stack(item1, item2);
-        public IList<RibbonItem> AddStackedItems(RibbonItemData item1, RibbonItemData item2, RibbonItemData item3) => Stack(item1, item2, item3);
+        public IList<RibbonItem> AddStackedItems(PushButtonData item1, PushButtonData item2, PushButtonData item3) => Stack(item1, item2, item3);
 
         public IList<RibbonItem> GetItems() => rows.SelectMany(r => r).ToList();
 
         /// <summary>Stand-in only: the rows of the panel (the host prints them).</summary>
         public IList<IList<RibbonItem>> GetRows() => rows.ToList();
 
-        IList<RibbonItem> Stack(params RibbonItemData[] data)
+        IList<RibbonItem> Stack(params PushButtonData[] data)
         {
             var items = data.Select(Create).ToList();
             rows.Add(items);
             return items;
         }
 
-        RibbonItem Create(RibbonItemData data)
+        RibbonItem Create(PushButtonData data)
         {
             if (data == null) throw new ArgumentNullException(nameof(data));
             if (GetItems().Any(i => i.Name == data.Name)) throw new ArgumentException("An item with the name \"" + data.Name + "\" already exists in the panel.");
-            return data.CreateItem();
+            return new PushButton(data);
         }
     }
 }

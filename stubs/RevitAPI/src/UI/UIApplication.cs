@@ -1,7 +1,5 @@
 // Part of the plain in-memory stand-in of the Revit API (called members only).
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 
@@ -28,8 +26,6 @@ namespace Autodesk.Revit.UI
     {
         public ExternalCommandData(UIApplication application) { Application = application; }
         public UIApplication Application { get; }
-        public IDictionary<string, string> JournalData { get; set; } = new Dictionary<string, string>();
-        public View View => Application.ActiveUIDocument?.ActiveView;
     }
 
     /// <summary>
@@ -48,10 +44,11 @@ namespace Autodesk.Revit.UI
         }
 
         public Application Application { get; }
-        public AddInId ActiveAddInId { get; internal set; }
+        /// <summary>The add-in whose command runs: none, as the stand-in host does not tell.</summary>
+        public AddInId ActiveAddInId { get; }
 
         public UIDocument ActiveUIDocument =>
-            Application.ActiveDocument != null && Application.Documents.Contains(Application.ActiveDocument) ? new UIDocument(Application.ActiveDocument) : null;
+            Application.ActiveDocument != null ? new UIDocument(Application.ActiveDocument) : null;
 
         /// <summary>Opens the model file (or takes its open document) and makes it the active document.</summary>
         public UIDocument OpenAndActivateDocument(string modelPathName)
@@ -59,14 +56,13 @@ namespace Autodesk.Revit.UI
             var document = Application.OpenDocumentFile(modelPathName);
             var previous = Application.ActiveDocument?.ActiveView;
             Application.ActiveDocument = document;
-            if (document.ActiveView != null && document.ActiveView != previous) OnViewActivated(document, previous);
+            if (document.ActiveView != null && document.ActiveView != previous) OnViewActivated(document);
             return new UIDocument(document);
         }
 
         public event EventHandler<Events.ViewActivatedEventArgs> ViewActivated;
 
-        internal void OnViewActivated(Document document, View previous) =>
-            ViewActivated?.Invoke(this, new Events.ViewActivatedEventArgs(document, document.ActiveView, previous));
+        internal void OnViewActivated(Document document) => ViewActivated?.Invoke(this, new Events.ViewActivatedEventArgs(document));
     }
 
     /// <summary>A document as shown in the UI: active view and selection (shared by all UIDocuments of the document).</summary>
@@ -85,7 +81,7 @@ namespace Autodesk.Revit.UI
             {
                 var previous = Document.ActiveView;
                 Document.ActiveViewId = value?.Id ?? throw new ArgumentNullException(nameof(value));
-                if (previous != value) Application?.OnViewActivated(Document, previous);
+                if (previous != value) Application?.OnViewActivated(Document);
             }
         }
     }
@@ -96,9 +92,7 @@ namespace Autodesk.Revit.UI.Events
     /// <summary>Raised after a view became the active one.</summary>
     public partial class ViewActivatedEventArgs : EventArgs
     {
-        internal ViewActivatedEventArgs(Document document, View current, View previous) { Document = document; CurrentActiveView = current; PreviousActiveView = previous; }
+        internal ViewActivatedEventArgs(Document document) { Document = document; }
         public Document Document { get; }
-        public View CurrentActiveView { get; }
-        public View PreviousActiveView { get; }
     }
 }

@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands
 {
     /// <summary>
-    /// A small modal list from which the user picks one name.
+    /// Small modal dialogs: a list from which the user picks one name, and any input above an OK
+    /// button.
     /// </summary>
     internal static class PickDialog
     {
@@ -20,12 +21,21 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands
                 list.Items.AddRange(names.Cast<object>().ToArray());
                 list.SelectedItem = preset;
                 list.DoubleClick += (s, e) => form.DialogResult = DialogResult.OK;
-                var ok = new Button { Name = "buttonOK", Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
-                form.Controls.Add(list);
-                form.Controls.Add(ok);
-                form.AcceptButton = ok;
-                return form.ShowDialog() == DialogResult.OK ? list.SelectedItem as string : null;
+                return ShowWithOk(form, list) ? list.SelectedItem as string : null;
             }
+        }
+
+        /// <summary>
+        /// Shows form modally (over owner, when given) with input above an OK button; true when it
+        /// is closed with OK.
+        /// </summary>
+        public static bool ShowWithOk(Form form, Control input, IWin32Window owner = null)
+        {
+            var ok = new Button { Name = "buttonOK", Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            form.Controls.Add(input);
+            form.Controls.Add(ok);
+            form.AcceptButton = ok;
+            return form.ShowDialog(owner) == DialogResult.OK;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Ac.Mui;
 using Autodesk.Revit.DB;
+using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 
 namespace MineTra.Revit.Extentions.Common.Controls.SortMarkClasses
@@ -16,7 +17,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.SortMarkClasses
         /// </summary>
         public static string GetParameter(Document doc, Category category, string preset, ForgeTypeId specTypeId)
         {
-            var names = new FilteredElementCollector(doc).OfCategoryId(category.Id).WhereElementIsNotElementType()
+            var names = CollectorUtils.GetInstancesOfCategory(doc, category.Id)
                 .SelectMany(e => e.GetOrderedParameters()).Where(p => !p.IsReadOnly && p.Definition.GetDataType() == specTypeId)
                 .Select(p => p.Definition.Name).Distinct().OrderBy(n => n);
             return PickDialog.Pick(Localization.GetString("labelSelectParameter", "Select a parameter"), names, preset) ?? "";

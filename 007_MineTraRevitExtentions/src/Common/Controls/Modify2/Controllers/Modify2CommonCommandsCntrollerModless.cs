@@ -8,6 +8,7 @@ using Ac.Mui;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MineTra.Common.Excecutors.AppDomainBasedStatic;
+using MineTra.ElementExtentions;
 using MineTra.Revit.Extentions.BIDGUI.Utils;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands.OrientationForm;
@@ -68,7 +69,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         {
             var elements = _elementBrowser.GetSelectedElements();
             ElementId categoryId = null;
-            menuItemChangeType.Enabled = IsElementsOfSingleCategory(elements, ref categoryId) && elements[0].Document.GetElement(elements[0].GetTypeId()) is ElementType;
+            menuItemChangeType.Enabled = IsElementsOfSingleCategory(elements, ref categoryId) && elements[0].GetObjectTypeAsElement() is ElementType;
             menuItemCalculateOrientation.Enabled = _elementBrowser.GetSelectedColumns().Count == 1;
             menuItemSetFramingLocationMark.Visible = categoryId?.Value == (long)BuiltInCategory.OST_StructuralFraming;
         }
@@ -119,7 +120,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         private void ChangeType()
         {
             var elements = _elementBrowser.GetSelectedElements();
-            var type = (ElementType)elements[0].Document.GetElement(elements[0].GetTypeId());
+            var type = (ElementType)elements[0].GetObjectTypeAsElement();
             var types = new FilteredElementCollector(type.Document).WhereElementIsElementType().Cast<ElementType>()
                 .Where(t => t.Category?.Id == type.Category?.Id && t.FamilyName == type.FamilyName).ToList();
             var name = PickDialog.Pick(menuItemChangeType.Text, types.Select(t => t.Name), type.Name);

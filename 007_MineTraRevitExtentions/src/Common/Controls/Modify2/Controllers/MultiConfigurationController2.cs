@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MineTra.ElementExtentions;
-using MineTra.Utilities.SerializationUtils;
+using MineTra.Utilities.AppDomainUtils;
 
 namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
 {
@@ -31,7 +31,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         public MultiConfigurationController2(string configKey)
         {
             _fileName = configKey + ".xml";
-            _settings = Serializer.DeserializeXml(typeof(Settings), ElementBrowserModify2.GetSettingsFilePath(_fileName), true, false) as Settings ?? new Settings();
+            _settings = ApplicationData.DeserializeXml(typeof(Settings), _fileName, true) as Settings ?? new Settings();
         }
 
         public SortFilterController2 SortFilterController { get; set; }
@@ -87,7 +87,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
 
         private void Save()
         {
-            Serializer.SerializeXml(_settings, ElementBrowserModify2.GetSettingsFilePath(_fileName));
+            ApplicationData.SerializeXml(_settings, _fileName);
         }
     }
 }

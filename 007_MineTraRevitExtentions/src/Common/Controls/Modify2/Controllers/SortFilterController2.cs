@@ -1,6 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
-using MineTra.Utilities.SerializationUtils;
+using MineTra.Utilities.AppDomainUtils;
 
 namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
 {
@@ -29,7 +29,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         {
             void Restore()
             {
-                var setting = Serializer.DeserializeXml(typeof(SortSetting), ElementBrowserModify2.GetSettingsFilePath(_fileName), true, false) as SortSetting;
+                var setting = ApplicationData.DeserializeXml(typeof(SortSetting), _fileName, true) as SortSetting;
                 var sort = "[" + setting?.Column + "]" + (setting != null && setting.Descending ? " DESC" : "");
                 if (grid.DataSource is DataTable table && setting?.Column != null && table.Columns.Contains(setting.Column) && table.DefaultView.Sort != sort)
                 {
@@ -38,7 +38,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
             }
             Restore();
             grid.DataBindingComplete += (s, e) => Restore();
-            grid.Sorted += (s, e) => Serializer.SerializeXml(new SortSetting { Column = grid.SortedColumn.Name, Descending = grid.SortOrder == SortOrder.Descending }, ElementBrowserModify2.GetSettingsFilePath(_fileName));
+            grid.Sorted += (s, e) => ApplicationData.SerializeXml(new SortSetting { Column = grid.SortedColumn.Name, Descending = grid.SortOrder == SortOrder.Descending }, _fileName);
         }
     }
 }
