@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
+using Ac.Mui;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MineTra.ElementExtentions;
@@ -7,7 +9,7 @@ using MineTra.ElementExtentions;
 namespace MineTra.ElementUtils
 {
     /// <summary>
-    /// Reading and changing the Revit selection.
+    /// Reading and changing the Revit selection, and asking for categories.
     /// </summary>
     public static class SelectionUtils
     {
@@ -58,6 +60,34 @@ namespace MineTra.ElementUtils
         public static void SelectElements(UIDocument uiDoc, IEnumerable<Element> elements, bool replaceSelection)
         {
             uiDoc.SelectElementIds(elements.Select(x => x.Id), replaceSelection);
+        }
+
+        /// <summary>
+        /// A dialog with the categories to tick (one at a time unless multiSelect); the ticked
+        /// ones, or null when cancelled.
+        /// </summary>
+        public static List<Category> PromptCategories(List<Category> categories, bool multiSelect)
+        {
+            using (var form = new Form { Name = "FormSelectCategories", Text = Localization.GetString("PromptSelectCategory", "Select categories"), Width = 320, Height = 420, StartPosition = FormStartPosition.CenterScreen })
+            {
+                var list = new CheckedListBox { Name = "listCategories", Dock = DockStyle.Fill, CheckOnClick = true, DisplayMember = "Name" };
+                list.Items.AddRange(categories.ToArray());
+                list.ItemCheck += (s, e) =>
+                {
+                    for (var i = 0; !multiSelect && e.NewValue == CheckState.Checked && i < list.Items.Count; i++)
+                    {
+                        if (i != e.Index)
+                        {
+                            list.SetItemChecked(i, false);
+                        }
+                    }
+                };
+                var ok = new Button { Name = "buttonOK", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                form.Controls.Add(list);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                return form.ShowDialog() == DialogResult.OK ? list.CheckedItems.Cast<Category>().ToList() : null;
+            }
         }
     }
 }

@@ -47,7 +47,11 @@ namespace MineTra.ElementExtentions
             return FindParameter(Element, parameterInfo) ?? FindParameter(Element.GetObjectTypeAsElement(), parameterInfo);
         }
 
-        private static Parameter FindParameter(Element element, ParameterInfo parameterInfo)
+        /// <summary>
+        /// The parameter on the element itself (not on its type), by built-in id or by name; null
+        /// for a null element.
+        /// </summary>
+        public static Parameter FindParameter(Element element, ParameterInfo parameterInfo)
         {
             if (element == null)
             {

@@ -57,7 +57,7 @@ namespace MineTra.Tests
             var prompted = Dialogs.Run(() => provider.Provide(container), form =>
             {
                 var list = form.Controls.OfType<CheckedListBox>().Single();
-                list.SetItemChecked(list.Items.IndexOf("Walls"), true);
+                list.SetItemChecked(list.Items.Cast<Category>().ToList().FindIndex(x => x.Name == "Walls"), true);
                 form.DialogResult = DialogResult.OK;
                 return true;
             });

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using MineTra.BimCore.Data;
 using MineTra.BimTreeCore.Services.ElementsFilters;
@@ -25,7 +23,7 @@ namespace MineTra.BimTreeCore.Services.InitialElementsAndCategoryProviders
             var elements = SelectionUtils.GetSelectedElements(uiDoc).Where(ModelElementsFilter.IsModelElement).ToList();
             if (elements.Count == 0)
             {
-                var categoryIds = PromptCategories(availableCategories)?.Select(x => x.Id).ToList();
+                var categoryIds = SelectionUtils.PromptCategories(availableCategories, true)?.Select(x => x.Id).ToList();
                 if (categoryIds == null)
                 {
                     return null;
@@ -38,23 +36,6 @@ namespace MineTra.BimTreeCore.Services.InitialElementsAndCategoryProviders
                 Categories = SelectionUtils.GetDistinctCategories(elements),
                 AvailableCategories = availableCategories
             };
-        }
-
-        /// <summary>
-        /// A dialog with the categories to tick; null when cancelled.
-        /// </summary>
-        private static List<Category> PromptCategories(List<Category> categories)
-        {
-            using (var form = new Form { Name = "PromptCategories", Text = Ac.Mui.Localization.GetString("messageSelectCategories", "Select categories"), Width = 320, Height = 400, StartPosition = FormStartPosition.CenterScreen })
-            {
-                var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-                list.Items.AddRange(categories.Select(x => (object)x.Name).ToArray());
-                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                form.Controls.Add(list);
-                form.Controls.Add(ok);
-                form.AcceptButton = ok;
-                return form.ShowDialog() == DialogResult.OK ? list.CheckedIndices.Cast<int>().Select(i => categories[i]).ToList() : null;
-            }
         }
     }
 }

@@ -6,6 +6,7 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using MineTra.ElementExtentions;
 using MineTra.ElementExtentions.StorageClasses;
+using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.BIDGUI.Forms;
 using MineTra.Revit.Extentions.Common.Controls;
 using MineTra.Revit.Extentions.Utilities;
@@ -102,7 +103,7 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
             }
             if (LeaveSelectedComponents)
             {
-                _uiApp.ActiveUIDocument.Selection.SetElementIds(inserted.Select(x => x.Id).ToList());
+                SelectionUtils.SelectElements(_uiApp.ActiveUIDocument, inserted, true);
             }
             FormFromBidData?.BidData.AddElements(inserted);
         }
@@ -144,7 +145,7 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
             foreach (var parameterInfo in ParameterInfoList.Where(x => SelectedColumnsNames.Contains(x.Name)))
             {
                 var source = info.GetParameter(parameterInfo);
-                var target = parameterInfo.IsBuiltinParameter ? instance.get_Parameter((BuiltInParameter)parameterInfo.ParameterId) : instance.LookupParameter(parameterInfo.Name);
+                var target = ElementInfoCS.FindParameter(instance, parameterInfo);
                 if (source == null || target == null || target.IsReadOnly || !source.HasValue)
                 {
                     continue;
