@@ -1,3 +1,4 @@
+// Stand-in for the maker's WPF controls library (namespace Ac.WpfControls): called members only.
 namespace Ac.WpfControls
 {
     /// <summary>

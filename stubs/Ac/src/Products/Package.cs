@@ -1,3 +1,4 @@
+// Stand-in for the maker's product framework (namespace Ac.Products: product definition and installation): called members only.
 using System;
 using System.IO;
 using System.Xml.Linq;

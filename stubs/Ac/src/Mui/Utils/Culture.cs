@@ -1,3 +1,4 @@
+// Stand-in for the maker's localization framework (namespace Ac.Mui): called members only.
 using System.Globalization;
 using System.Threading;
 

@@ -1,3 +1,4 @@
+// Stand-in for the maker's add-in API (namespace Ac.AppApi: docked menu): called members only.
 using Ac.AppApi.Models.Menu;
 using Autodesk.Revit.UI;
 
