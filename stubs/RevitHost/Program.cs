@@ -49,7 +49,7 @@ namespace RevitHost
                 {
                     var app = (IExternalApplication)Activator.CreateInstance(Load(addIn).GetType(addIn.FullClassName, true));
                     var controlled = new UIControlledApplication(session, new AddInId(addIn.Id));
-                    var result = app.OnStartup(controlled);
+                    var result = AsActive(uiApp, addIn.Id, () => app.OnStartup(controlled));
                     Console.WriteLine("OnStartup " + addIn.FullClassName + ": " + result);
                     PrintRibbon(controlled);
                     if (result == Result.Succeeded) started.Add(Tuple.Create(app, controlled, addIn));
@@ -103,7 +103,7 @@ namespace RevitHost
             {
                 try
                 {
-                    Console.WriteLine("OnShutdown " + s.Item3.FullClassName + ": " + s.Item1.OnShutdown(s.Item2));
+                    Console.WriteLine("OnShutdown " + s.Item3.FullClassName + ": " + AsActive(uiApp, s.Item3.Id, () => s.Item1.OnShutdown(s.Item2)));
                 }
                 catch (Exception ex)
                 {
@@ -127,7 +127,8 @@ namespace RevitHost
                       ?? throw new TypeLoadException("No add-in registers the command " + className + ".");
                 var command = (IExternalCommand)Activator.CreateInstance(type);
                 var message = "";
-                var result = command.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
+                var id = fromManifest?.Id ?? addIns.FirstOrDefault(a => a.Type == "Application" && a.Assembly == type.Assembly)?.Id;
+                var result = AsActive(uiApp, id, () => command.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet()));
                 Console.WriteLine("Command " + className + ": " + result + (string.IsNullOrEmpty(message) ? "" : " - message: " + message));
             }
             catch (Exception ex)
@@ -135,6 +136,14 @@ namespace RevitHost
                 ShowException("The external command " + className, ex);
                 Console.WriteLine("Command " + className + ": " + Result.Failed);
             }
+        }
+
+        /// <summary>Runs a part of an add-in with that add-in's id as the active one, as Revit does.</summary>
+        static T AsActive<T>(UIApplication uiApp, Guid? id, Func<T> run)
+        {
+            uiApp.ActiveAddInId = id.HasValue ? new AddInId(id.Value) : null;
+            try { return run(); }
+            finally { uiApp.ActiveAddInId = null; }
         }
 
         static List<AddIn> ReadManifest(string path)

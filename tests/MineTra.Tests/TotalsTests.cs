@@ -22,11 +22,11 @@ namespace MineTra.Tests
     public class TotalsTests
     {
         internal const string Model = "<Model title=\"T\" units=\"METRIC\"><Level id=\"10\" name=\"Level 1\" elevation=\"0\" />"
-            + "<Family name=\"Basic Wall\" category=\"OST_Walls\" system=\"true\"><Param name=\"Length\" storage=\"Double\" spec=\"length\" builtin=\"CURVE_ELEM_LENGTH\" />"
+            + "<Family name=\"Basic Wall\" category=\"OST_Walls\" system=\"true\">"
             + "<Param name=\"Comments\" storage=\"String\" builtin=\"ALL_MODEL_INSTANCE_COMMENTS\" /><Type id=\"50\" name=\"Generic 200\" /><Type id=\"51\" name=\"Generic 300\" /></Family>"
-            + "<Wall id=\"200\" type=\"Basic Wall:Generic 200\" level=\"Level 1\" x1=\"0\" y1=\"0\" x2=\"10\" y2=\"0\"><Param name=\"Length\" value=\"10\" /><Param name=\"Comments\" value=\"a\" /></Wall>"
-            + "<Wall id=\"201\" type=\"Basic Wall:Generic 200\" level=\"Level 1\" x1=\"0\" y1=\"5\" x2=\"5\" y2=\"5\"><Param name=\"Length\" value=\"5\" /><Param name=\"Comments\" value=\"b\" /></Wall>"
-            + "<Wall id=\"202\" type=\"Basic Wall:Generic 300\" level=\"Level 1\" x1=\"0\" y1=\"9\" x2=\"20\" y2=\"9\"><Param name=\"Length\" value=\"20\" /><Param name=\"Comments\" value=\"c\" /></Wall>"
+            + "<Wall id=\"200\" type=\"Basic Wall:Generic 200\" level=\"Level 1\" x1=\"0\" y1=\"0\" x2=\"10\" y2=\"0\"><Param name=\"Comments\" value=\"a\" /></Wall>"
+            + "<Wall id=\"201\" type=\"Basic Wall:Generic 200\" level=\"Level 1\" x1=\"0\" y1=\"5\" x2=\"5\" y2=\"5\"><Param name=\"Comments\" value=\"b\" /></Wall>"
+            + "<Wall id=\"202\" type=\"Basic Wall:Generic 300\" level=\"Level 1\" x1=\"0\" y1=\"9\" x2=\"20\" y2=\"9\"><Param name=\"Comments\" value=\"c\" /></Wall>"
             + "<Family name=\"Desk\" category=\"OST_Furniture\"><Type name=\"A\" /></Family><Instance id=\"300\" type=\"Desk:A\" level=\"Level 1\" x=\"1\" y=\"1\" /></Model>";
 
         static string Path(string name)

@@ -12,9 +12,6 @@ namespace MineTra.DataAnalytics.GoogleAnalytics
         private static Ga4Tracking tracking;
         private static readonly List<string> queuedEvents = new List<string>();
 
-        public static IReadOnlyList<string> QueuedEvents => queuedEvents;
-        public static int SentEventCount { get; private set; }
-
         /// <summary>
         /// The tracking set up by InitializeGA4Tracking, or null before.
         /// </summary>
@@ -25,15 +22,7 @@ namespace MineTra.DataAnalytics.GoogleAnalytics
 
         public static void InitializeGA4Tracking(string clientId, string measurementId, string apiSecret, string revitVersion, string appVersion, string associatedCompanyVersion)
         {
-            tracking = new Ga4Tracking
-            {
-                ClientId = clientId,
-                MeasurementId = measurementId,
-                ApiSecret = apiSecret,
-                RevitVersion = revitVersion,
-                AppVersion = appVersion,
-                AssociatedCompanyVersion = associatedCompanyVersion
-            };
+            tracking = new Ga4Tracking();
         }
 
         public static void SendSuccessEventToGa(string eventName)
@@ -43,28 +32,19 @@ namespace MineTra.DataAnalytics.GoogleAnalytics
         }
 
         /// <summary>
-        /// "Sends" the queued events: they are counted and dropped.
+        /// "Sends" the queued events: they are dropped.
         /// </summary>
         public static void SendEvents()
         {
             lock (queuedEvents)
-            {
-                SentEventCount += queuedEvents.Count;
                 queuedEvents.Clear();
-            }
         }
     }
 
     /// <summary>
-    /// The values analytics were set up with.
+    /// Analytics once set up.
     /// </summary>
     public class Ga4Tracking
     {
-        public string ClientId { get; set; }
-        public string MeasurementId { get; set; }
-        public string ApiSecret { get; set; }
-        public string RevitVersion { get; set; }
-        public string AppVersion { get; set; }
-        public string AssociatedCompanyVersion { get; set; }
     }
 }

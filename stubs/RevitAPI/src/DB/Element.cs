@@ -187,6 +187,14 @@ namespace Autodesk.Revit.DB
     public partial class Wall : Element
     {
         internal Wall(Document document, ElementId id, string uniqueId) : base(document, id, uniqueId) { }
+
+        internal override void AddBuiltInParameters()
+        {
+            base.AddBuiltInParameters();
+            Curve Curve() => ((LocationCurve)Location).Curve;
+            AddComputed("Length", BuiltInParameter.CURVE_ELEM_LENGTH, StorageType.Double, () => (Curve().GetEndPoint(1) - Curve().GetEndPoint(0)).Length,
+                null, BuiltInParameterGroup.PG_CONSTRAINTS, SpecTypeId.Length);
+        }
     }
 
     /// <summary>Kinds of views.</summary>

@@ -18,7 +18,7 @@ namespace Autodesk.Revit.DB
         public double Y { get; }
         public double Z { get; }
 
-        double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
+        internal double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         public XYZ Normalize() { var l = Length; return l == 0 ? this : this / l; }
         public bool IsAlmostEqualTo(XYZ o) => IsAlmostEqualTo(o, 1e-9);
         public bool IsAlmostEqualTo(XYZ o, double tolerance) => (this - o).Length <= tolerance;

@@ -31,6 +31,7 @@
 // guid (makes it a shared parameter).
 // Ids are optional (new ids follow the largest one given); every element may carry category, name and Params.
 // type is "Family:Type"; level is a level name; host and super are element ids (super: the instance a nested one belongs to).
+// Computed, not read: a wall's Length (from its line), an area's Area and location point (from its first loop).
 // A family file (for Document.LoadFamily) is one <Family> element as above; its name defaults to the file name.
 using System;
 using System.Collections.Generic;
@@ -105,6 +106,7 @@ namespace Autodesk.Revit.DB
                     case "Area":
                         var a = new Area(doc, Id(doc, x), (string)x.Attribute("uid"));
                         foreach (var loop in x.Elements("Loop")) a.loops.Add(loop.Elements("Point").Select(p => P(p, "")).ToList());
+                        if (a.loops.Count > 0) a.Location = new LocationPoint(a.loops[0].Aggregate((u, v) => u + v) / a.loops[0].Count, 0);
                         e = a;
                         break;
                     case "Element":
@@ -150,7 +152,7 @@ namespace Autodesk.Revit.DB
             Family family = null;
             if (!system)
             {
-                family = new Family(doc, Id(doc, x), (string)x.Attribute("uid")) { Category = category };
+                family = new Family(doc, Id(doc, x), (string)x.Attribute("uid"));
                 family.InitName(familyName);
                 family.AddBuiltInParameters();
                 doc.Add(family);

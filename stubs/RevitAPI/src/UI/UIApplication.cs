@@ -44,8 +44,8 @@ namespace Autodesk.Revit.UI
         }
 
         public Application Application { get; }
-        /// <summary>The add-in whose command runs: none, as the stand-in host does not tell.</summary>
-        public AddInId ActiveAddInId { get; }
+        /// <summary>The add-in whose application starts or whose command runs (the host sets it meanwhile), else null.</summary>
+        public AddInId ActiveAddInId { get; internal set; }
 
         public UIDocument ActiveUIDocument =>
             Application.ActiveDocument != null ? new UIDocument(Application.ActiveDocument) : null;
