@@ -142,6 +142,9 @@ namespace MineTra.Tests
                 Assert.Contains("300\tFurniture\tDesk\tA\tLevel 1", listing);
             }
             Assert.False(host.ExportIfc(options, "", "name"));
+
+            var library = LibraryUtilities.GetLibraryLocation(host.DisplayUnitSystem, LibraryUtilities.GetInstalledLibraryLocation(MineTra.BimTree.CurrentComponent.InstalledComponent.LibraryLocation));
+            Assert.NotNull(uiApp.Application.OpenDocumentFile(Path.Combine(library, "IfcExportHelpTmpFile.rvt")));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace MineTra.BimTreeCore.Services.InitialElementsAndCategoryProviders
         public ElementsAndCategories Provide(DocumentContainer documentContainer)
         {
             var uiDoc = documentContainer.ActiveUiDocument;
-            var allElements = new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().ToElements().Where(ModelElementsFilter.IsModelElement).ToList();
+            var allElements = ModelElementsFilter.GetModelElements(uiDoc.Document);
             var availableCategories = SelectionUtils.GetDistinctCategories(allElements);
             var elements = SelectionUtils.GetSelectedElements(uiDoc).Where(ModelElementsFilter.IsModelElement).ToList();
             if (elements.Count == 0)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace MineTra.BimTreeCore.Services.ElementsFilters
@@ -11,6 +13,14 @@ namespace MineTra.BimTreeCore.Services.ElementsFilters
         public static bool IsModelElement(Element element)
         {
             return element != null && element.Category?.CategoryType == CategoryType.Model && !(element is ElementType || element is Family);
+        }
+
+        /// <summary>
+        /// The document's elements that IsModelElement keeps.
+        /// </summary>
+        public static List<Element> GetModelElements(Document document)
+        {
+            return new FilteredElementCollector(document).WhereElementIsNotElementType().Where(IsModelElement).ToList();
         }
     }
 }

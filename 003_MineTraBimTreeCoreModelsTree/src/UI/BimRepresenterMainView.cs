@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using Localization = Ac.Mui.Localization;
 using MineTra.BimTreeCore.Models.Tree;
 
 namespace MineTra.BimTreeCore.UI.Model
@@ -32,7 +33,7 @@ namespace MineTra.BimTreeCore.UI.Model
             treeView.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(BimRepresenterModel.RootNodes)));
             var grouping = new ComboBox { ItemsSource = model.GroupingOptions, Margin = new Thickness(4) };
             grouping.SetBinding(Selector.SelectedItemProperty, new Binding(nameof(BimRepresenterModel.Grouping)) { Mode = BindingMode.TwoWay });
-            var selectButton = new Button { Content = "Select", Margin = new Thickness(4) };
+            var selectButton = new Button { Content = Localization.GetString("labelSelect"), Margin = new Thickness(4) };
             selectButton.Click += (sender, args) => model.SelectCheckedElements();
 
             var panel = new DockPanel();
@@ -41,7 +42,7 @@ namespace MineTra.BimTreeCore.UI.Model
             panel.Children.Add(grouping);
             panel.Children.Add(selectButton);
             panel.Children.Add(treeView);
-            _window = new Window { Title = "BIM Tree", Width = 400, Height = 600, DataContext = model, Content = panel };
+            _window = new Window { Title = Localization.GetString("CommandBIMTree"), Width = 400, Height = 600, DataContext = model, Content = panel };
         }
 
         public event EventHandler Closed

@@ -47,7 +47,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Forms
             var uiDoc = _uiApp.ActiveUIDocument;
             var elements = onlySelected
                 ? SelectionUtils.GetSelectedElements(uiDoc)
-                : new FilteredElementCollector(uiDoc.Document).WhereElementIsNotElementType().Where(ModelElementsFilter.IsModelElement).ToList();
+                : ModelElementsFilter.GetModelElements(uiDoc.Document);
             if (elements.Count == 0)
             {
                 return false;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using MineTra.ElementExtentions;
 using MineTra.Revit.Extentions.BIDGUI.UserControls;
+using MineTra.Revit.Extentions.Utilities;
 
 namespace MineTra.Revit.Extentions.BIDGUI.Utils
 {
@@ -34,7 +35,7 @@ namespace MineTra.Revit.Extentions.BIDGUI.Utils
         /// </summary>
         public static List<DataGridViewRow> GetSelectedRows(DataGridView grid)
         {
-            return grid.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index).ToList();
+            return grid.SelectedCells.GetDataGridViewCells().Select(x => x.OwningRow).Distinct().OrderBy(x => x.Index).ToList();
         }
 
         private static List<ElementInfoCS> GetRowsElementInfos(DataGridView grid, string columnName)

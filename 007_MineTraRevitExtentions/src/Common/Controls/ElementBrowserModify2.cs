@@ -7,6 +7,7 @@ using MineTra.ElementExtentions;
 using MineTra.ElementUtils;
 using MineTra.Revit.Extentions.BIDGUI.UserControls;
 using MineTra.Revit.Extentions.BIDGUI.Utils;
+using MineTra.Revit.Extentions.Utilities;
 using MineTra.Utilities.AppDomainUtils;
 
 namespace MineTra.Revit.Extentions.Common.Controls
@@ -159,7 +160,7 @@ namespace MineTra.Revit.Extentions.Common.Controls
 
         public List<DataGridViewColumn> GetSelectedColumns()
         {
-            return bidBrowser.dataGridView.SelectedCells.Cast<DataGridViewCell>().Select(x => x.OwningColumn).Distinct().OrderBy(x => x.Index).ToList();
+            return bidBrowser.dataGridView.SelectedCells.GetDataGridViewCells().Select(x => x.OwningColumn).Distinct().OrderBy(x => x.Index).ToList();
         }
 
         public List<ElementInfoCS> GetGridViewElementInfos()

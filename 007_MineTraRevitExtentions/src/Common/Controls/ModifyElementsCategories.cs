@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using MineTra.BimTreeCore.Services.ElementsFilters;
 using MineTra.ElementExtentions;
 using MineTra.ElementUtils;
 
@@ -27,8 +28,8 @@ namespace MineTra.Revit.Extentions.Common.Controls
         /// </summary>
         public bool PromptSelectCategory()
         {
-            var elements = new FilteredElementCollector(_documentContainer.CurrentProjectDocument).WhereElementIsNotElementType();
-            var categories = SelectionUtils.GetDistinctCategories(elements).Where(x => x.CategoryType == CategoryType.Model).OrderBy(x => x.Name).ToList();
+            var elements = ModelElementsFilter.GetModelElements(_documentContainer.CurrentProjectDocument);
+            var categories = SelectionUtils.GetDistinctCategories(elements).OrderBy(x => x.Name).ToList();
             var picked = SelectionUtils.PromptCategories(categories, MultiSelect);
             SelectedCategories = picked ?? new List<Category>();
             return picked != null;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using MineTra.Revit.Extentions.BIDGUI.Utils;
+using MineTra.Revit.Extentions.Utilities;
 
 namespace MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands
 {
@@ -17,7 +18,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands
         /// </summary>
         public static bool CopyHostElementMarkGetDataFromDataGridREFACTORED(ref bool isShared, ref Category cat, ref string markName, ref List<Element> elements, ref DataGridView grid, Document doc, StorageType storageType)
         {
-            var columns = grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.OwningColumn.Name).Distinct().ToList();
+            var columns = grid.SelectedCells.GetDataGridViewCells().Select(c => c.OwningColumn.Name).Distinct().ToList();
             elements = BidDataUtils.GetGridViewRowsElements(grid, "");
             if (columns.Count != 1 || elements.Count == 0 || elements.Select(e => e.Category?.Id).Distinct().Count() != 1)
             {
