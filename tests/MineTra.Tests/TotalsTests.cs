@@ -190,6 +190,82 @@ namespace MineTra.Tests
             finally { Dialogs.CloseAll(); }
         }
 
+        static ToolStripComboBox Box => (ToolStripComboBox)Window.ToolStrip.Items["comboConfigurations"];
+
+        static bool LengthTotal => Window.ElementBrowser.SelectedParametersInfoList.Single(x => x.Name == "Length").KeyValueList.GetItemValueAsBoolean("Total");
+
+        /// <summary>Parameters...: flags Length "Total" or clears the flag, or unchecks a parameter; OK.</summary>
+        static void ChooseParameters(string uncheck = null) => Dialogs.Run(() => Window.ToolStrip.Items["buttonParameters"].PerformClick(), form =>
+        {
+            var items = Control<ListView>(form, "listViewFields").Items.Cast<ListViewItem>();
+            if (uncheck != null)
+                items.Single(x => x.Text == uncheck).Checked = false;
+            else
+            {
+                items.Single(x => x.Text == "Length").Selected = true;
+                Control<Button>(form, "buttonTotal").PerformClick();
+            }
+            Control<Button>(form, "buttonOK").PerformClick();
+            return true;
+        });
+
+        static void SaveConfiguration(string name) => Dialogs.Run(() => Window.ToolStrip.Items["buttonSaveConfiguration"].PerformClick(), form =>
+        {
+            Control<TextBox>(form, "textBoxName").Text = name;
+            Control<Button>(form, "buttonOK").PerformClick();
+            return true;
+        });
+
+        [Fact]
+        public void UnsavedTotalFlagsLeaveSavedConfigurationsAsTheyWereSaved()
+        {
+            try
+            {
+                Settings("Family", "Type", "Length");
+                Start(Open(200, 201, 202));
+                SaveConfiguration("Walls by type");
+                ChooseParameters();
+                SaveConfiguration("Walls by level");
+                Box.SelectedItem = "Walls by type";
+                Assert.True(LengthTotal);
+                ChooseParameters();
+                Box.SelectedItem = "Walls by level";
+                Dialogs.CloseAll();
+
+                Start(Open(200, 201, 202));
+                Assert.False(LengthTotal);
+                Box.SelectedItem = "Walls by type";
+                Assert.True(LengthTotal);
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
+        [Fact]
+        public void OnOpenTheBoxNamesTheConfigurationShownAndItsScheduleGetsItsFields()
+        {
+            try
+            {
+                Settings("Type", "Length", "Comments");
+                Start(Open(200, 201, 202));
+                SaveConfiguration("Walls by type");
+                ChooseParameters("Comments");
+                Dialogs.CloseAll();
+
+                var uiApp = Open(200, 201, 202);
+                Start(uiApp);
+                Assert.Equal("Walls by type", Box.SelectedItem);
+                var browser = Window.ElementBrowser;
+                Assert.Equal(new[] { "Type", "Length", "Comments" }, browser.SelectedParametersInfoList.Select(x => x.Name));
+                browser.bidBrowser.TreeView.SelectedNode = browser.bidBrowser.TreeView.Nodes[0].Nodes[0];
+                browser.bidBrowser.dataGridView.Rows[0].Cells["Type"].Selected = true;
+                Dialogs.Run(browser.bidBrowser.GridContextMenu.Items["menuItemCreateSchedule"].PerformClick);
+                var schedule = (ViewSchedule)new FilteredElementCollector(uiApp.ActiveUIDocument.Document).OfClass(typeof(ViewSchedule)).Single();
+                Assert.Equal("Walls by type", schedule.Name);
+                Assert.Equal(3, schedule.Definition.GetFieldCount());
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
         [Fact]
         public void RowFilterStringsAndSchedulesFoundAgainByTheirUID()
         {

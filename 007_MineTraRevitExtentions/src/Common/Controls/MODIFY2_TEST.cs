@@ -40,7 +40,8 @@ namespace MineTra.Revit.Extentions.Common.Controls
         }
 
         /// <summary>
-        /// Shows the browser (after its Init) and binds the configuration and sort controllers.
+        /// Shows the browser (after its Init), binds the configuration and sort controllers and
+        /// applies the active configuration, so that the box names the choice shown.
         /// </summary>
         public void SetBrowser(ElementBrowserModify2 browser)
         {
@@ -50,6 +51,10 @@ namespace MineTra.Revit.Extentions.Common.Controls
             _configurations.Visible = _saveConfiguration.Visible = FormMultiConfigurationController != null;
             FormMultiConfigurationController?.SortFilterController?.Attach(browser.bidBrowser.dataGridView);
             FillConfigurations();
+            if (_configurations.SelectedItem != null)
+            {
+                FormMultiConfigurationController.ActivateConfiguration((string)_configurations.SelectedItem, browser);
+            }
         }
 
         private void FillConfigurations()

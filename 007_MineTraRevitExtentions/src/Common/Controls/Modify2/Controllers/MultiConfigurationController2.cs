@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using MineTra.ElementExtentions;
+using MineTra.StorageClasses;
 using MineTra.Utilities.AppDomainUtils;
 
 namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
@@ -69,8 +70,8 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
             {
                 _settings.Configurations.Add(configuration = new Configuration { Name = name });
             }
-            configuration.Parameters = browser.SelectedParametersInfoList.ToList();
-            configuration.Grouping = browser.groupingParameters.Values.ToList();
+            configuration.Parameters = Copy(browser.SelectedParametersInfoList);
+            configuration.Grouping = Copy(browser.groupingParameters.Values);
             _settings.Active = name;
             Save();
         }
@@ -82,7 +83,21 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         {
             _settings.Active = name;
             Save();
-            browser.SetParameters(browser.MatchParameters(Active.Parameters), browser.MatchParameters(Active.Grouping));
+            browser.SetParameters(browser.MatchParameters(Copy(Active.Parameters)), browser.MatchParameters(Copy(Active.Grouping)));
+        }
+
+        /// <summary>
+        /// Copies of the parameters and their flags: a configuration shares none with the browser,
+        /// so it changes only when it is saved.
+        /// </summary>
+        private static List<ParameterInfo> Copy(IEnumerable<ParameterInfo> parameters)
+        {
+            return parameters.Select(x =>
+            {
+                var copy = new ParameterInfo(x.Name, x.StorageType) { ParameterId = x.ParameterId, GroupName = x.GroupName, IsInstance = x.IsInstance, Virtual = x.Virtual, Uid = x.Uid };
+                copy.KeyValueList.AddRange(x.KeyValueList.Select(k => new KeyValue(k.Key, k.Value)));
+                return copy;
+            }).ToList();
         }
 
         private void Save()
