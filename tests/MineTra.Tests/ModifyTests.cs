@@ -33,7 +33,8 @@ namespace MineTra.Tests
   <Grid id=""22"" name=""1"" x1=""-5"" y1=""0"" x2=""30"" y2=""0"" />
   <View id=""30"" name=""Level 1"" type=""FloorPlan"" level=""Level 1"" />
   <View id=""31"" name=""Area Plan 1"" type=""AreaPlan"" level=""Level 1"" />
-  <Family name=""Basic Wall"" category=""OST_Walls"" system=""true""><Param name=""Comments"" builtin=""ALL_MODEL_INSTANCE_COMMENTS"" /><Type id=""40"" name=""Generic 200"" /><Type id=""41"" name=""Generic 300"" /></Family>
+  <Family name=""Basic Wall"" category=""OST_Walls"" system=""true""><Param name=""Comments"" builtin=""ALL_MODEL_INSTANCE_COMMENTS"" /><Param name=""Unconnected Height"" storage=""Double"" spec=""length"" value=""10"" />
+    <Type id=""40"" name=""Generic 200""><Param name=""Width"" storage=""Double"" spec=""length"" value=""0.656"" readonly=""true"" /></Type><Type id=""41"" name=""Generic 300"" /></Family>
   <Family name=""Beam"" category=""OST_StructuralFraming""><Param name=""Mark"" builtin=""ALL_MODEL_MARK"" /><Type id=""50"" name=""W10"" /></Family>
   <Family name=""Panel"" category=""OST_GenericModel""><Type id=""60"" name=""Panel A"" /><Type id=""61"" name=""Panel B"" /></Family>
   <Family name=""Sprinkler"" category=""OST_Sprinklers""><Param name=""Orientation"" /><Param name=""Panel Type"" storage=""ElementId"" value=""60"" /><Type id=""70"" name=""Pendent"" /></Family>
@@ -43,17 +44,18 @@ namespace MineTra.Tests
   <Instance id=""400"" type=""Sprinkler:Pendent"" level=""Level 1"" x=""5"" y=""5"" z=""0"" />
   <Instance id=""401"" type=""Sprinkler:Pendent"" level=""Level 1"" x=""8"" y=""5"" z=""0"" rotation=""90"" />
   <Area id=""500"" name=""Office"" level=""Level 1""><Loop><Point x=""0"" y=""0"" /><Point x=""10"" y=""0"" /><Point x=""10"" y=""8"" /><Point x=""0"" y=""8"" /></Loop></Area>
+  <Area id=""501"" name=""Store"" level=""Level 1"" />
 </Model>";
 
         /// <summary>Opens the window behind the licence check (selection ids, else the prompt answered with Walls)
-        /// and shows the columns Family, Comments, Orientation, Panel Type.</summary>
+        /// and shows the columns Family, Comments, Orientation, Panel Type, Unconnected Height, Width, Area.</summary>
         static MODIFY2_TEST Open(UIApplication uiApp, params long[] selected)
         {
             uiApp.ActiveUIDocument.Selection.SetElementIds(selected.Select(Id).ToList());
             Dialogs.Run(new Core { uiApp = uiApp, action = "CommandModifyElementsManyModless", TransactionName = "x" }.StartProtected, Pick("Walls"));
             var form = (MODIFY2_TEST)FormUtilities.GetFormOpen(nameof(MODIFY2_TEST));
             var browser = form.ElementBrowser;
-            browser.SetParameters(browser.allParameters.Where(p => new[] { "Family", "Comments", "Orientation", "Panel Type" }.Contains(p.Name)).ToList(), browser.groupingParameters.Values.ToList());
+            browser.SetParameters(browser.allParameters.Where(p => new[] { "Family", "Comments", "Orientation", "Panel Type", "Unconnected Height", "Width", "Area" }.Contains(p.Name)).ToList(), browser.groupingParameters.Values.ToList());
             return form;
         }
 
@@ -82,6 +84,27 @@ namespace MineTra.Tests
             return menu;
         }
 
+        /// <summary>Types text into the cell of column in the row of the element id and ends the edit.</summary>
+        static void Edit(MODIFY2_TEST form, string column, long id, string text)
+        {
+            var grid = form.ElementBrowser.bidBrowser.dataGridView;
+            Select(form, column, id);
+            grid.CurrentCell = grid.SelectedCells[0];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>Inserts the family type named type at the rows of the elements ids (cells of column) through the menu and the insert dialog.</summary>
+        static void Insert(MODIFY2_TEST form, string column, string type, params long[] ids)
+        {
+            Select(form, column, ids).Items["menuItemInsertElements"].PerformClick();
+            var insert = (FormElementsBidInsert)FormUtilities.GetFormOpen(nameof(FormElementsBidInsert));
+            insert.ListTypes.SelectedIndex = insert.ListTypes.FindStringExact(type);
+            insert.ButtonInsert.PerformClick();
+        }
+
         static ElementId Id(long id) => new ElementId(id);
 
         static string Value(Document doc, long id, string name) => doc.GetElement(Id(id)).LookupParameter(name).AsValueString();
@@ -97,12 +120,7 @@ namespace MineTra.Tests
                 var grid = form.ElementBrowser.bidBrowser.dataGridView;
                 Assert.Equal(2, grid.Rows.Count);
 
-                Select(form, "Comments", 201);
-                grid.CurrentCell = grid.SelectedCells[0];
-                grid.BeginEdit(true);
-                grid.EditingControl.Text = "checked";
-                grid.EndEdit();
-                Application.DoEvents();
+                Edit(form, "Comments", 201, "checked");
                 Assert.Equal("checked", Value(doc, 201, "Comments"));
                 Assert.Equal("", Value(doc, 200, "Comments"));
 
@@ -121,8 +139,16 @@ namespace MineTra.Tests
             {
                 var form = Open(uiApp, 200, 300, 400, 401, 500);
 
+                // A line already lies along the area's first segment; two redraws leave one line per segment.
+                using (var t = new Transaction(doc, "line"))
+                {
+                    t.Start();
+                    doc.Create.NewAreaBoundaryLine(SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, 0))), Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)), (ViewPlan)doc.GetElement(Id(31)));
+                    t.Commit();
+                }
                 var menu = Select(form, "Family", 500);
                 Assert.True(menu.Items["menuItemDrawAreaBoundaries"].Available);
+                menu.Items["menuItemDrawAreaBoundaries"].PerformClick();
                 menu.Items["menuItemDrawAreaBoundaries"].PerformClick();
                 Assert.Equal(4, new FilteredElementCollector(doc).OfCategory(BuiltInCategory.OST_AreaSchemeLines).GetElementCount());
                 Assert.False(Select(form, "Family", 500, 200).Items["menuItemDrawAreaBoundaries"].Available);
@@ -158,11 +184,59 @@ namespace MineTra.Tests
 
                 Dialogs.Run(Select(form, "Family", 200, 400).Items["menuItemInsertElements"].PerformClick);
                 Assert.Contains("multiple categories", Dialogs.All);
-                Select(form, "Family", 400, 401).Items["menuItemInsertElements"].PerformClick();
-                var insert = (FormElementsBidInsert)FormUtilities.GetFormOpen(nameof(FormElementsBidInsert));
-                insert.ListTypes.SelectedIndex = insert.ListTypes.FindStringExact("Panel : Panel A");
-                insert.ButtonInsert.PerformClick();
+                Insert(form, "Family", "Panel : Panel A", 400, 401);
                 Assert.Equal(2, new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel).GetElementCount());
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
+        [Fact]
+        public void Window_IsCaptionedWithTheCommandName()
+        {
+            try { Assert.Equal("x", Open(Models.Open(Model), 200).Text); }
+            finally { Dialogs.CloseAll(); }
+        }
+
+        [Fact]
+        public void Grid_RefusedEdits_ShowTheModelsValue()
+        {
+            var uiApp = Models.Open(Model);
+            var doc = uiApp.ActiveUIDocument.Document;
+            try
+            {
+                var form = Open(uiApp, 200);
+                Edit(form, "Unconnected Height", 200, "abc");
+                Edit(form, "Width", 200, "1");
+                var row = form.ElementBrowser.bidBrowser.dataGridView.Rows[0];
+                Assert.Equal(Value(doc, 200, "Unconnected Height"), row.Cells["Unconnected Height"].Value);
+                Assert.Equal(Value(doc, 40, "Width"), row.Cells["Width"].Value);
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
+        [Fact]
+        public void Insert_ShowsTheInsertedInstancesOfTheWindowsCategories()
+        {
+            try
+            {
+                var form = Open(Models.Open(Model), 400, 401);
+                Insert(form, "Family", "Sprinkler : Pendent", 400);
+                Insert(form, "Family", "Panel : Panel A", 401);
+                Assert.Equal("Elements (3)", form.ElementBrowser.bidBrowser.TreeView.Nodes[0].Text);
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
+        [Fact]
+        public void Insert_AtAreas_PlacesAtTheirPoint_AndSkipsElementsWithoutLocation()
+        {
+            var uiApp = Models.Open(Model);
+            var doc = uiApp.ActiveUIDocument.Document;
+            try
+            {
+                Insert(Open(uiApp, 500, 501), "Area", "Panel : Panel A", 500, 501);
+                var panel = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_GenericModel).Single();
+                Assert.True(((LocationPoint)panel.Location).Point.IsAlmostEqualTo(new XYZ(5, 4, 0)));
             }
             finally { Dialogs.CloseAll(); }
         }

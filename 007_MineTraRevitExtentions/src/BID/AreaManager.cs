@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using MineTra.Geometry;
 
 namespace MineTra.Revit.Extentions.BID
 {
@@ -18,8 +19,8 @@ namespace MineTra.Revit.Extentions.BID
         }
 
         /// <summary>
-        /// Draws an area boundary line along each boundary segment of the areas, in the area plan
-        /// of their level; Failed when none was drawn. Needs an open transaction.
+        /// Draws an area boundary line along each boundary segment of the areas that has none yet in
+        /// the area plan of their level; Failed when none was drawn. Needs an open transaction.
         /// </summary>
         public Result DrawAreaBoundaryCurves(List<Element> elements)
         {
@@ -33,7 +34,8 @@ namespace MineTra.Revit.Extentions.BID
                     continue;
                 }
                 var plane = SketchPlane.Create(_doc, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, view.GenLevel.Elevation)));
-                foreach (var segment in area.GetBoundarySegments(new SpatialElementBoundaryOptions()).SelectMany(loop => loop))
+                var lines = new FilteredElementCollector(_doc, view.Id).OfCategory(BuiltInCategory.OST_AreaSchemeLines).Select(l => (l.Location as LocationCurve)?.Curve as Line).ToList();
+                foreach (var segment in area.GetBoundarySegments(new SpatialElementBoundaryOptions()).SelectMany(loop => loop).Where(s => !lines.Contains(s.GetCurve() as Line, new LineComparer())))
                 {
                     _doc.Create.NewAreaBoundaryLine(plane, segment.GetCurve(), view);
                     count++;

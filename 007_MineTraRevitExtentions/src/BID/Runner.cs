@@ -23,6 +23,7 @@ namespace MineTra.Revit.Extentions.BID
     {
         private static ActionExecutor _executor;
         private readonly UIApplication _uiApp;
+        private readonly string _transactionName;
 
         public bool enableMultipleCategories;
         public bool CheckForScheduleColumns;
@@ -35,6 +36,7 @@ namespace MineTra.Revit.Extentions.BID
         public Runner(UIApplication uiApp, string transactionName)
         {
             _uiApp = uiApp;
+            _transactionName = transactionName;
             GetExecutor();
         }
 
@@ -56,8 +58,8 @@ namespace MineTra.Revit.Extentions.BID
 
         /// <summary>
         /// Opens the window for elements (null: the selection, else prompted categories unless
-        /// onlySelected) with controller's grid menu; the window's grid refreshes after changes of
-        /// its elements. Cancelled when there is nothing to show.
+        /// onlySelected) with controller's grid menu, captioned with the transaction name; the
+        /// window's grid refreshes after changes of its elements. Cancelled when there is nothing to show.
         /// </summary>
         public Result ModifyElementsModless(IModifyElementsController2 controller, string libraryPath, List<Element> elements, bool onlySelected)
         {
@@ -82,7 +84,7 @@ namespace MineTra.Revit.Extentions.BID
             var browser = new ElementBrowserModify2 { selectedParametersFileName = "spm_" + key + ".xml", groupingFileName = "groupingm_spm_" + key + ".xml" };
             browser.Init(_uiApp, elements);
             browser.bidBrowser.LibraryLocation = libraryPath;
-            var form = new MODIFY2_TEST { FormMultiConfigurationController = new MultiConfigurationController2("BID_MMC01") };
+            var form = new MODIFY2_TEST { FormMultiConfigurationController = new MultiConfigurationController2("BID_MMC01"), Text = _transactionName };
             form.SetBrowser(browser);
             controller.InitController(ref browser);
             modifyFormBimTreeModless = form;

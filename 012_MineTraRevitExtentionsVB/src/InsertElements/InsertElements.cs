@@ -79,9 +79,10 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
 
         /// <summary>
         /// In one transaction: loads the chosen family file (its first type) or takes the chosen
-        /// type, places one instance at each selected element, copies the selected columns'
-        /// values and records the pairs; then selects the new instances (LeaveSelectedComponents)
-        /// and shows them in the calling dashboard's grid.
+        /// type, places one instance at each selected element that has a location point or curve,
+        /// copies the selected columns' values and records the pairs; then selects the new
+        /// instances (LeaveSelectedComponents) and shows them in the calling dashboard's grid, or
+        /// those of its categories in the calling modify window.
         /// </summary>
         public void Insert(object choice)
         {
@@ -92,7 +93,7 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
                 transaction.Start();
                 var symbol = choice as FamilySymbol ?? LoadSymbol(doc, (string)choice);
                 symbol.Activate();
-                foreach (var info in SelectedElementsInfo)
+                foreach (var info in SelectedElementsInfo.Where(x => x.Element.Location is LocationPoint || x.Element.Location is LocationCurve))
                 {
                     var instance = Place(doc, symbol, GetPlacement(info.Element));
                     CopyValues(info, instance);
@@ -106,6 +107,7 @@ namespace MineTra.Revit.Extentions.VB.InsertElements
                 SelectionUtils.SelectElements(_uiApp.ActiveUIDocument, inserted, true);
             }
             FormFromBidData?.BidData.AddElements(inserted);
+            FormFrom?.ElementBrowser.bidBrowser.AddElements(inserted.Where(x => FormFrom.ElementBrowser.SelectedCategories.Any(c => c.Id == x.Category.Id)));
         }
 
         private static FamilySymbol LoadSymbol(Document doc, string path)

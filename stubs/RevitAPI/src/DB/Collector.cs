@@ -27,6 +27,14 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector(Document document) { elements = document.Elements.ToList(); }
 
+        /// <summary>The elements the view shows: an area boundary line shows in the area plan it was drawn in (the stand-in
+        /// has no area schemes); a plan shows the other model elements of its level, another view all.</summary>
+        public FilteredElementCollector(Document document, ElementId viewId) : this(document)
+        {
+            var view = (View)document.GetElement(viewId);
+            Where(e => e is ModelCurve line ? line.ViewId == viewId : !e.IsElementType && !(e is View) && (view.GenLevel == null || e.LevelId == view.LevelId));
+        }
+
         FilteredElementCollector Where(Func<Element, bool> predicate) { elements = elements.Where(predicate).ToList(); return this; }
 
         public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);

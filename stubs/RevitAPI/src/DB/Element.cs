@@ -231,6 +231,7 @@ namespace Autodesk.Revit.DB
     public partial class ModelCurve : Element
     {
         internal ModelCurve(Document document, ElementId id) : base(document, id, null) { }
+        internal ElementId ViewId;
     }
 
     /// <summary>A schedule view.</summary>

@@ -45,6 +45,7 @@ namespace Autodesk.Revit.Creation
             {
                 Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_AreaSchemeLines),
                 LevelId = areaView.LevelId,
+                ViewId = areaView.Id,
             };
             line.Location = new LocationCurve(geometryCurve);
             document.AddNew(line);

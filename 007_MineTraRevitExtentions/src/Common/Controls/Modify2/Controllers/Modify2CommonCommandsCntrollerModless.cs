@@ -9,6 +9,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MineTra.Common.Excecutors.AppDomainBasedStatic;
 using MineTra.ElementExtentions;
+using MineTra.Revit.Extentions.BIDGUI.UserControls;
 using MineTra.Revit.Extentions.BIDGUI.Utils;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands;
 using MineTra.Revit.Extentions.Common.Controls.Modify2MenuCommands.OrientationForm;
@@ -89,7 +90,8 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
         }
 
         /// <summary>
-        /// Writes the edited text to the column's parameter of the selected rows' elements.
+        /// Writes the edited text to the column's parameter of the selected rows' elements; the
+        /// edited cell then shows the value the model holds (the old one when the text was refused).
         /// </summary>
         private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
@@ -111,6 +113,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
                         parameter.SetValueString(text);
                     }
                 }
+                grid[e.ColumnIndex, e.RowIndex].Value = ((ElementInfoCS)grid[UcBidData.ElementColumnName, e.RowIndex].Value).GetParameterValue(parameterInfo);
             }), "");
         }
 
