@@ -113,7 +113,7 @@ namespace MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers
                         parameter.SetValueString(text);
                     }
                 }
-                grid[e.ColumnIndex, e.RowIndex].Value = ((ElementInfoCS)grid[UcBidData.ElementColumnName, e.RowIndex].Value).GetParameterValue(parameterInfo);
+                grid[e.ColumnIndex, e.RowIndex].Value = _elementBrowser.bidBrowser.GetFieldValue((ElementInfoCS)grid[UcBidData.ElementColumnName, e.RowIndex].Value, column);
             }), "");
         }
 
