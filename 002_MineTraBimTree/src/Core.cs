@@ -247,6 +247,7 @@ internal class Core
         }
         // This cleanup and the analytics send run after both the normal path and the exception
         // path.
+        _transaction.Dispose();
         Progress.HideCancelButton();
         Progress.Hide();
         SurveyHelper.InitializeSurvey();
@@ -255,8 +256,8 @@ internal class Core
 
     /// <summary>
     /// Works on the current selection. If nothing is selected, it asks for categories and selects
-    /// all their elements first. It returns Cancelled on cancel, on an empty choice, or on any
-    /// exception.
+    /// all their elements first. It returns Cancelled on cancel or on an empty choice; an
+    /// exception is shown and returns Failed.
     /// </summary>
     public static Result AnalyzeParameters(UIApplication uiApp, string transactionName)
     {
@@ -329,10 +330,12 @@ internal class Core
             Progress.Hide();
             return Result.Succeeded;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Progress.Hide();
+            MessageBox.Show(ex.ToString(), ConfigAppDomain.GetComponentName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
-        return Result.Cancelled;
+        return Result.Failed;
     }
 
     /// <summary>

@@ -190,6 +190,25 @@ namespace MineTra.Tests
             finally { Dialogs.CloseAll(); }
         }
 
+        [Fact]
+        public void CreateAndUpdateSchedulesForARowWithoutIdentityColumnsMakesTheSchedule()
+        {
+            try
+            {
+                Settings("Length", "Comments");
+                var uiApp = Open(200, 201);
+                Start(uiApp);
+                var browser = Window.ElementBrowser;
+                Window.FormMultiConfigurationController.SaveConfiguration("Wall totals", browser);
+                browser.bidBrowser.TreeView.SelectedNode = browser.bidBrowser.TreeView.Nodes[0].Nodes[0];
+                browser.bidBrowser.dataGridView.Rows[0].Cells["Comments"].Selected = true;
+                Dialogs.Run(browser.bidBrowser.GridContextMenu.Items["menuItemCreateSchedule"].PerformClick);
+                var schedule = (ViewSchedule)new FilteredElementCollector(uiApp.ActiveUIDocument.Document).OfClass(typeof(ViewSchedule)).Single();
+                Assert.Equal("Wall totals", schedule.Name);
+            }
+            finally { Dialogs.CloseAll(); }
+        }
+
         static ToolStripComboBox Box => (ToolStripComboBox)Window.ToolStrip.Items["comboConfigurations"];
 
         static bool LengthTotal => Window.ElementBrowser.SelectedParametersInfoList.Single(x => x.Name == "Length").KeyValueList.GetItemValueAsBoolean("Total");

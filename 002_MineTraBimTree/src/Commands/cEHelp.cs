@@ -42,8 +42,7 @@ namespace MineTra.BimTree.Commands
                 return ConfigAppDomain.GetHelpAdress(CurrentComponent.Component);
             }
 
-            // Only a null value is skipped here, so an empty "EHelpUrl" is still returned.
-            if (CurrentComponent.Component.Parameters.GetValue("EHelpUrl") != null)
+            if (!string.IsNullOrWhiteSpace(CurrentComponent.Component.Parameters.GetValue("EHelpUrl")))
             {
                 return CurrentComponent.Component.Parameters.GetValue("EHelpUrl");
             }

@@ -22,6 +22,7 @@ namespace MineTra.BimTree.Commands
     using Prism.Events;
     using MineTra.Common.UI;
     using MineTra.BimTree.Commands;
+    using MineTra.LoggingUtility.ExceptionHandlingForms;
 
     /// <summary>
     /// Hosts the modeless tree window. Only one window may exist at a time, and it is tracked in a
@@ -97,10 +98,14 @@ namespace MineTra.BimTree.Commands
                 _win.Show();
                 return Result.Succeeded;
             }
-            catch  
-            { }
+            catch (Exception ex)
+            {
+                // A window that failed to open must not block the next run.
+                _win = null;
+                ExceptionHandler.Show(ex);
+            }
             
-            return Result.Succeeded;
+            return Result.Failed;
         }
         public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
         {

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Ac.Mui;
 using MineTra.Utilities;
+using MineTra.LoggingUtility.ExceptionHandlingForms;
 using MineTra.Utilities.Extensions;
 using MineTra.Revit.Extentions.Common.Controls;
 using MineTra.Revit.Extentions.Common.Controls.Modify2.Controllers;
@@ -168,8 +169,8 @@ namespace MineTra.BimTree.Controllers
                 var config = CalculateOrientationConfig.GetConfiguration();
                 var windoww = new CalculateOrientationForm() { Title = Localization.GetString("menuItemCalculateOrientationConf"), DataContext = config };
                 // If the dialog is cancelled, the transaction is rolled back. If it is confirmed,
-                // the transaction is committed in finally, even when the calculation throws
-                // partway through.
+                // the transaction is committed in finally, unless the calculation throws partway
+                // through: then it is rolled back and the error shown.
                 if (windoww.ShowDialog().Value)
                 {
                     try
@@ -190,7 +191,11 @@ namespace MineTra.BimTree.Controllers
                         _elementBrowser.AddToSelectedParameters(markName);
                         _elementBrowser.RefreshDataLIGHT(markName);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        CommitModelessTransaction(true);
+                        ExceptionHandler.Show(ex);
+                    }
                     finally
                     {
                         CommitModelessTransaction(false);

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Ac.Mui;
 using MineTra.Utilities;
+using MineTra.LoggingUtility.ExceptionHandlingForms;
 using MineTra.Revit.Extentions.Common.Controls;
 using MineTra.Revit.Extentions.Utilities;
 using MineTra.Revit.Extentions.BIDGUI.UserControls;
@@ -43,8 +44,7 @@ namespace MineTra.BimTree.Controllers
                   this._contextMenuItems.Add(contextMenuItemInsertElements.Name, contextMenuItemInsertElements);
             }
             /// <summary>
-            /// Runs the work synchronously. Any exception inside it is swallowed there, so a failed
-            /// insert gives the user no message.
+            /// Runs the work synchronously. Any exception inside it is shown there.
             /// </summary>
             public void menuItemInsertElements_Click(object sender, EventArgs e)
             {
@@ -126,7 +126,7 @@ namespace MineTra.BimTree.Controllers
                               }
                         }
                   }
-                  catch (Exception) { }
+                  catch (Exception ex) { ExceptionHandler.Show(ex); }
             }
       }
 

@@ -20,6 +20,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MineTra.Common.Excecutors.AppDomainBasedStatic;
+using MineTra.LoggingUtility.ExceptionHandlingForms;
 using System.Text;
 
 namespace MineTra.BimTree.Controllers
@@ -124,7 +125,8 @@ namespace MineTra.BimTree.Controllers
 
         /// <summary>
         /// Draws boundary curves for the selected elements in one transaction, committed only when
-        /// the drawing returns Succeeded and rolled back on any other result or exception.
+        /// the drawing returns Succeeded and rolled back on any other result or exception; an
+        /// exception is shown.
         /// </summary>
         private void DrawAreaBoundariesTask()
         {
@@ -149,12 +151,13 @@ namespace MineTra.BimTree.Controllers
                     trans.RollBack();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 if(trans != null && trans.GetStatus() == TransactionStatus.Started)
                 {
                     trans.RollBack();
                 }
+                ExceptionHandler.Show(ex);
             }
             // Second rollback check covers a transaction still Started after the try/catch, so the
             // document is never left with an open transaction.
@@ -299,7 +302,16 @@ namespace MineTra.BimTree.Controllers
                     sm.UpdateSchedule(doc, catId, paramIds, elAndPar, existingSchedule);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // A failure partway rolls back what this command changed and is shown.
+                if (transaction?.GetStatus() == TransactionStatus.Started)
+                {
+                    transaction.RollBack();
+                }
+                ExceptionHandler.Show(ex);
+                return;
+            }
 
 
             // Regeneration happens before commit so the active view shows the changes. If no

@@ -230,9 +230,9 @@ namespace MineTra.BimTree.Controllers
                 rowFilterString += " AND " + DataSetUtilities.GetString4RowFilter(colName, firstRow.Cells[colName].Value);
             }
 
-            // With no identity columns the string is empty and Substring(5) throws; this is not
-            // caught.
-            rowFilterString = rowFilterString.Substring(5); // leave first " AND " away
+            // With no identity columns the string stays empty, and every row matches.
+            if (rowFilterString.Length > 0)
+                rowFilterString = rowFilterString.Substring(5); // leave first " AND " away
 
             try
             {
