@@ -187,6 +187,7 @@ namespace MineTra.Tests
             var members = (EnumerationMember[])new MultilangEnumerationExtension(typeof(Sample)).ProvideValue(null);
             Assert.Equal(new object[] { Sample.Translated, Sample.Untranslated, Sample.NoDefault, Sample.Plain }, members.Select(m => m.Value));
             Assert.Equal(new[] { "Default IFC 4 Reference View", "Own default", "NoDefault", "Plain" }, members.Select(m => m.Description));
+            Assert.Equal(members.Select(m => m.Value), ((EnumerationMember[])new MultilangEnumerationExtension(typeof(Sample?)).ProvideValue(null)).Select(m => m.Value));
 
             Assert.Equal("Help:", new TranslateExtension("labelHelp", "Hilfe") { Postfix = ":" }.ProvideValue(null));
             Assert.Equal("Fallback", new TranslateExtension("noSuchCode", "Fallback").ProvideValue(null));
@@ -275,6 +276,11 @@ namespace MineTra.Tests
                 Assert.Equal((CncCommand.Drill, "D12", 0.25, 1.5, 0.01), (read.Command, read.CommandCode, read.DimensionFromStartEnd, read.CommandLength, read.CommandTolerance));
                 ApplicationData.DeleteFile("cnc.xml");
                 Assert.Null(ApplicationData.DeserializeXml(typeof(CncCommandInfo), "cnc.xml"));
+
+                var folder = Path.Combine(appData, "MineTraTest", "in");
+                File.WriteAllText(ApplicationData.GetFileNameInFolder("sub\\a.xml", folder, ApplicationData.FileExistsAction.AddIndex), "");
+                var indexed = ApplicationData.GetFileNameInFolder("sub\\a.xml", folder, ApplicationData.FileExistsAction.AddIndex);
+                Assert.Equal(("sub", "a1.xml"), (Path.GetFileName(Path.GetDirectoryName(indexed)), Path.GetFileName(indexed)));
             }
             finally
             {

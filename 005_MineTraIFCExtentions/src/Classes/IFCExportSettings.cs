@@ -329,9 +329,9 @@ namespace MineTra.IFCExtentions.Classes
                         // a path that is not on disk, are skipped without a message.
                         List<string> documentSources = linkedDocuments.Where(dc =>
                         !string.IsNullOrEmpty(dc.PathName) && File.Exists(dc.PathName)).Select(dc => dc.PathName).ToList();
-                        // Closed without saving; any unsaved host changes are lost. The host is
+                        // Closed with saving, so unsaved host changes are kept. The host is
                         // reopened later from currentDocPath.
-                        currentDoc.Close(false);
+                        currentDoc.Close(true);
                         foreach (string docPath in documentSources)
                         {
                             ProgressUtilities.SetComment(string.Format(Localization.GetString("messageExportingDocument"), Path.GetFileName(docPath)));
@@ -367,11 +367,12 @@ namespace MineTra.IFCExtentions.Classes
                             }
                             docHolder.CommitTransaction();
                         }
-                        // The helper is reopened so that the last linked model is no longer active
-                        // and can be closed, then the host is reopened so that the helper can be
-                        // closed and its file deleted.
+                        // The helper is reopened so that the last linked model, if any, is no
+                        // longer active and can be closed without saving, then the host is reopened
+                        // so that the helper can be closed and its file deleted.
                         UIDocument openedTmpUIDoc = docHolder.ActiveUiDocument.Application.OpenAndActivateDocument(tmpFilePath);
-                        tmpDocument.Close();
+                        if (documentSources.Count > 0)
+                            tmpDocument.Close(false);
                         tmpDocument = openedTmpUIDoc.Document;
                         docHolder.ActiveUiDocument.Application.OpenAndActivateDocument(currentDocPath);
                         tmpDocument.Close();

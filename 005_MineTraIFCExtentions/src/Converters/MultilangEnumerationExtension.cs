@@ -36,14 +36,13 @@ namespace MineTra.IFCExtentions.Converters {
                 if(this._enumType == value)
                     return;
 
-                // Nullable enum types are accepted. The check runs on the underlying enum, but the
-                // type that was passed in is the one stored.
+                // Nullable enum types are accepted. The underlying enum is checked and stored.
                 Type enumType = Nullable.GetUnderlyingType(value) ?? value;
 
                 if (!enumType.IsEnum)
                     throw new ArgumentException("Type must be an Enum.");
 
-                this._enumType = value;
+                this._enumType = enumType;
             }
         }
 

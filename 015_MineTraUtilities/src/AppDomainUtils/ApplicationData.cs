@@ -248,7 +248,7 @@ namespace MineTra.Utilities.AppDomainUtils
                             do
                             {
                                 string newFileName = Path.GetFileNameWithoutExtension(FileName) + i.ToString() + Path.GetExtension(FileName);
-                                res = Path.Combine(newFolder, newFileName);
+                                res = Path.Combine(newFolder, Path.GetDirectoryName(FileName), newFileName);
                                 i++;
                             } while (System.IO.File.Exists(res));
                         }
@@ -259,7 +259,7 @@ namespace MineTra.Utilities.AppDomainUtils
                             do
                             {
                                 string newFileName = Path.GetFileNameWithoutExtension(FileName) + i.ToString() + Path.GetExtension(FileName);
-                                res = Path.Combine(newFolder, newFileName);
+                                res = Path.Combine(newFolder, Path.GetDirectoryName(FileName), newFileName);
                                 i++;
                             } while (System.IO.File.Exists(res));
                         }
@@ -565,6 +565,8 @@ namespace MineTra.Utilities.AppDomainUtils
             }
             catch (Exception)
             {
+                if (!catchExceptions)
+                    throw;
                 return null;
             }
         }
@@ -588,11 +590,11 @@ namespace MineTra.Utilities.AppDomainUtils
             try
             {
                 string existingFullFile = ApplicationData.GetFileName(pathOld, false);
-                // Any existing file at the new name is deleted before the copy, so File.Copy
-                // without overwrite does not fail on it.
-                string desiredFile = ApplicationData.GetFileName(pathNew, true);
+                // Any existing file at the new name is overwritten by the copy, so it is kept when
+                // the copy fails.
+                string desiredFile = ApplicationData.GetFileName(pathNew, false);
 
-                System.IO.File.Copy(existingFullFile, desiredFile);
+                System.IO.File.Copy(existingFullFile, desiredFile, true);
 
                 System.IO.File.Delete(existingFullFile);
             }
