@@ -15,7 +15,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 4: the BIM dashboard, its selected-only form and "Insert BIM Elements".</summary>
+    /// <summary>The BIM dashboard, its selected-only form and "Insert BIM Elements".</summary>
     public class DashboardTests
     {
         const string Model = "<Model title=\"T\" units=\"METRIC\">"

@@ -30,7 +30,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 3: the docked menu, Help, About, Update, and the library calls of the other folders.</summary>
+    /// <summary>The docked menu, Help, About, Update, and the library calls of the other assemblies.</summary>
     public class LibraryTests
     {
         const string Model = "<Model><Level id=\"10\" name=\"L1\" elevation=\"0\" />"

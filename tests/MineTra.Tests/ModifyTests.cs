@@ -23,7 +23,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 7: the modify-elements window and its context menu.</summary>
+    /// <summary>The modify-elements window and its context menu.</summary>
     public class ModifyTests
     {
         const string Model = @"<Model activeView=""Level 1"">

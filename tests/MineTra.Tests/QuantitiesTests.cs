@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 6: analyse quantities of all model instances, marking the families the library offers.</summary>
+    /// <summary>Analyse quantities of all model instances, marking the families the library offers.</summary>
     public class QuantitiesTests
     {
         const string Model = "<Model title=\"Q\" units=\"METRIC\"><Level id=\"10\" name=\"Level 1\" elevation=\"0\" />"

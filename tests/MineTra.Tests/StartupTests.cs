@@ -10,7 +10,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 2: the add-in starts in the host and every command ends at the licence check.</summary>
+    /// <summary>The add-in starts in the host and every command ends at the licence check.</summary>
     public class StartupTests
     {
         const string Model = "<Model title=\"T\" units=\"METRIC\"><Level id=\"10\" name=\"Level 1\" elevation=\"0\" />"

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace MineTra.Tests
 {
-    /// <summary>Issue 5: analyse totals, its parameter choice and configurations, "Create and update schedules".</summary>
+    /// <summary>Analyse totals, its parameter choice and configurations, "Create and update schedules".</summary>
     public class TotalsTests
     {
         internal const string Model = "<Model title=\"T\" units=\"METRIC\"><Level id=\"10\" name=\"Level 1\" elevation=\"0\" />"

@@ -20,7 +20,7 @@ using IFCExportOptions = MineTra.IFCExtentions.IFCExportOptions;
 
 namespace MineTra.Tests
 {
-    /// <summary>The non-WPF parts of the WPF BIM tree and of the IFC export (issue 8).</summary>
+    /// <summary>The non-WPF parts of the WPF BIM tree and of the IFC export.</summary>
     public class WpfJobTests
     {
         const string Model = @"<Model>
