@@ -1,7 +1,6 @@
 using MineTra.BimTree.Properties;
 using MineTra.Utilities.WebUtils;
 
-using ApplicationData = MineTra.BimTree.Properties.Resources;
 using FormAbout = MineTra.CommonControls.About.FormAbout;
 using MineTra.Utilities.AppDomainUtils;
 

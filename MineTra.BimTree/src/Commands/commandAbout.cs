@@ -7,7 +7,6 @@ using MineTra.Utilities.AppDomainUtils;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using ApplicationData = MineTra.BimTree.Properties.Resources;
 
 namespace MineTra.BimTree.Commands
 {
@@ -25,8 +24,8 @@ namespace MineTra.BimTree.Commands
             // The language and app domain must be set before the labels are read, or the about
             // text comes from the wrong culture.
             Localization.Language = ConfigAppDomain.GetDesiredLanguage("en");
-            ConfigAppDomain.InitAppDomain(Localization.Language, ApplicationData.ApplicationData_ProductE1,
-                ApplicationData.ApplicationData_SubProductE1, cEHelp.GetHelpURL());
+            ConfigAppDomain.InitAppDomain(Localization.Language, Properties.Resources.ApplicationData_ProductE1,
+                Properties.Resources.ApplicationData_SubProductE1, cEHelp.GetHelpURL());
 
             // The culture is reset after the app domain is set up so the about form uses the
             // original culture.

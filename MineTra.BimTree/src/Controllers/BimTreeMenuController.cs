@@ -64,7 +64,7 @@ namespace MineTra.BimTree.Controllers
 
                 // Category id compared against each selected element's category; the boundary item
                 // shows only when every selected element has this category.
-                var areaId = -2003200L;
+                var areaId = (long)BuiltInCategory.OST_Areas;
                 // Starts true, so an empty selection still shows the boundary item while the
                 // schedule item is hidden.
                 var visible = true;

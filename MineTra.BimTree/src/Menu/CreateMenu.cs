@@ -8,7 +8,7 @@ namespace MineTra.BimTree.Menu
 {
     using System.Reflection;
     using MineTra.Revit.MenuBuilder;
-    using ApplicationData = MineTra.BimTree.Properties.Resources;
+    using Resources = MineTra.BimTree.Properties.Resources;
     using MineTra.Utilities.AppDomainUtils;
     using Ac.Mui;
     using System.Windows.Media;
@@ -107,10 +107,10 @@ namespace MineTra.BimTree.Menu
                     var command1 = new Command(
                         typeof(CommandAnalyseQuantities).FullName,
                         Localization.GetString("CommandAnalyseQuantities"),
-                        codeBase, typeof(CommandAnalyseQuantities).FullName, ApplicationData.totals);
+                        codeBase, typeof(CommandAnalyseQuantities).FullName, Resources.totals);
                     var command2 = new Command(typeof(CommandAnalyseTotals).FullName,
                         Localization.GetString("CommandAnalyseTotals"),
-                        codeBase, typeof(CommandAnalyseTotals).FullName, ApplicationData.totals);
+                        codeBase, typeof(CommandAnalyseTotals).FullName, Resources.totals);
                     var command3 = new Command(
                         typeof(CommandModifyOnlySelected).FullName,
                         Localization.GetString("CommandModifyOnlySelected"),
@@ -132,27 +132,27 @@ namespace MineTra.BimTree.Menu
         /// Copies a menu-builder Command into PushButtonData so it can be stacked. The images come
         /// from the created button if there is one, or else from its bitmaps.
         /// </summary>
-        private static PushButtonData GetDataFromCreatedMenuItem(Command menuItemInsertElements)
+        private static PushButtonData GetDataFromCreatedMenuItem(Command command)
         {
-            var result = new PushButtonData(menuItemInsertElements.Name, menuItemInsertElements.Text,
-                menuItemInsertElements.AssemblyPath, menuItemInsertElements.ClassName)
+            var result = new PushButtonData(command.Name, command.Text,
+                command.AssemblyPath, command.ClassName)
             {
-                ToolTip = menuItemInsertElements.ToolTip ?? string.Empty,
+                ToolTip = command.ToolTip ?? string.Empty,
             };
-            if (menuItemInsertElements.CreatedButton != null)
+            if (command.CreatedButton != null)
             {
-                result.Image = menuItemInsertElements.CreatedButton.Image;
-                result.LargeImage = menuItemInsertElements.CreatedButton.LargeImage;
-                result.ToolTipImage = menuItemInsertElements.CreatedButton.ToolTipImage;
-                result.LongDescription = menuItemInsertElements.CreatedButton.LongDescription;
+                result.Image = command.CreatedButton.Image;
+                result.LargeImage = command.CreatedButton.LargeImage;
+                result.ToolTipImage = command.CreatedButton.ToolTipImage;
+                result.LongDescription = command.CreatedButton.LongDescription;
             }
             else
             {
                 // The large image also serves as the small image here.
-                result.Image = menuItemInsertElements.LargeImage.BitmapToImageSource();
-                result.LargeImage = menuItemInsertElements.LargeImage.BitmapToImageSource();
-                result.ToolTipImage = menuItemInsertElements.ToolTipImage.BitmapToImageSource();
-                result.LongDescription = menuItemInsertElements.LongDescription;
+                result.Image = command.LargeImage.BitmapToImageSource();
+                result.LargeImage = command.LargeImage.BitmapToImageSource();
+                result.ToolTipImage = command.ToolTipImage.BitmapToImageSource();
+                result.LongDescription = command.LongDescription;
 
             }
             result.SetContextualHelp(new ContextualHelp(ContextualHelpType.Url, cEHelp.GetHelpURL()));
@@ -164,8 +164,8 @@ namespace MineTra.BimTree.Menu
         /// </summary>
         private static void SetBitmapForBidPushData(PushButtonData mainButton, bool update)
         {
-            mainButton.Image = ApplicationData.BID.BitmapToImageSource();
-            mainButton.LargeImage = ApplicationData.BID.BitmapToImageSource();
+            mainButton.Image = Resources.BID.BitmapToImageSource();
+            mainButton.LargeImage = Resources.BID.BitmapToImageSource();
 
             if (update)
             {
@@ -173,8 +173,8 @@ namespace MineTra.BimTree.Menu
                 {
                     // The badge is drawn on this image through a ref parameter; if that fails, the
                     // plain icon set above stays.
-                    var img = (System.Drawing.Image)(ApplicationData.BID);
-                    ImageUtils.AddUpdateImage(ref img, ApplicationData.RecommendedUpdate32);
+                    var img = (System.Drawing.Image)(Resources.BID);
+                    ImageUtils.AddUpdateImage(ref img, Resources.RecommendedUpdate32);
                     mainButton.LargeImage = new System.Drawing.Bitmap(img).BitmapToImageSource();
                 }
                 catch { }

@@ -14,7 +14,7 @@ namespace MineTra.BimTree.Menu
     using Autodesk.Revit.UI;
     using MineTra.Utilities.AppDomainUtils;
     using MineTra.BimTree.Commands;
-    using ApplicationData = MineTra.BimTree.Properties.Resources;
+    using Resources = MineTra.BimTree.Properties.Resources;
 
     /// <summary>
     /// Builds the docked menu across app domains, so it derives from MarshalByRefObject and is
@@ -44,29 +44,29 @@ namespace MineTra.BimTree.Menu
                         CurrentComponent.Component.DisplayName,
                         codeBase, typeof(CommandManageBimDataModless).FullName);
             commandItem.LongDescription = Localization.GetString("CommandModifyElementsManyModless");
-            commandItem.LargeImage = ApplicationData.BID;
+            commandItem.LargeImage = Resources.BID;
 
             var command1 = new DockableMenuItem(
                         typeof(CommandAnalyseQuantities).FullName,
                         Localization.GetString("CommandAnalyseQuantities"),
-                        codeBase, typeof(CommandAnalyseQuantities).FullName, ApplicationData.totals);
+                        codeBase, typeof(CommandAnalyseQuantities).FullName, Resources.totals);
             var command2 = new DockableMenuItem(typeof(CommandAnalyseTotals).FullName,
                         Localization.GetString("CommandAnalyseTotals"),
-                        codeBase, typeof(CommandAnalyseTotals).FullName, ApplicationData.totals);
+                        codeBase, typeof(CommandAnalyseTotals).FullName, Resources.totals);
             // This entry uses its own "Dock" label key, unlike the ribbon.
             var command3 = new DockableMenuItem(
                         typeof(CommandModifyOnlySelected).FullName,
                         Localization.GetString("CommandModifyOnlySelectedDock"),
-                        codeBase, typeof(CommandModifyOnlySelected).FullName, ApplicationData.bid16);
+                        codeBase, typeof(CommandModifyOnlySelected).FullName, Resources.bid16);
             var commandHelp = new DockableMenuItem(
                 typeof(cEHelp).FullName,
                 Localization.GetString("commandGettingStarted"),
-                codeBase, typeof(cEHelp).FullName, ApplicationData.icon_16x16_Help);
+                codeBase, typeof(cEHelp).FullName, Resources.icon_16x16_Help);
 
             var commandAbout = new DockableMenuItem(
                 typeof(commandAbout).FullName,
                 Localization.GetString("commandAbout"),
-                codeBase, typeof(commandAbout).FullName, ApplicationData.icon_16x16_about1);
+                codeBase, typeof(commandAbout).FullName, Resources.icon_16x16_about1);
 
             // If no localized text is found, the group shows the default label given here.
             docableMenuGroup.Definition.Text = Localization.GetString("CommandModifyElementsManyModless", "Manage BIM Data");
