@@ -1,11 +1,8 @@
-#nullable disable
-#pragma warning disable
-
 namespace MineTra.Revit.Extentions.VB
 {
     internal class FormElementsBid
     {
-        public FormElementsBid() : base()
+        public FormElementsBid()
         {
         }
 

@@ -18,11 +18,11 @@ namespace MineTra.ElementExtentions.StorageClasses
 
         public InsertedElementDataItem AddItem(Element RelatedElement, Element InsertedElement)
         {
-            var tLoadedTypeData = new InsertedElementDataItem();
-            tLoadedTypeData.RelatedElement = RelatedElement;
-            tLoadedTypeData.InsertedElement = InsertedElement;
-            AddItem(tLoadedTypeData);
-            return tLoadedTypeData;
+            var item = new InsertedElementDataItem();
+            item.RelatedElement = RelatedElement;
+            item.InsertedElement = InsertedElement;
+            AddItem(item);
+            return item;
 
         }
         public void AddItem(InsertedElementDataItem item)

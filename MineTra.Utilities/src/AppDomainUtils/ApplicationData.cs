@@ -48,9 +48,7 @@ namespace MineTra.Utilities.AppDomainUtils
             // ApplicationData_SubProductE1 override.
             subProductE1 = ConfigAppDomain.GetValue("ApplicationData_SubProductE1_HACK", subProductE1);
             string folderApp = Path.Combine(productE1, subProductE1);
-            string folder = Path.Combine(folderAppData, folderApp);
-
-            return folder;
+            return Path.Combine(folderAppData, folderApp);
         }
         /// <summary>
         /// The folder is created by default. The other GetApplicationDataAndToolFolder overloads do
@@ -93,9 +91,7 @@ namespace MineTra.Utilities.AppDomainUtils
             string folderAppData = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             string originalProductE1 = Properties.Resources.ApplicationData_ProductE1;
             string productE1 = ConfigAppDomain.GetValue("ApplicationData_ProductE1", originalProductE1);
-            string folder = Path.Combine(folderAppData, productE1);
-
-            return folder;
+            return Path.Combine(folderAppData, productE1);
         }
         public static string GetFileName(string FileName, FileExistsAction fileExistsAction)
         {
@@ -272,8 +268,7 @@ namespace MineTra.Utilities.AppDomainUtils
         public static string GetToolNameFolderName()
         {
             string originalProductE1 = Properties.Resources.ApplicationData_ProductE1;
-            string productE1 = ConfigAppDomain.GetValue("ApplicationData_ProductE1", originalProductE1);
-            return productE1;
+            return ConfigAppDomain.GetValue("ApplicationData_ProductE1", originalProductE1);
         }
 
         public static string GetFolderNameInFolder(string FolderName, string Folder, FileExistsAction fileExistsAction)
@@ -413,8 +408,7 @@ namespace MineTra.Utilities.AppDomainUtils
         {
             string folderApp = Path.Combine(productFolder, subProductFolder);
             string directory = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), folderApp);
-            string file = GetFullPath(directory, sFileName, FileExistsAction.None);
-            return file;
+            return GetFullPath(directory, sFileName, FileExistsAction.None);
 
         }
 
@@ -581,8 +575,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetFilePath(string sFileName)
         {
-            string file = GetFileName(sFileName, false);
-            return file;
+            return GetFileName(sFileName, false);
 
         }
         public static void RenameFile(string pathOld, string pathNew)
@@ -644,8 +637,7 @@ namespace MineTra.Utilities.AppDomainUtils
         public static string GetFolderPath(string productFolder, string subProductFolder)
         {
             string folderApp = Path.Combine(productFolder, subProductFolder);
-            string directory = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), folderApp);
-            return directory;
+            return Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), folderApp);
         }
         public static void DeleteFileByFullPath(string fullPath)
         {
@@ -714,7 +706,7 @@ namespace MineTra.Utilities.AppDomainUtils
                 IDictionary<string, string> libPaths = application.ControlledApplication.GetLibraryPaths();
                 // All three spellings of the key are removed, and the host is updated only if
                 // something changed. Errors from the host are ignored.
-                string toFilsh = "T4B " + displayName;
+                string prefixedKey = "T4B " + displayName;
 
                 bool anyChange = false;
                 if (libPaths.ContainsKey(displayName))
@@ -723,16 +715,16 @@ namespace MineTra.Utilities.AppDomainUtils
                     anyChange = true;
                 }
 
-                if (libPaths.ContainsKey(toFilsh))
+                if (libPaths.ContainsKey(prefixedKey))
                 {
-                    libPaths.Remove(toFilsh);
+                    libPaths.Remove(prefixedKey);
                     anyChange = true;
                 }
 
-                toFilsh = "T4R " + displayName;
-                if (libPaths.ContainsKey(toFilsh))
+                prefixedKey = "T4R " + displayName;
+                if (libPaths.ContainsKey(prefixedKey))
                 {
-                    libPaths.Remove(toFilsh);
+                    libPaths.Remove(prefixedKey);
                     anyChange = true;
                 }
 

@@ -22,7 +22,7 @@ namespace MineTra.Utilities.AppDomainUtils
         /// </summary>
         public static string GetComponentLibaryPathToMetricOrImperial()
         {
-            return GetValue("PelreLiaRevitBidExtentionsE1.LibraryPathFull", "").ToString();
+            return GetValue("PelreLiaRevitBidExtentionsE1.LibraryPathFull", "");
         }
 
         public static void SetComponentLibaryPath(string path)
@@ -36,7 +36,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetComponentLibaryPath()
         {
-            return GetValue("PelreLiaRevitBidExtentionsE1.LibraryPath", "").ToString();
+            return GetValue("PelreLiaRevitBidExtentionsE1.LibraryPath", "");
         }
 
         public static void SetComponentLibaryPathDomain(string path)
@@ -52,7 +52,7 @@ namespace MineTra.Utilities.AppDomainUtils
         {
             try
             {
-                return GetValue("MineTra.Domain.LibraryPath", "").ToString();
+                return GetValue("MineTra.Domain.LibraryPath", "");
             }
             catch { }
             return "";
@@ -62,7 +62,7 @@ namespace MineTra.Utilities.AppDomainUtils
         {
             try
             {
-                return GetValue("Ac.Domain.DataFolderPath", "").ToString();
+                return GetValue("Ac.Domain.DataFolderPath", "");
             }
             catch { }
             return "";
@@ -168,7 +168,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetComponentDisplayName()
         {
-            return GetValue("PelreLiaRevitBidExtentionsE1.ComponentDisplayName", "").ToString();
+            return GetValue("PelreLiaRevitBidExtentionsE1.ComponentDisplayName", "");
         }
         public static void SetDesiredLanguage(string twoLetterIsoLanguage)
         {
@@ -188,7 +188,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetActiveFunction()
         {
-            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ActiveFunction", "").ToString();
+            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ActiveFunction", "");
         }
 
         public static string GetDesiredLanguage(string defaultValue = "en")
@@ -197,7 +197,7 @@ namespace MineTra.Utilities.AppDomainUtils
         }
         public static string GetComponentName()
         {
-            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ComponentName", "tools4revit").ToString();
+            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ComponentName", "tools4revit");
         }
 
         public static void SetDisplayVersion(string displayVersion)
@@ -207,7 +207,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetDisplayVersion()
         {
-            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.DisplayVersion", "").ToString();
+            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.DisplayVersion", "");
         }
 
         public static void SetComponentProgramDataForlder(string programDataForlder)
@@ -217,7 +217,7 @@ namespace MineTra.Utilities.AppDomainUtils
 
         public static string GetComponentProgramDataForlder()
         {
-            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ProgramDataForlder", "").ToString();
+            return ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsE1.ProgramDataForlder", "");
         }
 
         public static void ShowHelp()
