@@ -21,7 +21,7 @@ using IFCExportOptions = MineTra.IFCExtentions.IFCExportOptions;
 namespace MineTra.Tests
 {
     /// <summary>The non-WPF parts of the WPF BIM tree and of the IFC export.</summary>
-    public class WpfJobTests
+    public class WpfTreeAndIfcExportTests
     {
         const string Model = @"<Model>
   <Level id=""10"" name=""Level 1"" elevation=""0"" />
